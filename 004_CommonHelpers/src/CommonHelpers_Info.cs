@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+////////////////////////////
+using COMP = CommonHelpers.CommonHelpers_Info;
+////////////////////////////
+
+namespace CommonHelpers
+{
+/// <summary>
+/// Build and signing constants for this assembly; the values are fixed at compile time and do not
+/// read the running assembly, except Version.
+/// </summary>
+public static class CommonHelpers_Info
+{
+  // Generic assembly info
+  public const string  AssemblyName = @"CommonHelpers";
+  public const string  ModuleName = @"CommonHelpers.dll";
+  public const string  ProductTitle = @"CommonHelpers library";
+  ///////////////
+  public const string  VersionString = @"2021.01.18.0";
+  public const string  TargetFramework = @"net4.6";
+  public const string  CompanyName = @"Example Author";
+  public const string  ProductName = @"CommonHelpers lib.";
+  public const string  AssemblyDescription = @"CommonHelpers library (.NET)";
+  public const string  CopyrightString = @"© Example Author, 2009";
+  public const string  Authors = @"Example Author";
+  public const string  ConfigurationName = @"Debug";
+  public const string  AssemblyProduct = @"CommonHelpers (Debug; net4.6)";
+
+  // Signature info
+  public const string  PublicKeyString = @"00240000048000001401000006020000002400005253413100080000010001003171b72233a76c2d73b792b066851bc48945b28840dc357e5c5ecb0c81dcceec897b76e7f568c9ae3533869accba40e071b5d86ac1806e551e9ef6f6e5cb578e26bd54a400397d79c397ac0b4f9583d93e4f6b9cd213d33e88e3a1a72677d9771b0578c081c8abdc37f062ddc9c129c76dfdd1478b68314cb81c9335269cc5b623628058c34027208181621ac706ff2cc23cd0baeb67879436f173de2d433a7caec141743d11dbd829fa93182b9869d4b51f33349cd43846f6cd8453b1495a2beddd1243207b5ba022ee8a39b4ea9dc68b424e6b4838a26872e99098f53d8333282508429eea5db206f4fa5a440eaa992a1375794effdab7ea4b405d866deaa0";
+  public const string  PublicKeyToken = @"1fa2f5a4f1a747ec";
+
+  // Configurations
+  public const bool DebugConfigurationFlag = true;
+  public const bool ReleaseConfigurationFlag = false;
+  //
+  public static bool IsDebugConfiguration { get { return true; } }
+  public static bool IsReleaseConfiguration { get { return false; } }
+
+  // Version
+  public static readonly Version Version = Assembly.GetExecutingAssembly().GetName().Version;
+
+}; // end of class CommonHelpers_Info
+
+}; // end of namespace CommonHelpers

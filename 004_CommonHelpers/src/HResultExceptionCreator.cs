@@ -1,0 +1,34 @@
+using System;
+
+namespace CommonHelpers
+{
+	using SPF = SourcePositionFormatter;
+
+	public static class HResultExceptionCreator
+	{
+		static HResultExceptionCreator()
+		{
+			CommonHelpers_Core.Access();
+		}
+
+		/// <summary>
+		/// Both messageFmt and parameters must be non-null. A bad format throws FormatException.
+		/// </summary>
+		public static HResultException Create(String messageFmt, params Object[] parameters)
+		{
+			HArgChecking.VerifyNotNulls(messageFmt, parameters);
+
+			return new HResultException(String.Format(messageFmt, parameters));
+		}
+
+		/// <summary>
+		/// Only the message is kept; error is not attached as the inner exception.
+		/// </summary>
+		public static HResultException Create(Exception error)
+		{
+			HArgChecking.VerifyNotNulls(error);
+
+			return new HResultException(HException.GetErrorMessage(error));
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+
+namespace CommonHelpers
+{
+  //===========================================================================
+  public delegate void HCloseHandleCallback(IntPtr handle);
+}

@@ -1,0 +1,105 @@
+using bratalio;
+
+namespace DataHelpers.SQL
+{
+	/// <summary>
+	/// Nullable form with an output record and five lists; lists read as null when absent, and only
+	/// the NN accessors throw.
+	/// </summary>
+	[h_db_orm_type]
+	public class HSPResultOutN_5<TOutData, TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item> : HSPCommandResultOutN<TOutData>
+			where TOutData : class
+	{
+		private readonly List<TList1_Item>?  _list_1;
+		private readonly List<TList2_Item>?  _list_2;
+		private readonly List<TList3_Item>?  _list_3;
+		private readonly List<TList4_Item>?  _list_4;
+		private readonly List<TList5_Item>?  _list_5;
+
+		#region *IsAvailable...
+
+
+		/// <summary>
+		/// Reports only whether the list is null and never checks availability.
+		/// </summary>
+		public bool HasList_1 => _list_1 != null;
+		public bool HasList_2 => _list_2 != null;
+		public bool HasList_3 => _list_3 != null;
+		public bool HasList_4 => _list_4 != null;
+		public bool HasList_5 => _list_5 != null;
+
+
+		public List<TList1_Item>?  List_1 => GetList<TList1_Item>(_list_1);
+		public List<TList2_Item>?  List_2 => GetList<TList2_Item>(_list_2);
+		public List<TList3_Item>?  List_3 => GetList<TList3_Item>(_list_3);
+		public List<TList4_Item>?  List_4 => GetList<TList4_Item>(_list_4);
+		public List<TList5_Item>?  List_5 => GetList<TList5_Item>(_list_5);
+
+
+		/// <summary>
+		/// The nullable list read runs first, so an invalid result throws Unavailable before any
+		/// list error.
+		/// </summary>
+		[strict_result]
+		public List<TList1_Item>   ListNN_1 => List_1 ?? throw HSPResultError.OutputListUnavailable_1;
+		[strict_result]
+		public List<TList2_Item>   ListNN_2 => List_2 ?? throw HSPResultError.OutputListUnavailable_2;
+		[strict_result]
+		public List<TList3_Item>   ListNN_3 => List_3 ?? throw HSPResultError.OutputListUnavailable_3;
+		[strict_result]
+		public List<TList4_Item>   ListNN_4 => List_4 ?? throw HSPResultError.OutputListUnavailable_4;
+		[strict_result]
+		public List<TList5_Item>   ListNN_5 => List_5 ?? throw HSPResultError.OutputListUnavailable_5;
+        #endregion
+
+
+        public HSPResultOutN_5()
+		{
+		}
+
+		public HSPResultOutN_5(
+			HSPResultParameters  resultParams, 
+
+			TOutData?  output, 
+			List<TList1_Item>?  list_1, 
+			List<TList2_Item>?  list_2, 
+			List<TList3_Item>?  list_3,
+			List<TList4_Item>?  list_4,
+			List<TList5_Item>?  list_5
+		) : base(
+			resultParams,
+			output
+		)
+		{
+			_list_1 = list_1;
+			_list_2 = list_2;
+			_list_3 = list_3;
+			_list_4 = list_4;
+			_list_5 = list_5;
+		}
+
+		/// <summary>
+		/// Converts from a strict result by way of its nullable getters, so a missing list stays
+		/// null instead of throwing.
+		/// </summary>
+		public HSPResultOutN_5(HSPResultOut_5<TOutData, TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item> result)
+				: base((HSPCommandResultOut<TOutData>)result)
+		{
+			_list_1 = result.GetList_1();
+			_list_2 = result.GetList_2();
+			_list_3 = result.GetList_3();
+			_list_4 = result.GetList_4();
+			_list_5 = result.GetList_5();
+		}
+
+		/// <summary>
+		/// Reading a list requires an available result, even when the stored list is null.
+		/// </summary>
+		private List<TItem>?  GetList<TItem>(List<TItem>?  list)
+		{
+			VerifyAvailable();
+
+			return list;
+		}
+	}
+}

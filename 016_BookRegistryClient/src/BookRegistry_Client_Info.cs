@@ -1,0 +1,66 @@
+namespace BookRegistry.Client
+{
+    using CommonHelpers.WASM;
+    using System;
+    using System.Reflection;
+
+    /// <summary>
+    /// Compile-time identity and build constants for the client assembly, readable without
+    /// reflection.
+    /// </summary>
+    public static class BookRegistry_Client_Info
+    {
+        //  Application info
+        public const string         AssemblyName                    = "BookRegistry.Client";
+        /// <summary>
+        /// Keep in step with AssemblyName plus the ".dll" extension.
+        /// </summary>
+        public const string         ModuleName                      = "BookRegistry.Client.dll";
+        public const string         ProductTitle                    = "BookRegistry client application";
+
+        /// <summary>
+        /// Must parse as System.Version, or the static initialiser below throws when the class is
+        /// first touched.
+        /// </summary>
+        public const string         VersionString                   = "2021.01.18.1";
+
+        /// <summary>
+        /// Parsed once from VersionString, so the two always agree.
+        /// </summary>
+        public static readonly Version
+                                    Version                         = new Version(VersionString);
+
+        public const string         TargetFramework                 = "net5.0";
+        public const string         CompanyName                     = "John Example";
+        public const string         ProductName                     = "BookRegistry application";
+        public const string         ProductDescription              = "Sample Web-application based on Blazor-WASM (Client)";
+        public const string         CopyrightString                 = "© John Example, 2020";
+        public const string         Authors                         = "John Example";
+        public const string         PublicKeyToken                  = "1fa2f5a4f1a747ec";
+        public const string         PublicKeyString                 = "00240000048000001401000006020000002400005253413100080000010001003171b72233a76c2d73b792b066851bc48945b28840dc357e5c5ecb0c81dcceec897b76e7f568c9ae3533869accba40e071b5d86ac1806e551e9ef6f6e5cb578e26bd54a400397d79c397ac0b4f9583d93e4f6b9cd213d33e88e3a1a72677d9771b0578c081c8abdc37f062ddc9c129c76dfdd1478b68314cb81c9335269cc5b623628058c34027208181621ac706ff2cc23cd0baeb67879436f173de2d433a7caec141743d11dbd829fa93182b9869d4b51f33349cd43846f6cd8453b1495a2beddd1243207b5ba022ee8a39b4ea9dc68b424e6b4838a26872e99098f53d8333282508429eea5db206f4fa5a440eaa992a1375794effdab7ea4b405d866deaa0";
+
+        /// <summary>
+        /// These values are fixed constants, not read from the running build, so they must be
+        /// edited by hand when the configuration changes.
+        /// </summary>
+        public const string         ConfigurationName               = "Debug";
+
+        // Configuration management
+        public const bool           DebugConfigurationFlag          = true;
+        /// <summary>
+        /// Exactly one of the two flags is meant to be true.
+        /// </summary>
+        public const bool           ReleaseConfigurationFlag        = false;
+
+        /// <summary>
+        /// Returns the constant flag, so callers see the value fixed at compile time.
+        /// </summary>
+        public static bool          IsDebugConfiguration
+                                    {   get { return DebugConfigurationFlag; }
+                                    }
+
+        public static bool          IsReleaseConfiguration
+                                    {   get { return ReleaseConfigurationFlag; }
+                                    }
+    }
+}

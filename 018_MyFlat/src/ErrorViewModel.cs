@@ -1,0 +1,11 @@
+using CommonHelpers;
+
+namespace MyFlat
+{
+   public class ErrorViewModel
+   {
+      public string RequestId;
+
+      public bool ShowRequestId => !RequestId.IsNullOrWhiteSpace();      
+   }
+}

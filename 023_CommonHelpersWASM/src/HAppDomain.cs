@@ -1,0 +1,7 @@
+namespace CommonHelpers.WASM
+{
+    public static class HAppDomain
+    {/*a*/
+        public static bool IsInDefaultAppDomain => throw null;
+    }
+}

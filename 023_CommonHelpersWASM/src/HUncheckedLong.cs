@@ -1,0 +1,34 @@
+namespace CommonHelpers.WASM
+{
+    using System;
+    using HArrays;
+    using HStacking;
+
+    public static class HUncheckedLong
+    {/*a*/
+        [CLSCompliant(false)]
+        public static long CastFrom(ulong value) { /*sc*/
+            throw null;
+        } /*fc*/
+
+        public static long Add(long m, long n) { /*sc*/
+            throw null;
+        } /*fc*/
+
+        public static long Subtract(long m, long n) { /*sc*/
+            throw null;
+        } /*fc*/
+
+        public static long Multiply(long m, long n) { /*sc*/
+            throw null;
+        } /*fc*/
+
+        public static long Divide(long m, long n) { /*sc*/
+            throw null;
+        } /*fc*/
+
+        public static long ChangeSign(long m) { /*sc*/
+            throw null;
+        } /*fc*/
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace LorvoZo
+{
+    /// <summary>
+    /// 製作 <see cref="XHAppFailureException"/>。
+    /// </summary>
+    public static class XHAppFailureExceptionCreator
+    {
+        /// <summary>
+        /// 自錯誤訊息格式化字串與零至多個陣列作為格式化引數來製作一個物件。
+        /// </summary>
+        /// <param name="messageFmt">錯誤訊息格式化字串。</param>
+        /// <param name="parameters">零至多個陣列作為格式化引數。</param>
+        public static XHAppFailureException Create(string messageFmt, params object[] parameters)
+        {
+            // Both the format and the argument array are required before formatting.
+            XHArgChecking.VerifyNotNulls(messageFmt, parameters);
+            return new XHAppFailureException( string.Format(messageFmt, parameters) );
+        }
+
+        /// <summary>
+        /// 自錯誤來製作一個物件。
+        /// </summary>
+        /// <param name="error">錯誤來源。</param>
+        public static XHAppFailureException Create(Exception error)
+        {
+            XHArgChecking.VerifyNotNulls(error);
+            // The message is derived from the source exception; the exception itself is not
+            // attached as the inner exception.
+            return new XHAppFailureException( XHException.GetErrorMessage(error) );
+        }
+
+        static XHAppFailureExceptionCreator()
+        {
+            // Maintain the assembly order.
+            LorvoZo_Core.Access();
+        }
+    }
+}
