@@ -26,6 +26,7 @@ namespace bratalio {
 
 		internal AsyncLockAuto(AsyncMonitor monitor) {
 			Monitor=monitor;
+			ValidateDisposable();
 		}
 
 		public AsyncMonitor Monitor { get; }

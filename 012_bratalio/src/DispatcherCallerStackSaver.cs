@@ -23,14 +23,15 @@ namespace bratalio {
 			// The previous stack is kept so that nested savers put it back in order when disposed;
 			// if they are disposed out of order, the wrong stack is restored.
 			PreviousStack=SetLastStackFN(CurrentStack);
+			ValidateDisposable();
 		}
 		
 		[returns_previous] public static StackTrace SetLastStack_Default(StackTrace dispatcherCallerStack) {
 			// The swap happens under the lock so that concurrent savers each get back the value
 			// they replaced.
 			lock(s_lastStackLock) {
-				var previousTrace=s_lastStack;
-				s_lastStack=dispatcherCallerStack;
+				var previousTrace=fatal.DispatcherCallerCurrentStack;
+				fatal.DispatcherCallerCurrentStack=dispatcherCallerStack;
 				return previousTrace;
 			}
 		}

@@ -5,6 +5,7 @@ namespace bratalio {
 		public MemoryBarrier() {
 			// One full fence when created and another when disposed enclose the using block.
 			membar.BEFORE_READ();
+			ValidateDisposable();
 		}
 		protected override MemoryBarrier DisposableSelf { get { return this; } }
 		protected override void OnSyncDispose() {

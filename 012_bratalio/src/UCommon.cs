@@ -1,3 +1,4 @@
+using System;
 namespace bratalio
 {
     // ENUM-parsing options flags.

@@ -7,8 +7,8 @@ namespace bratalio
 {
 	#region e_impl<E>
 	/// <summary>
-	/// E needs a public constructor taking a string and one taking an Exception. Otherwise
-	/// Activator.CreateInstance throws.
+	/// E needs a public constructor taking a string and one taking a string and an inner
+	/// Exception. Otherwise Activator.CreateInstance throws.
 	/// </summary>
 	public static class e_impl<E>
 		where E: Exception
@@ -20,10 +20,10 @@ namespace bratalio
 
 		public static E New(Exception error)
 		{
-			return (E)Activator.CreateInstance(typeof(E), error);
+			return (E)Activator.CreateInstance(typeof(E), error.Message, error);
 		}
 
-		public static void Do(__ action)
+		public static void Do(Action action)
 		{
 			try {
 				action();

@@ -1,7 +1,7 @@
 namespace bratalio
 {
 	#region hex
-	public static class hex
+	public static partial class hex
 	{
 		public static string Format(object value, [positive] int width)
 		{

@@ -9,7 +9,7 @@ namespace bratalio {
 	/// to Win32 API + exception handling
 	/// </summary>
 	[win32]
-	public static class w32 {
+	public static partial class w32 {
 
 		/// <summary>
 		/// Verifies that current code is executing on Windows system.

@@ -50,6 +50,7 @@ namespace bratalio
 
       AppSimpleName = s.AppSimpleName ?? Path.GetFileNameWithoutExtension(MainModuleName);
 
+      ReportRootFolder = s.ReportRootFolder;
       ReportPathMaker = s.ReportPathMaker;
 
       AddDateSubfolder = s.AddDateSubfolder;

@@ -117,7 +117,7 @@ public abstract class XmlConfigurationBase
 
     protected string ProvideErrorMessageWithFile(string message)
     {
-        return ComposeErrorMessageWithFile(FileFullPath, message);
+        return ComposeErrorMessageWithFile(FileFullPathN, message);
     }
 
 
@@ -130,7 +130,7 @@ public abstract class XmlConfigurationBase
 
     protected string ProvideErrorMessageWithPath(string message)
     {
-        return ComposeErrorMessageWithPath(FileFullPath, CurrentElementPath, message);
+        return ComposeErrorMessageWithPath(FileFullPathN, CurrentElementPath, message);
     }
 
 
@@ -143,7 +143,7 @@ public abstract class XmlConfigurationBase
 
     protected string ProvideErrorMessageWithPathAndAttribute(string attributeName, string message)
     {
-        return ComposeErrorMessageWithPathAndAttribute(FileFullPath, CurrentElementPath, attributeName, message);
+        return ComposeErrorMessageWithPathAndAttribute(FileFullPathN, CurrentElementPath, attributeName, message);
     }
 
 
@@ -156,7 +156,7 @@ public abstract class XmlConfigurationBase
 
     protected string ProvideErrorMessageWithExplicitPath(string elementPath, string message)
     {
-        return ComposeErrorMessageWithPath(FileFullPath, elementPath, message);
+        return ComposeErrorMessageWithPath(FileFullPathN, elementPath, message);
     }
 
 
@@ -169,7 +169,7 @@ public abstract class XmlConfigurationBase
 
     protected string ProvideErrorMessageWithExplicitPathAndAttribute(string elementPath, string attributeName, string message)
     {
-        return ComposeErrorMessageWithPathAndAttribute(FileFullPath, elementPath, attributeName, message);
+        return ComposeErrorMessageWithPathAndAttribute(FileFullPathN, elementPath, attributeName, message);
     }
 
 

@@ -34,7 +34,7 @@ public static class arg_check {
 	/// <param name = "values" > The argument value, that is to be tested. </param>
 	/// <param name = "paramName" > The name of the parameter, to blame when the argument is wrong. </param>
 	/// <returns > The same <paramref name = "values" />. </returns>
-	public static T[] NotNulls<T>(T[] values, string paramName) => values ?? throw ARRAY_OF_NOT_NULL_VALUES_WAS_EXPECTED(paramName);
+	public static T[] NotNulls<T>(T[] values, string paramName) => values != null && Array.TrueForAll(values, v => v != null) ? values : throw ARRAY_OF_NOT_NULL_VALUES_WAS_EXPECTED(paramName);
 
 	/// <summary>
 	/// Check an argument for non-zero value, and return it back.

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace bratalio
 {
-  internal static class extensions
+  internal static partial class extensions
   {
     [MethodImpl(MethodImplOptions.AggressiveInlining), strict_result]
     public static T NN<T>(this T sourceInstance) where T: class => not_null._(sourceInstance);

@@ -31,7 +31,7 @@ public static class int16
       char? overflowChar = '*', char badValueChar = '#'
     )
     {
-        arg_check.Positive(width);
+        arg_check.Positive(width, nameof(width));
 
         return
         (
@@ -43,12 +43,12 @@ public static class int16
     public static short Flag(int bitNo)
     {
         // Bit 15 gives short.MinValue, -32768.
-        return (short)(1 << arg_check.InRange(bitNo, 0, 15));
+        return (short)(1 << arg_check.InRange(bitNo, 0, 15, nameof(bitNo)));
     }
 
     public static string ToFixedWidthStrX(short value, [positive] int width, char? overflowChar, char padChar)
     {
-        arg_check.Positive(width);
+        arg_check.Positive(width, nameof(width));
 
         var valueStrRep = ToNormalStr(value);
 

@@ -154,7 +154,7 @@ public static class method
     {
         // An empty caller member name is rejected, so a call from a context without a member name
         // fails early.
-        return OnceInvocableViolationError(code_fmt.MemberName(objectType, str_argcheck.NE(methodName)));
+        return OnceInvocableViolationError(code_fmt.MemberName(objectType, str_argcheck.NE(methodName, nameof(methodName))));
     }
 
     public static InvalidOperationException OnceInvocableViolationError(MethodBase method)

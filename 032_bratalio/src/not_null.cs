@@ -6,7 +6,7 @@ namespace bratalio
 /// <summary>
 /// Null guards that return their input so they can wrap an expression.
 /// </summary>
-public static class not_null
+public static partial class not_null
 {
 	[strict_result]
 	public static T _<T>(T instance) where T: class

@@ -105,7 +105,7 @@ public static class property
 
     public static InvalidOperationException OnceSettableViolationError(Type objectType, [CallerMemberName] string propertyName = "")
     {
-        return OnceSettableViolationError(code_fmt.MemberName(objectType, str_argcheck.NE(propertyName)));
+        return OnceSettableViolationError(code_fmt.MemberName(objectType, str_argcheck.NE(propertyName, nameof(propertyName))));
     }
 
     /// <summary>

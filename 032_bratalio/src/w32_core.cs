@@ -114,10 +114,10 @@ namespace bratalio
       "Kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode,
       EntryPoint = "WideCharToMultiByte", ExactSpelling = true,
       SetLastError = true)]
-    public static extern  int WideCharToMultiByte(UInt32 codePage, UInt32 dwFlags,
-      string wideCharStr /*WCHAR*/, Int32 cchWideChar,
-      [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.LPArray)] byte[] multiByteStrBuff/*LPSTR*/,
-      Int32 cbMultiByte, IntPtr ipDefaultChar, out Int32 usedDefaultChar);
+    public static extern  int WideCharToMultiByte(UInt32 codePage, UInt32 flags,
+      string lpWideCharStr /*WCHAR*/, Int32 cchWideChar,
+      [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.LPArray)] byte[] lpMultiByteStr/*LPSTR*/,
+      Int32 cbMultiByte, IntPtr lpDefaultChar, out Int32 lpUsedDefaultChar);
 
     #endregion
 

@@ -1,0 +1,26 @@
+#!/usr/bin/env bash
+# The one command that, on a clean checkout, installs what the tests need (Debian packages), starts the
+# SQL Server stand-in (MariaDB), builds the solution and runs every test. Run it as root: bash test.sh
+set -euo pipefail
+cd "$(dirname "$0")"
+
+need=()
+command -v gcc >/dev/null 2>&1 || need+=(gcc)
+command -v mariadbd >/dev/null 2>&1 || need+=(mariadb-server mariadb-client)
+if [ ${#need[@]} -gt 0 ]; then
+  export DEBIAN_FRONTEND=noninteractive
+  apt-get update -qq
+  apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+
+if [ -f stubs/SqlClient/start-mariadb.sh ]; then bash stubs/SqlClient/start-mariadb.sh; fi
+
+dotnet build Solution.sln -nologo -v q
+set +e
+dotnet test Solution.sln --no-build -nologo 2>&1 | tee .test-output.log
+rc=${PIPESTATUS[0]}
+passed=$(grep -oE 'Passed: +[0-9]+' .test-output.log | grep -oE '[0-9]+' | awk '{s+=$1} END {print s+0}')
+failed=$(grep -oE 'Failed: +[0-9]+' .test-output.log | grep -oE '[0-9]+' | awk '{s+=$1} END {print s+0}')
+rm -f .test-output.log
+echo "${passed:-0} passed, ${failed:-0} failed"
+exit $rc
