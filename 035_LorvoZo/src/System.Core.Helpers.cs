@@ -49,11 +49,11 @@ public static class LorvoZoLibrary
 #region Fields
 
 /// <summary>
-/// All companion modules are requested with this same version and key token, so they must be built
-/// and signed to match this pair.
+/// All companion modules are requested with this same version and no key token: they are built
+/// unsigned, so the request finds them by simple name.
 /// </summary>
 private const string s_LibVersion_ = "0.0.0.0";
-private const string s_PublicKeyToken_ = "1fa2f5a4f1a747ec";
+private const string s_PublicKeyToken_ = "null";
 
 #endregion
 
@@ -71,7 +71,8 @@ return XHAssembly.GetOrLoadAssembly(
 // 12-07-2011     // 06-09-2011     // 21-03-2012     // 27-09-2012
 public static Assembly GetOrLoadPlusAssembly()
 {
-return XHAssembly.GetOrLoadAssembly( "LorvoZo.Plus", "LorvoZo.Plus, Version={0}, Culture=neutral, PublicKeyToken={1}",
+// The tree builds the Plus classes (XHSound, XHBeeper) into the WPF part, LorvoZo.Windows.
+return XHAssembly.GetOrLoadAssembly( "LorvoZo.Windows", "LorvoZo.Windows, Version={0}, Culture=neutral, PublicKeyToken={1}",
    new object[] { s_LibVersion_, s_PublicKeyToken_ } );
 } // GetOrLoadPlusAssembly() method
 

@@ -61,18 +61,18 @@ namespace LorvoZo
     public static void Enter(params Object[] objects)
     {
       // A null element makes Monitor.Enter throw after the earlier elements are already held.
-      objects.ForEach(obj => Monitor.Enter(obj));
+      XHArray.ForEach(objects, obj => Monitor.Enter(obj));
     }
 
     public static void Exit(params Object[] objects)
     {
       // Releases in reverse of the order used by Enter.
-      objects.BackwardForEach(obj => Monitor.Exit(obj));
+      XHArray.BackwardForEach(objects, obj => Monitor.Exit(obj));
     }
 
     public static void Exit_DirectOrder(params Object[] objects)
     {
-      objects.ForEach(obj => Monitor.Exit(obj));
+      XHArray.ForEach(objects, obj => Monitor.Exit(obj));
     }
 
     [SuppressMessage("Microsoft.Design", "CA1062")]

@@ -103,7 +103,7 @@ namespace LorvoZo
     {
       // C# masks a 32-bit shift count to its low 5 bits, so bit 32 would silently yield 1 instead
       // of failing. The range check prevents that.
-      if (!bitNo.IsBetween(0, 31))
+      if (!XHOps.IsBetween(bitNo, 0, 31))
         throw new ArgumentOutOfRangeException();
 
       return 1U << bitNo;

@@ -103,7 +103,7 @@ namespace LorvoZo
     {
       // C# masks a 64-bit shift count to its low 6 bits, so bit 64 would silently yield 1 instead
       // of failing. The range check prevents that.
-      if (!bitNo.IsBetween(0, 63))
+      if (!XHOps.IsBetween(bitNo, 0, 63))
         throw new ArgumentOutOfRangeException();
 
       return 1UL << bitNo;
