@@ -343,7 +343,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "CommonHelpers",
-					"CommonHelpers, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"CommonHelpers",
 					"2021.01.18.0",
 					"1fa2f5a4f1a747ec" );
 		}
@@ -353,7 +353,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "CommonHelpers.2",
-					"CommonHelpers.2, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"CommonHelpers.2",
 					VersionString_CommonHelpers_2,
 					"1fa2f5a4f1a747ec" );
 		}
@@ -363,7 +363,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "CommonHelpers.3",
-					"CommonHelpers.3, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"CommonHelpers.3",
 					VersionString_CommonHelpers_3,
 					"1fa2f5a4f1a747ec" );
 		}
@@ -373,7 +373,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "CommonHelpers.Sys",
-					"CommonHelpers.Sys, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"CommonHelpers.Sys",
 					VersionString_CommonHelpers_Sys,
 					"1fa2f5a4f1a747ec" );
 		}
@@ -383,7 +383,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "CommonHelpers.CPP",
-					"CommonHelpers.CPP, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"CommonHelpers.CPP",
 					VersionString_CommonHelpers_CPP,
 					"1fa2f5a4f1a747ec" );
 		}
@@ -393,7 +393,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "UserWin",
-					"UserWin, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"UserWin",
 					VersionString_UserWin,
 					"1fa2f5a4f1a747ec" );
 		}
@@ -403,7 +403,7 @@ namespace CommonHelpers
 		{
 			return
 				HAssembly.GetOrLoadAssembly( "WFX",
-					"WFX, Version={0}, Culture=neutral, PublicKeyToken={1}",
+					"WFX",
 					VersionString_WFX,
 					"1fa2f5a4f1a747ec" );
 		}

@@ -41,7 +41,7 @@ namespace CommonHelpers
             , T def)
             where T : struct
         {
-            return ParseEx(src, options, def);
+            return ParseEx<T>(src, options, def);
         }
 
         public static bool TryParse<T>

@@ -9,7 +9,7 @@ namespace CommonHelpers
     /// Thrown by the parsers for bad input; the TryParse methods catch only this type.
     /// </summary>
     [Serializable]
-    public class HParseValueException : HException
+    public partial class HParseValueException : HException
     {
         #region Constructors, destructors
 

@@ -24,14 +24,14 @@ namespace CommonHelpers
     /// so IsTypeOf(typeof(List&lt;int&gt;), typeof(IList)) is false; use ImplementsInterface for
     /// interfaces.
     /// </summary>
-    public static bool IsTypeOf( Type type, Type comparandType )
+    public static bool IsTypeOf( this Type type, Type comparandType )
     {
       HArgChecking.VerifyNotNulls( type, comparandType );
 
       return type == comparandType || type.IsSubclassOf( comparandType );
     }
 
-    public static bool IsValueOf( object? value, Type comparandType )
+    public static bool IsValueOf( this object? value, Type comparandType )
     {
       HArgChecking.VerifyNotNull( comparandType );
 
@@ -170,7 +170,7 @@ namespace CommonHelpers
     #endregion
     #region Predicates
 
-    public static bool IsStdValue( Type type )
+    public static bool IsStdValue( this Type type )
     {
       HArgChecking.VerifyNotNull( type );
 
@@ -196,13 +196,13 @@ namespace CommonHelpers
         typeof( UInt64 ),
         typeof( Char ) );
     }
-    public static bool IsIntegralNumber( Type type )
+    public static bool IsIntegralNumber( this Type type )
     {
       HArgChecking.VerifyNotNull( type );
 
       return IsIntegral( type ) && type != typeof( Char );
     }
-    public static bool IsIntegralSignedNumber( Type type )
+    public static bool IsIntegralSignedNumber( this Type type )
     {
       HArgChecking.VerifyNotNull( type );
 
@@ -212,7 +212,7 @@ namespace CommonHelpers
         typeof( Int32 ),
         typeof( Int64 ) );
     }
-    public static bool IsIntegralUnsignedNumber( Type type )
+    public static bool IsIntegralUnsignedNumber( this Type type )
     {
       HArgChecking.VerifyNotNull( type );
 

@@ -2,6 +2,6 @@ namespace CommonHelpers.WASM
 {
     public static class HAppDomain
     {/*a*/
-        public static bool IsInDefaultAppDomain => throw null;
+        public static bool IsInDefaultAppDomain => System.AppDomain.CurrentDomain.IsDefaultAppDomain();
     }
 }

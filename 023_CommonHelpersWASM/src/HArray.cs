@@ -10,7 +10,7 @@ namespace CommonHelpers.WASM
     /// means the first element, or the last when scanning backwards; a null count means every
     /// element from the start to that end of the array.
     /// </summary>
-    public static class HArray
+    public static partial class HArray
     {
         public static bool IsNullOrEmpty( Array array )
         {
@@ -54,19 +54,19 @@ namespace CommonHelpers.WASM
             return array.Length + (accountNotFoundIndexValue ? relativeIdx + 1 : -relativeIdx - 1);
         }
 
-        public static bool IsIndexInValidBounds<T>( T[] array, int index )
+        public static bool IsIndexInValidBounds<T>( this T[] array, int index )
         {
             return index >= 0 && index < array.Length;
         }
 
-        public static bool IsIndexInValidBounds( Array array, int dimension, int index )
+        public static bool IsIndexInValidBounds( this Array array, int dimension, int index )
         {
             array.ValidateIsNotNull();
 
             return IsValidDimension( array, dimension ) && index >= 0 && index < array.GetLength( dimension );
         }
 
-        public static bool IsValidDimension( Array array, int dimension )
+        public static bool IsValidDimension( this Array array, int dimension )
         {
             array.ValidateIsNotNull();
 

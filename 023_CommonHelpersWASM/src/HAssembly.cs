@@ -26,7 +26,7 @@ namespace CommonHelpers.WASM
         } /*fc*/
 
         public static string GetConfigurationName(Assembly assembly) { /*sc*/
-            throw null;
+            var attr = (AssemblyConfigurationAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyConfigurationAttribute)); return attr != null ? attr.Configuration : null;
         } /*fc*/
 
         public static bool IsConfiguredForDebug() { /*sc*/
@@ -34,7 +34,7 @@ namespace CommonHelpers.WASM
         } /*fc*/
 
         public static bool IsConfiguredForDebug(Assembly assembly) { /*sc*/
-            throw null;
+            var d = (System.Diagnostics.DebuggableAttribute)Attribute.GetCustomAttribute(assembly, typeof(System.Diagnostics.DebuggableAttribute)); return d != null && d.IsJITOptimizerDisabled || string.Equals(GetConfigurationName(assembly), "Debug", StringComparison.OrdinalIgnoreCase);
         } /*fc*/
 
         public static bool IsConfiguredForTrace() { /*sc*/
@@ -42,7 +42,7 @@ namespace CommonHelpers.WASM
         } /*fc*/
 
         public static bool IsConfiguredForTrace(Assembly assembly) { /*sc*/
-            throw null;
+            return IsConfiguredForDebug(assembly) || string.Equals(GetConfigurationName(assembly), "Trace", StringComparison.OrdinalIgnoreCase);
         } /*fc*/
 
         public static Attribute GetAttribute(Type attributeType) { /*sc*/
@@ -71,30 +71,31 @@ namespace CommonHelpers.WASM
 
 
         public static Assembly GetLoadedAssembly([HOptional] string simpleName) { /*sc*/
-            throw null;
+            return simpleName == null ? null : Array.Find(AppDomain.CurrentDomain.GetAssemblies(), a => string.Equals(a.GetName().Name, simpleName, StringComparison.OrdinalIgnoreCase));
         } /*fc*/
 
         public static Assembly GetOrLoadAssembly(string simpleName, AssemblyName loadName) { /*sc*/
-            throw null;
+            return GetLoadedAssembly(simpleName) ?? Assembly.Load(loadName);
         } /*fc*/
 
         public static Assembly GetOrLoadAssembly(string simpleName, string loadName) { /*sc*/
-            throw null;
+            return GetLoadedAssembly(simpleName) ?? Assembly.Load(loadName);
         } /*fc*/
 
         /// <summary>
         /// Parameters follow loadNameFmt in params form, so a call with none passes an empty array.
         /// </summary>
         public static Assembly GetOrLoadAssembly(string simpleName, string loadNameFmt, params object[] parameters) { /*sc*/
-            throw null;
+            return GetOrLoadAssembly(simpleName, string.Format(System.Globalization.CultureInfo.InvariantCulture, loadNameFmt, parameters));
         } /*fc*/
 
         public static AssemblyName GetCallingAssemblyName() { /*sc*/
             throw null;
         } /*fc*/
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetCallingAssemblySimpleName() { /*sc*/
-            throw null;
+            return Assembly.GetCallingAssembly().GetName().Name;
         } /*fc*/
 
         public static string GetCallingAssemblyCodeBase() { /*sc*/
@@ -106,12 +107,13 @@ namespace CommonHelpers.WASM
         } /*fc*/
 
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsEntryAssembly() { /*sc*/
-            throw null;
+            return IsEntryAssembly(Assembly.GetCallingAssembly());
         } /*fc*/
 
         public static bool IsEntryAssembly(Assembly assembly) { /*sc*/
-            throw null;
+            return assembly != null && assembly == Assembly.GetEntryAssembly();
         } /*fc*/
 
         public static Assembly AssemblyByName(string fullOrPartialName) { /*sc*/

@@ -10,7 +10,7 @@ namespace CommonHelpers.WASM
     {/*a*/
 
         public static bool IsFlagsEnumeration(Type type) { /*sc*/
-            throw null;
+            return type.IsEnum && type.IsDefined(typeof(FlagsAttribute), false);
         } /*fc*/
                 
 

@@ -27,7 +27,11 @@ namespace CommonHelpers.WASM {
                 if (specification.HasValue) {
                     return specification.Value;
                 }
+#if NETFRAMEWORK
+                return false;
+#else
                 return OperatingSystem.IsBrowser();
+#endif
             }
         }
 

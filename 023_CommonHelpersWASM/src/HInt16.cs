@@ -466,7 +466,7 @@ namespace CommonHelpers.WASM
             if (src == null)
             {
                 dst = 0;
-                e   = new HParseValueException(src, null);
+                e   = new HParseValueException(src, (Type)null);
                 return false;
             }
 

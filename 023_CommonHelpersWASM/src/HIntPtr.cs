@@ -146,7 +146,11 @@ namespace CommonHelpers.WASM
 
         public static string ToNormalString(IntPtr value)
         {
+#if NETFRAMEWORK
+            return value.ToInt64().ToString(CultureInfo.InvariantCulture);
+#else
             return value.ToString(CultureInfo.InvariantCulture);
+#endif
         }
 
 

@@ -8,7 +8,7 @@ namespace CommonHelpers.WASM {
     /// expects.
     /// </summary>
     [Serializable]
-    public class HInvalidEnvironmentException: HException {
+    public partial class HInvalidEnvironmentException: HException {
         public HInvalidEnvironmentException() {
             return;
         }

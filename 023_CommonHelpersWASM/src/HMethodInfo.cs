@@ -35,7 +35,7 @@ namespace CommonHelpers.WASM
         /// an empty array.
         /// </summary>
         public static object InvokeStaticMethod(Type type, string methodName, [HOptional] params object[] parameters) { /*sc*/
-            throw null;
+            return type.InvokeMember(methodName, BindingFlags.Public | BindingFlags.Static | BindingFlags.InvokeMethod, null, null, parameters);
         } /*fc*/
 
         public static object InvokeInstanceMethod(object obj, string methodName) { /*sc*/
@@ -55,11 +55,11 @@ namespace CommonHelpers.WASM
         }/*fc*/
 
         public static object InvokeStaticMethod(Assembly assembly, string typeName, string methodName) { /*sc*/
-            throw null;
+            return InvokeStaticMethod(assembly, typeName, methodName, null);
         } /*fc*/
 
         public static object InvokeStaticMethod(Assembly assembly, string typeName, string methodName, [HOptional] params object[] parameters) { /*sc*/
-            throw null;
+            return InvokeStaticMethod(assembly.GetType(typeName, true), methodName, parameters);
         }/*fc*/
 
         public static object InvokeStaticMethodUsingVisibilityFlags(Type type, string methodName, BindingFlags visibilityFlags) { /*sc*/

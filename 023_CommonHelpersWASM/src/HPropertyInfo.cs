@@ -8,7 +8,7 @@ namespace CommonHelpers.WASM
     public static class HPropertyInfo
     {
         public static string ExtractNameByGetMethod(MethodBase getMethod) { /*sc*/
-            throw null;
+            return getMethod.Name.StartsWith("get_", StringComparison.Ordinal) ? getMethod.Name.Substring(4) : getMethod.Name;
         } /*fc*/
 
         public static string ExtractNameBySetMethod(MethodBase setMethod) { /*sc*/

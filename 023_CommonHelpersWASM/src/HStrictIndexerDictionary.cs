@@ -21,18 +21,19 @@ namespace CommonHelpers.WASM {
         }      
 
         /// <summary>
-        /// The verificator runs first and under the lock, so it may throw before the lookup is
-        /// tried.
+        /// The verificator runs under the lock with the looked-up value (default when the key is
+        /// missing), so it may throw before the not-found error.
         /// </summary>
         public override TValue this[TKey key] {
             get {
                 return Access(delegate () {
+                    TValue retValue;
+                    bool found = TryGetValue(key, out retValue);
                     if(_getItemVerificator != null) {
-                        _getItemVerificator(key);
+                        _getItemVerificator(key, retValue);
                     }
 
-                    TValue retValue;
-                    if(!TryGetValue(key, out retValue)) {
+                    if(!found) {
                         throw HElementNotFoundExceptionCreator.Create("Nema elementa {0}", key);
                     }
 

@@ -1076,12 +1076,12 @@ namespace CommonHelpers.WASM {
 
 
         public static string[] Split(string str) {
-            return HString.Split(str, null, HStringSplitOptions.Default);
+            return HString.Split(str, (char[])null, HStringSplitOptions.Default);
         }
 
 
         public static string[] Split(string str, HStringSplitOptions options) {
-            return HString.Split(str, null, options);
+            return HString.Split(str, (char[])null, options);
         }
 
 
@@ -1099,7 +1099,7 @@ namespace CommonHelpers.WASM {
 
         public static string[] Split(string str, [HOptional] string separators) {
             if (separators == null) {
-                return HString.Split(str, null, HStringSplitOptions.Default);
+                return HString.Split(str, (char[])null, HStringSplitOptions.Default);
             }
             var chars = HString.ToCharArray(separators, true);
             return HString.Split(str, chars, HStringSplitOptions.Default);
@@ -1108,7 +1108,7 @@ namespace CommonHelpers.WASM {
 
         public static string[] Split(string str, [HOptional] string separators, HStringSplitOptions options) {
             if (separators == null) {
-                return HString.Split(str, null, options);
+                return HString.Split(str, (char[])null, options);
             }
             var chars = HString.ToCharArray(separators, true);
             return HString.Split(str, chars, options);

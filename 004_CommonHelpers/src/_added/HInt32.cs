@@ -1,0 +1,25 @@
+using System;
+
+namespace CommonHelpers
+{
+  /// <summary>
+  /// Int32 helpers under the CommonHelpers namespace; they hand on to CommonHelpers.WASM.HInt32.
+  /// </summary>
+  public static class HInt32
+  {
+    public static string ToNormalString(int value)
+    {
+      return CommonHelpers.WASM.HInt32.ToNormalString(value);
+    }
+
+    public static int ParseInvariant(string src)
+    {
+      return CommonHelpers.WASM.HInt32.ParseInvariant(src);
+    }
+
+    public static bool TryParseInvariant(string src, out int dst)
+    {
+      return CommonHelpers.WASM.HInt32.TryParseInvariant(src, out dst);
+    }
+  }
+}
