@@ -109,6 +109,39 @@ namespace CommonHelpers
             }
             return sb.ToString();
         }
+
+        /// <summary>
+        /// With flattenRecursiveChains the chains nested in an exception (the inner exceptions of an
+        /// AggregateException, each with its own chain) are listed in one flat list, depth first, and
+        /// an exception met again (a chain that leads back into itself) is not listed twice.
+        /// </summary>
+        public static string ComposeChainedMessage(System.Exception e, bool withStackTrace = false, bool separateItems = false, bool flattenRecursiveChains = false)
+        {
+            if (!flattenRecursiveChains) { return ComposeChainedMessage(e, withStackTrace, separateItems); }
+            var items = new System.Collections.Generic.List<System.Exception>();
+            var pending = new System.Collections.Generic.Stack<System.Exception>();
+            pending.Push(e);
+            while (pending.Count != 0)
+            {
+                var ex = pending.Pop();
+                if (ex == null || items.Contains(ex)) { continue; }
+                items.Add(ex);
+                var inner = ex is System.AggregateException ae ? (System.Collections.Generic.IList<System.Exception>)ae.InnerExceptions : new[] { ex.InnerException };
+                for (var i = inner.Count - 1; i >= 0; i--) { pending.Push(inner[i]); }
+            }
+            var sb = new System.Text.StringBuilder();
+            foreach (var ex in items)
+            {
+                if (ex != e)
+                {
+                    sb.AppendLine();
+                    if (separateItems) { sb.AppendLine(); }
+                }
+                if (items.Count > 1) { sb.Append(string.Format("{0} ", '•')); }
+                sb.Append(ComposeMessage(ex, withStackTrace));
+            }
+            return sb.ToString();
+        }
         #endregion
 
         private static string NormalizeMessageText(string message)

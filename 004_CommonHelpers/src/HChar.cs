@@ -94,7 +94,7 @@ namespace CommonHelpers
 		/// <summary>
 		/// <see cref="HAscii.IsLetter(Char)"/>
 		/// </summary>
-		public static Boolean IsEnglishLetter(Char ch)
+		public static Boolean IsEnglishLetter(this Char ch)
 		{
 			return HAscii.IsLetter(ch);
 		}
@@ -201,7 +201,7 @@ namespace CommonHelpers
 		/// <summary>
 		/// True only when the system ANSI code page can encode ch without a best-fit substitute.
 		/// </summary>
-		public static Boolean IsInSystemACP(Char ch)
+		public static Boolean IsInSystemACP(this Char ch)
 		{
 			Int32 conversionErrors;
 			// Eight bytes leave room for a multi-byte encoding plus the terminator written because

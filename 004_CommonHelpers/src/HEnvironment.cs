@@ -10,7 +10,7 @@ namespace CommonHelpers
 	/// <summary>
 	/// Auxiliary coding helpers for our Environment.
 	/// </summary>
-	public static class HEnvironment
+	public static partial class HEnvironment
 	{
 		/// <summary>
 		/// -1 means not specified yet. Until SpecifyIsWASM runs, IsWASM throws. The field is

@@ -698,8 +698,8 @@ public static class HFile
 
 			// Reads the attributes back because SetAttributes can silently ignore some bits. Any
 			// difference from the requested value is reported as an operation failure instead of
-			// being passed over.
-			if (File.GetAttributes (path) != attributesNew)
+			// being passed over. Normal (no attributes) reads back only alone, so it is left out.
+			if ((File.GetAttributes (path) & ~FileAttributes.Normal) != (attributesNew & ~FileAttributes.Normal))
 			{
 				throw CreateOpFailedException_CantSetAttributes (path, directory);
 			}

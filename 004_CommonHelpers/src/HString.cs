@@ -31,7 +31,7 @@ public static class HString {
 	/// <summary>
 	/// Only the exact empty string becomes null; a blank string such as " " is returned unchanged.
 	/// </summary>
-	public static string EmptyAsNull(string str) {
+	public static string EmptyAsNull(this string str) {
 		return (str == "" ? null : str);
 	}
 
@@ -124,7 +124,7 @@ public static class HString {
 	/// Ordinal comparison, so culture does not affect equality; two nulls are equal and null
 	/// differs from "".
 	/// </summary>
-	public static bool Equals([HOptional] string str_1, [HOptional] string str_2, bool ignoreCase)
+	public static bool Equals([HOptional] this string str_1, [HOptional] string str_2, bool ignoreCase)
 		 { return (CompareOrdinal(str_1, str_2, ignoreCase) == 0); }
 
 	public static int CompareOrdinal([HOptional] string str_1, [HOptional] string str_2)
@@ -256,7 +256,7 @@ public static class HString {
    		return (!String.IsNullOrEmpty(str) && Char.IsWhiteSpace(LastChar(str)));
 	}
 
-	public static bool HasBoundaryWhiteSpace([HOptional] string str) {
+	public static bool HasBoundaryWhiteSpace([HOptional] this string str) {
 		return (StartsWithWhiteSpace(str) || EndsWithWhiteSpace(str));
 	}
 
@@ -299,7 +299,7 @@ public static class HString {
 		 { return (!String.IsNullOrEmpty(str) ? str[0] : (char?)null); }
 
 	[HStrictResult]
- 	public static char LastChar(string str) {
+ 	public static char LastChar(this string str) {
 		HArgChecking.VerifyNotNull(str);
 		if (str == "")
 			throw new ArgumentException("Can not extract last character from empty string.");
@@ -394,7 +394,7 @@ public static class HString {
 		return result;
 	}
 
-	public static int SkipWhiteSpaces(string str, ref int pos) {
+	public static int SkipWhiteSpaces(this string str, ref int pos) {
 		HArgChecking.VerifyNotNull(str);
 
 		var result = 0;
@@ -480,7 +480,7 @@ public static class HString {
 		return str = HTextBuilder.CombineLines(str, line);
 	}
 
-	public static string NullAsEmpty([HOptional] string str) {
+	public static string NullAsEmpty([HOptional] this string str) {
 		return str ?? "";
 	}
 

@@ -26,8 +26,9 @@ namespace CommonHelpers
       get
       {
         Version _OSVersion = Environment.OSVersion.Version;
-        // True for 6.3 and any higher major, e.g. 6.2 gives false and 10.0 gives true.
-        return (_OSVersion.Major > 6 || (_OSVersion.Major == 6 && _OSVersion.Minor >= 3));
+        // True for 6.3 and any higher major, e.g. 6.2 gives false and 10.0 gives true; off Windows the
+        // version is another system's (a Linux kernel's), so the answer is false there.
+        return IsWindows && (_OSVersion.Major > 6 || (_OSVersion.Major == 6 && _OSVersion.Minor >= 3));
       }
     }
 

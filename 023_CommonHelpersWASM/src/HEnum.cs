@@ -23,7 +23,7 @@ namespace CommonHelpers.WASM
         } /*fc*/
 
         public static string GetNameOf<EnumType>(EnumType value) { /*sc*/
-            throw null;
+            return Enum.GetName(typeof(EnumType), value);
         } /*fc*/
 
         public static EnumType[] GetValuesOf<EnumType>() { /*sc*/

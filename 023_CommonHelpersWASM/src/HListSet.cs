@@ -7,7 +7,7 @@ namespace CommonHelpers.WASM {
   /// <summary>
   /// List-backed set that keeps insertion order. Contains is a linear scan, so Include costs O(n).
   /// </summary>
-  public class HListSet<TElement> : IEnumerable<TElement> {
+  public partial class HListSet<TElement> : IEnumerable<TElement> {
 
     public IEnumerator<TElement> GetEnumerator() {
       // Iterates the live list, so changing the set while enumerating throws from List.

@@ -17,6 +17,16 @@ namespace CommonHelpers.WASM {
             get => false;
         }
 
+        public HSimpleDictionary() {
+        }
+
+        /// <summary>
+        /// Keys are compared with keyComparer (null: the default comparer of the key type).
+        /// </summary>
+        public HSimpleDictionary([HOptional] IEqualityComparer<TKey> keyComparer) {
+            _keyComparer = keyComparer;
+        }
+
         public bool CanBeMadeStrictReadonly {
             get => true;
         }
@@ -35,13 +45,15 @@ namespace CommonHelpers.WASM {
         }
 
         /// <summary>
-        /// Virtual so a subclass can add checks on read; the getter throws KeyNotFoundException for
-        /// a missing key, as Dictionary does.
+        /// Virtual so a subclass can add checks on read; the getter gives the default value for a
+        /// missing key (HStrictIndexerDictionary is the one that throws).
         /// </summary>
         public virtual TValue this[TKey key] {
             get {
                 return Access(delegate () {
-                    return BaseDictionary[key];
+                    TValue value;
+                    BaseDictionary.TryGetValue(key, out value);
+                    return value;
                 });
             }
             set {
@@ -209,7 +221,7 @@ namespace CommonHelpers.WASM {
                 DenyReadonlyAccess();
 
                 if(_baseDict == null) {
-                    _baseDict = new Dictionary<TKey, TValue>();
+                    _baseDict = new Dictionary<TKey, TValue>(_keyComparer);
                 }
 
                 return _baseDict;
@@ -410,6 +422,7 @@ namespace CommonHelpers.WASM {
 
         #region Ostala şifra
         Dictionary<TKey, TValue> _baseDict = null;
+        IEqualityComparer<TKey> _keyComparer = null;
         object _lockSyncRoot = new object();
 
         #endregion

@@ -169,9 +169,8 @@ namespace CommonHelpers.WASM
 
             if (withPrefix)
             {
-                // Both prefix slots are set to '0' here; the character at index 1 is exactly as
-                // assigned.
-                tmp[0] = tmp[1] = '0';
+                tmp[0] = '0';
+                tmp[1] = 'x';
                 sb.Append(tmp, 0, digits + 2);
             }
             else

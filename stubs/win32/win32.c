@@ -168,3 +168,58 @@ BOOL OemToCharBuff(const char *lpszSrc, WCHAR *lpszDst, DWORD cchDstLength)
     }
     return 1;
 }
+
+/* ---- kernel32 MoveFileW (reached by the core's HFile.Move and HDirectory.Move: LnkConverter renames its
+ * temporary file or folder to the target name and its temporary error log to LnkConverter.ErrorLog.txt) ----
+ * Renames a file or folder. As on Windows, an existing target is not replaced: the call then fails with
+ * ERROR_ALREADY_EXISTS (183). Other failures return 0 with errno set to the Win32 code: a missing source
+ * ERROR_FILE_NOT_FOUND (2), a missing target folder ERROR_PATH_NOT_FOUND (3), another volume
+ * ERROR_NOT_SAME_DEVICE (17), a folder moved into itself ERROR_INVALID_PARAMETER (87), anything else
+ * ERROR_ACCESS_DENIED (5). The UTF-16 names are passed to the file system as UTF-8. */
+#include <stdlib.h>
+#include <sys/stat.h>
+
+static char *win32_move_utf16_to_utf8(const WCHAR *s)
+{
+    size_t n = 0;
+    while (s[n] != 0) n++;
+    char *out = malloc(n * 3 + 1), *p = out;
+    if (out == NULL) return NULL;
+    for (size_t i = 0; i < n; i++)
+    {
+        uint32_t c = s[i];
+        if (c >= 0xD800 && c <= 0xDBFF && i + 1 < n && s[i + 1] >= 0xDC00 && s[i + 1] <= 0xDFFF)
+            c = 0x10000 + ((c - 0xD800) << 10) + (s[++i] - 0xDC00);
+        if (c < 0x80) *p++ = (char)c;
+        else if (c < 0x800) { *p++ = (char)(0xC0 | (c >> 6)); *p++ = (char)(0x80 | (c & 0x3F)); }
+        else if (c < 0x10000) { *p++ = (char)(0xE0 | (c >> 12)); *p++ = (char)(0x80 | ((c >> 6) & 0x3F)); *p++ = (char)(0x80 | (c & 0x3F)); }
+        else { *p++ = (char)(0xF0 | (c >> 18)); *p++ = (char)(0x80 | ((c >> 12) & 0x3F)); *p++ = (char)(0x80 | ((c >> 6) & 0x3F)); *p++ = (char)(0x80 | (c & 0x3F)); }
+    }
+    *p = 0;
+    return out;
+}
+
+__attribute__((visibility("default")))
+BOOL MoveFileW(const WCHAR *lpExistingFileName, const WCHAR *lpNewFileName)
+{
+    if (lpExistingFileName == NULL || lpNewFileName == NULL) { errno = 87; return 0; }
+    char *from = win32_move_utf16_to_utf8(lpExistingFileName), *to = win32_move_utf16_to_utf8(lpNewFileName);
+    int error = 0;
+    struct stat st;
+    if (from == NULL || to == NULL) error = 8;  /* ERROR_NOT_ENOUGH_MEMORY */
+    else if (lstat(from, &st) != 0) error = errno == ENOENT || errno == ENOTDIR ? 2 : 5;
+    else if (lstat(to, &st) == 0) error = 183;
+    else if (rename(from, to) != 0)
+        switch (errno)
+        {
+            case ENOENT: case ENOTDIR: error = 3; break;
+            case EEXIST: case ENOTEMPTY: error = 183; break;
+            case EXDEV: error = 17; break;
+            case EINVAL: error = 87; break;
+            default: error = 5; break;
+        }
+    free(from);
+    free(to);
+    if (error != 0) { errno = error; return 0; }
+    return 1;
+}

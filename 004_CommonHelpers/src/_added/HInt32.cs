@@ -7,7 +7,7 @@ namespace CommonHelpers
   /// </summary>
   public static class HInt32
   {
-    public static string ToNormalString(int value)
+    public static string ToNormalString(this int value)
     {
       return CommonHelpers.WASM.HInt32.ToNormalString(value);
     }

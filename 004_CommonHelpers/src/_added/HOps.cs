@@ -100,7 +100,7 @@ namespace CommonHelpers
       return value.CompareTo(lowerBound) > 0 && value.CompareTo(upperBound) < 0;
     }
 
-    public static bool IsOneOf<T>([HOptional] T value, params T[] values)
+    public static bool IsOneOf<T>([HOptional] this T value, params T[] values)
     {
       return IsOneOf<T>((HEqualsCallback<T>)null, value, values);
     }
