@@ -266,7 +266,7 @@ public class HDbQuery : HQueryExecContextBase
     {
         // The result set number is checked before the list, so an invalid number fails even when
         // the list is present. Numbering starts at 1, and 0 is rejected.
-        arg_check.Positive(resultSetNo);
+        arg_check.Positive(resultSetNo, nameof(resultSetNo));
         // The message includes the number passed in; for example, resultSetNo 2 reads "...expected
         // result set #2.". Unlike the procedure-name exceptions above, this one does not name the
         // stored procedure.

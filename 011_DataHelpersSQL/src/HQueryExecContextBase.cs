@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using bratalio;
 using static bratalio.arg_check;
 using static bratalio.ops;
-using static bratalio.string_utils;
 
 namespace DataHelpers.SQL
 {

@@ -96,7 +96,7 @@ namespace DataHelpers.SQL
 		/// </summary>
 		[async_local]
 		public static bool EXISTS(string fieldName)
-			=> HDbQuery.GetFieldIndex(fieldName, failIfNotFound: false) >= 0;
+			=> HDbQuery.GetFieldIndex(fieldName, throwIfNotFound: false) >= 0;
 
 		/// <summary>
 		/// _api;
@@ -104,7 +104,7 @@ namespace DataHelpers.SQL
 		/// </summary>
 		[async_local, strict_result]
 		public static int IDX(string fieldName)
-			=> HDbQuery.GetFieldIndex(fieldName, failIfNotFound: false);
+			=> HDbQuery.GetFieldIndex(fieldName, throwIfNotFound: false);
 
 		/// <summary>
 		/// _api;

@@ -8,7 +8,7 @@ namespace DataHelpers.SQL
 	/// message.
 	/// </summary>
 	[h_db_orm_type]
-	public class HSPResultParameters
+	public partial class HSPResultParameters
 	{
 		//Used to read various parameters from the stored procedure result.
 		public readonly SqlParameter RetValue;

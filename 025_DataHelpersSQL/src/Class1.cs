@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 
 using static DataHelpers.SQL.HDbQueryPerformer;
 
-using static Library.HGeneric.To_Object;
 using static DataHelpers.SQL.HDbQueryPerformerN;
 
 /// <summary>

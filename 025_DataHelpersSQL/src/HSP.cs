@@ -23,7 +23,7 @@ namespace DataHelpers.SQL {
 		[volatile_access]
 		public static string MessageParameterName { get; private set; } = "message";
 
-		public HSP(string procedureName) {
+		public HSP(string procedureName) : base(procedureName) {
 			ProcedureName = procedureName;
 			Command = new SqlCommand(procedureName) { CommandType = CommandType.StoredProcedure };
 		}
