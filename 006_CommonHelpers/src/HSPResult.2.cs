@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// an empty list.
 /// </summary>
 [HDbOrmType]
-public class HSPResult_5<TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item> : HSPCommandResult
+public partial class HSPResult_5<TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item> : HSPCommandResult
 {
     List<TList1_Item> _List_1_;
     List<TList2_Item> _List_2_;

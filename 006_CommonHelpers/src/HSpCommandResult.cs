@@ -6,7 +6,7 @@ namespace CommonHelpers
     /// 数据库存储过程中，无输出值且无返回值的结果
     /// </summary>
     [HDbOrmType()]
-    public class HSPCommandResult
+    public partial class HSPCommandResult
     {
         /// <summary>
         /// 是否成功

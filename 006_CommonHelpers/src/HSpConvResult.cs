@@ -7,7 +7,7 @@ namespace CommonHelpers
     /// </summary>
     /// <typeparam name="TListItem">列表项数据类型</typeparam>
     [HDbOrmType()]
-    public class HSPResult<TListItem> : HSPCommandResult
+    public partial class HSPResult<TListItem> : HSPCommandResult
     {
         /// <summary>
         /// 存储过程返回的列表

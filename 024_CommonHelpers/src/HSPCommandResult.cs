@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 
 namespace CommonHelpers
 {
+#if CH3_024_HSPRESULTPARAMETERS // out of the build: 006 HSPResultParameters.cs (the constructor HSP calls) is built
 	/// <summary>
 	/// Parameters sent to a stored procedure:<para/>
 	/// @RetValue (for function bodies) or @OutMessage (for stored procedures).
@@ -29,6 +30,7 @@ namespace CommonHelpers
 		[HNotNull]
 		public readonly SqlParameter Status = new SqlParameter { ParameterName = "@Status", DbType = System.Data.DbType.Byte, Direction = System.Data.ParameterDirection.Output, Size = 1, SqlDbType = System.Data.SqlDbType.TinyInt };
 	} // class HSPResultParameters
+#endif
 
 	///<summary>
 	/// Describes how the call to the stored function/procedure ended:

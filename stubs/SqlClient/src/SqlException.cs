@@ -8,7 +8,7 @@ namespace System.Data.SqlClient
 {
 	public sealed class SqlException : DbException
 	{
-		internal SqlException(MySqlException inner) : base(inner.Message, inner) { Number = inner.Number; }
+		internal SqlException(MySqlException inner) : base(inner.Message) { Number = inner.Number; }
 
 		/// <summary>The server's error number (MariaDB's, or the MYSQL_ERRNO a SIGNAL sets).</summary>
 		public int Number { get; }
