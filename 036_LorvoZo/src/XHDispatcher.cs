@@ -25,10 +25,9 @@ namespace LorvoZo
 			LorvoZo_Windows.Access();
 		}
 
-		[MustUseReturnValue]
 		public static string RethrownExceptionMessageFmt
 		{
-			[ContractAnnotation("=> notnull")]
+			[ContractAnnotation("=> notnull"), MustUseReturnValue]
 			get
 			{
 				// A localized resource takes priority. The English and Russian strings below are
@@ -226,7 +225,7 @@ namespace LorvoZo
 			throw rethrowingException;
 		} //method SynchronizeEx
 
-		[return: CanBeNull]
+		[CanBeNull]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static T SynchronizeEx<T>(DispatcherPriority? priority, [XHOptional] Type[] exceptionTypesForInterception, [NotNull] Func<T> operation, [NotNull] Assembly callingAssembly, int assertionSkipFrames = 0)
 		{

@@ -1,11 +1,27 @@
 using System.Diagnostics;
+using System.Reflection;
 
 namespace LorvoZo
 {
-  // Debug output (System.Diagnostics.Debug), the DEBUG counterpart of XHTrace.
-  public static class XHDebug
+  // Debug output (System.Diagnostics.Debug), the DEBUG counterpart of XHTrace. An instance marks
+  // a code block: "=== In ..." when made, "=== Out of ..." when disposed.
+  [XHSyncOnlyDisposable]
+  public class XHDebug : XHDisposable
   {
     internal static Tracer Tracer;
+    private CodeBlockTracer _BlockTracer_;
+
+    // The block is named after the method, as XHTrace's block is.
+    public XHDebug(MethodBase method)
+    {
+      _BlockTracer_ = new CodeBlockTracer(true, method);
+      ValidateDisposable();
+    }
+
+    protected override void OnDispose(bool synchronous)
+    {
+      CodeBlockTracer.Dispose(_BlockTracer_);
+    }
 
     static XHDebug()
     {
