@@ -7,6 +7,8 @@ cd "$(dirname "$0")"
 need=()
 command -v gcc >/dev/null 2>&1 || need+=(gcc)
 command -v mariadbd >/dev/null 2>&1 || need+=(mariadb-server mariadb-client)
+command -v mono >/dev/null 2>&1 || need+=(mono-complete)
+command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb xauth)
 if [ ${#need[@]} -gt 0 ]; then
   export DEBIAN_FRONTEND=noninteractive
   apt-get update -qq
@@ -19,6 +21,9 @@ dotnet build Solution.sln -nologo -v q
 set +e
 dotnet test Solution.sln --no-build -nologo 2>&1 | tee .test-output.log
 rc=${PIPESTATUS[0]}
+# WFX (net48 WinForms) runs its tests under Mono in a virtual X display.
+bash tests/WFX.Tests/run.sh 2>&1 | tee -a .test-output.log
+[ "${PIPESTATUS[0]}" -eq 0 ] || rc=1
 passed=$(grep -oE 'Passed: +[0-9]+' .test-output.log | grep -oE '[0-9]+' | awk '{s+=$1} END {print s+0}')
 failed=$(grep -oE 'Failed: +[0-9]+' .test-output.log | grep -oE '[0-9]+' | awk '{s+=$1} END {print s+0}')
 rm -f .test-output.log

@@ -922,6 +922,15 @@ public partial class HConsole
 					return ( _ProxyForegroundColor_ ) ;
 				else
 					throw HAssertionFailure.DEAD_BRANCH(); } }
+		set { lock ( _InstanceSyncRoot_ ) {
+				VerifyNotInTextWriterMode( ) ;
+				if ( IsOnStdOutput ) {
+					VerifyNotInStdOutputBackground( ) ;
+					System.Console.ForegroundColor = value ; }
+				else if ( ReliesOnProxy )
+					_ProxyForegroundColor_ = value ;
+				else
+					throw HAssertionFailure.DEAD_BRANCH(); } }
 	}
 
 	public System.ConsoleColor InitialParentBackgroundColor {

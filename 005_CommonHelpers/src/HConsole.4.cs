@@ -130,11 +130,11 @@ namespace CommonHelpers {
                 for (int x = 0 ; x < captions.Length ; x++) {
                     // Writes the bullet, caption and dashes, but no line end. The value printed
                     // next finishes the row.
-                    OutputDashAlignedListItemCaption(bulletChar, bulletColor, captions.GetAtZeroBasedIndex(x), captionColor, maxLength,
+                    OutputDashAlignedListItemCaption(bulletChar, bulletColor, HArray.GetAtZeroBasedIndex(captions, x), captionColor, maxLength,
                                                      dashChar, dashColor);
                     // Print ends the line that the caption part left open. A null valueColor falls
                     // back to ListItemValueColor.
-                    Print(valueColor ?? ListItemValueColor, values.GetAtZeroBasedIndex(x));
+                    Print(valueColor ?? ListItemValueColor, HArray.GetAtZeroBasedIndex(values, x));
                 }
             }
         }

@@ -211,7 +211,10 @@ public partial class HConsole
           if ((options & HConsoleInputOptions.RequireNonEmpty) == 0 || stringBuilder.Length != 0)
           {
             if (validationCallback == null || validationCallback( curString ))
+            {
+              if ((options & HConsoleInputOptions.Confirm) != 0) HSound.Play( HSounds.Confirmation );
               return curString;
+            }
           }
         }
 

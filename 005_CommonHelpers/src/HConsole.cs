@@ -350,7 +350,7 @@ namespace CommonHelpers {
 
       for (int i = 0; i < itemCount; ++i) {
         // A disabled entry is still listed, only with its key shown in the disabling color.
-        this.OutputDashAlignedListItemCaption(caption: itemKeyString[i], captionColor: isItemEnabledCallback(i) ? this.DialogKeyColor : this.DialogKeyDisablingColor, maxCaptionLength: itemKeyFormatWidth, dashColor: this.DialogDashColor);
+        this.OutputDashAlignedListItemCaption(bulletChar: null, bulletColor: null, dashChar: null, caption: itemKeyString[i], captionColor: isItemEnabledCallback(i) ? this.DialogKeyColor : this.DialogKeyDisablingColor, maxCaptionLength: itemKeyFormatWidth, dashColor: this.DialogDashColor);
         // Only the appended cancel entry gets the cancel color. A last entry that is not a cancel
         // entry keeps the normal action color.
         this.Print(i == itemKeyString.Length - 1 && isLastActionCancel ? this.DialogCancelActionColor : this.DialogActionColor, HArray.GetAtZeroBasedIndex(actions, i));
@@ -369,10 +369,9 @@ namespace CommonHelpers {
           throw;
         }
 
-        // Turns the value from AcceptInputKey into a zero-based position in keyArray. That
-        // position is what indexes actions and enablings and what gets returned, so keyArray,
-        // actions and enablings must stay in the same order.
-        itemIndex = HArray.ZeroBasedIndex(keyArray, itemIndex);
+        // AcceptInputKey gives the zero-based position in keyArray. That position is what
+        // indexes actions and enablings and what gets returned, so keyArray, actions and
+        // enablings must stay in the same order.
 
         // A disabled entry's key is still accepted as input. It only plays the disabled sound and
         // keeps the loop waiting, so the method returns only for an enabled entry or the cancel

@@ -30,7 +30,13 @@ namespace CommonHelpers
         /// <summary>
         /// Masks echoing of characters typed in the console.
         /// </summary>
-        PasswordMasking      = 4
+        PasswordMasking      = 4,
+
+        /// <summary>
+        /// Same as <see cref="None"/> while the accepted input
+        /// is confirmed with the <see cref="HSounds.Confirmation"/> sound.
+        /// </summary>
+        Confirm              = 8
     }
 
     #endregion

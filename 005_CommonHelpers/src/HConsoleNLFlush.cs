@@ -7,6 +7,7 @@ public class HConsoleNLFlush: HDisposable
   {
     HArgChecking.VerifyNotNull( console );
     _Console_ = console;
+    ValidateDisposable();
   }
 
   /// <summary>

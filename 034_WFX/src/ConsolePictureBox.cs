@@ -278,8 +278,9 @@ namespace WFX
 
 
 
-                _ParentPanel_.VerticalScroll.SmallChange = _LineHeight_ =
-                    HArith.Round(canvas.MeasureString('│'.ToString(), FixedFont, _SymbolWidth_, new StringFormat { FormatFlags = StringFormatFlags.DirectionVertical }).Height);
+                SizeF barSize = canvas.MeasureString('│'.ToString(), FixedFont, _SymbolWidth_, new StringFormat { FormatFlags = StringFormatFlags.DirectionVertical });
+                // Mono's libgdiplus lays the bar sideways in vertical text and reports the line height as the width.
+                _ParentPanel_.VerticalScroll.SmallChange = _LineHeight_ = HArith.Round(Math.Max(barSize.Height, barSize.Width));
                 // Margin of half a symbol kept right of the widest line.
                 _RightGap_ = _SymbolWidth_ / 2;
             }

@@ -6,7 +6,7 @@ using CommonHelpers;
 namespace WFX
 {
 	/// <summary>This API is used to help with using some <see cref="Control"/> functionalities which weren't necessarily featured by the .NET Framework.</summary>
-	public static class Control
+	public static partial class Control
 	{
 		static Control()
 		{

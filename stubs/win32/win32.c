@@ -223,3 +223,160 @@ BOOL MoveFileW(const WCHAR *lpExistingFileName, const WCHAR *lpNewFileName)
     if (error != 0) { errno = error; return 0; }
     return 1;
 }
+
+/* ---- user32 GetFocus, IsWindowEnabled (reached by WFX's Control.GetFocus and Control.IsWindowEnabled) ----
+ * Under Mono the windows are Mono's own (System.Windows.Forms' XplatUI driver on X11): Mono keeps which
+ * window has the keyboard focus and whether a window is enabled in its managed code, not in the X server.
+ * These two ask Mono for it through its embedding API (the mono executable exports it; the functions are
+ * looked up at run time, so nothing here links against Mono): XplatUI.GetFocus() gives the handle of the
+ * focused window, XplatUI.IsEnabled(handle) whether the window is enabled (a window under a disabled parent
+ * counts as disabled, as Mono keeps it). Outside Mono, or before Mono's WinForms is loaded, no window exists:
+ * GetFocus returns NULL and IsWindowEnabled FALSE with ERROR_INVALID_WINDOW_HANDLE (1400). */
+#include <dlfcn.h>
+
+typedef void *(*win32_mono_ptr_fn)(void *);
+typedef void *(*win32_mono_class_from_name_fn)(void *, const char *, const char *);
+typedef void *(*win32_mono_method_fn)(void *, const char *, int);
+typedef void *(*win32_mono_invoke_fn)(void *, void *, void **, void **);
+
+/* The static method System.Windows.Forms.XplatUI.<name> with paramCount parameters, or NULL. */
+static void *win32_mono_xplatui_method(const char *name, int paramCount)
+{
+    win32_mono_ptr_fn nameNew = (win32_mono_ptr_fn)dlsym(RTLD_DEFAULT, "mono_assembly_name_new");
+    win32_mono_ptr_fn loaded = (win32_mono_ptr_fn)dlsym(RTLD_DEFAULT, "mono_assembly_loaded");
+    win32_mono_ptr_fn nameFree = (win32_mono_ptr_fn)dlsym(RTLD_DEFAULT, "mono_assembly_name_free");
+    win32_mono_ptr_fn getImage = (win32_mono_ptr_fn)dlsym(RTLD_DEFAULT, "mono_assembly_get_image");
+    win32_mono_class_from_name_fn classFromName = (win32_mono_class_from_name_fn)dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    win32_mono_method_fn methodFromName = (win32_mono_method_fn)dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    if (!nameNew || !loaded || !getImage || !classFromName || !methodFromName) return NULL;
+    void *assemblyName = nameNew((void *)"System.Windows.Forms");
+    if (assemblyName == NULL) return NULL;
+    void *assembly = loaded(assemblyName);
+    if (nameFree) { nameFree(assemblyName); free(assemblyName); }
+    if (assembly == NULL) return NULL;
+    void *klass = classFromName(getImage(assembly), "System.Windows.Forms", "XplatUI");
+    return klass ? methodFromName(klass, name, paramCount) : NULL;
+}
+
+/* Runs the static method and stores its boxed value type result (size bytes) at result; 0 on failure. */
+static int win32_mono_invoke_static(void *method, void **args, void *result, size_t size)
+{
+    win32_mono_invoke_fn invoke = (win32_mono_invoke_fn)dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+    win32_mono_ptr_fn unbox = (win32_mono_ptr_fn)dlsym(RTLD_DEFAULT, "mono_object_unbox");
+    if (method == NULL || !invoke || !unbox) return 0;
+    void *exception = NULL;
+    void *boxed = invoke(method, NULL, args, &exception);
+    if (exception != NULL || boxed == NULL) return 0;
+    memcpy(result, unbox(boxed), size);
+    return 1;
+}
+
+__attribute__((visibility("default")))
+intptr_t GetFocus(void)
+{
+    static void *method;
+    if (method == NULL) method = win32_mono_xplatui_method("GetFocus", 0);
+    intptr_t focus = 0;
+    if (!win32_mono_invoke_static(method, NULL, &focus, sizeof focus)) return 0;
+    return focus;
+}
+
+__attribute__((visibility("default")))
+BOOL IsWindowEnabled(intptr_t hWnd)
+{
+    static void *method;
+    if (method == NULL) method = win32_mono_xplatui_method("IsEnabled", 1);
+    void *args[1] = { &hWnd };
+    uint8_t enabled = 0;  /* System.Boolean */
+    if (hWnd == 0 || !win32_mono_invoke_static(method, args, &enabled, sizeof enabled)) { errno = 1400; return 0; }
+    return enabled != 0;
+}
+
+/* ---- user32 GetSystemMenu, EnableMenuItem (reached by WFX's Form.EnableSystemMenuCloseItem: the busy state
+ * and a form blocked for close gray the Close item of each form's system menu) ----
+ * Mono's WinForms on X11 draws no system menu, so this stand-in keeps one per window: the items of a
+ * standard window menu (Restore, Move, Size, Minimize, Maximize, a separator, Close), each with its state
+ * (MF_ENABLED 0, MF_GRAYED 1, MF_DISABLED 2). GetSystemMenu(hWnd, FALSE) gives the window's menu (made on
+ * the first call); GetSystemMenu(hWnd, TRUE) puts the menu back to its default state and returns NULL, as
+ * Windows does. EnableMenuItem sets the state of the item named by command (MF_BYCOMMAND) or by position
+ * (MF_BYPOSITION 0x400) and returns its previous state, or (UINT)-1 when the menu or item does not exist. */
+#include <pthread.h>
+
+#define WIN32_SYSMENU_ITEMS 7
+#define WIN32_SYSMENU_MAX 1024
+static const uint32_t win32_sysmenu_ids[WIN32_SYSMENU_ITEMS] = { 0xF120, 0xF010, 0xF000, 0xF020, 0xF030, 0, 0xF060 };
+static struct { intptr_t hWnd; uint32_t state[WIN32_SYSMENU_ITEMS]; } win32_sysmenus[WIN32_SYSMENU_MAX];
+static int win32_sysmenu_count;
+static pthread_mutex_t win32_sysmenu_lock = PTHREAD_MUTEX_INITIALIZER;
+
+__attribute__((visibility("default")))
+intptr_t GetSystemMenu(intptr_t hWnd, BOOL bRevert)
+{
+    if (hWnd == 0) { errno = 1400; return 0; }
+    pthread_mutex_lock(&win32_sysmenu_lock);
+    int i = 0;
+    while (i < win32_sysmenu_count && win32_sysmenus[i].hWnd != hWnd) i++;
+    intptr_t menu = 0;
+    if (i == win32_sysmenu_count && win32_sysmenu_count == WIN32_SYSMENU_MAX) errno = 8;  /* ERROR_NOT_ENOUGH_MEMORY */
+    else
+    {
+        if (i == win32_sysmenu_count) { win32_sysmenus[i].hWnd = hWnd; win32_sysmenu_count++; bRevert = 1; }
+        if (bRevert) memset(win32_sysmenus[i].state, 0, sizeof win32_sysmenus[i].state);
+        menu = (intptr_t)&win32_sysmenus[i];
+    }
+    pthread_mutex_unlock(&win32_sysmenu_lock);
+    return menu;
+}
+
+__attribute__((visibility("default")))
+uint32_t EnableMenuItem(intptr_t hMenu, uint32_t uIDEnableItem, uint32_t uEnable)
+{
+    uint32_t result = 0xFFFFFFFFu;
+    pthread_mutex_lock(&win32_sysmenu_lock);
+    for (int i = 0; i < win32_sysmenu_count; i++)
+    {
+        if (hMenu != (intptr_t)&win32_sysmenus[i]) continue;
+        int item = -1;
+        if (uEnable & 0x400) item = uIDEnableItem < WIN32_SYSMENU_ITEMS ? (int)uIDEnableItem : -1;
+        else for (int k = 0; k < WIN32_SYSMENU_ITEMS; k++) if (win32_sysmenu_ids[k] != 0 && win32_sysmenu_ids[k] == uIDEnableItem) item = k;
+        if (item >= 0)
+        {
+            result = win32_sysmenus[i].state[item];
+            win32_sysmenus[i].state[item] = uEnable & 0x3;
+        }
+        break;
+    }
+    pthread_mutex_unlock(&win32_sysmenu_lock);
+    return result;
+}
+
+/* ---- kernel32 OutputDebugStringW (reached by HTrace: BookRegistry.Server reports failures to the
+ * trace) ----
+ * Windows hands the string to the debugger of the process and drops it when none is attached. Here the
+ * debugger is the tracer of /proc/self/status (TracerPid); when one is attached the text goes to
+ * stderr as UTF-8, otherwise it is dropped. */
+__attribute__((visibility("default")))
+void OutputDebugStringW(const WCHAR *lpOutputString)
+{
+    if (lpOutputString == NULL) return;
+    int traced = 0;
+    FILE *status = fopen("/proc/self/status", "r");
+    if (status != NULL)
+    {
+        char line[256];
+        while (fgets(line, sizeof line, status) != NULL)
+            if (strncmp(line, "TracerPid:", 10) == 0) { traced = atoi(line + 10) != 0; break; }
+        fclose(status);
+    }
+    if (!traced) return;
+    for (const WCHAR *p = lpOutputString; *p != 0; p++)
+    {
+        uint32_t c = *p;
+        if (c >= 0xD800 && c <= 0xDBFF && p[1] >= 0xDC00 && p[1] <= 0xDFFF) { c = 0x10000 + ((c - 0xD800) << 10) + (p[1] - 0xDC00); p++; }
+        if (c < 0x80) fputc((int)c, stderr);
+        else if (c < 0x800) { fputc(0xC0 | (c >> 6), stderr); fputc(0x80 | (c & 0x3F), stderr); }
+        else if (c < 0x10000) { fputc(0xE0 | (c >> 12), stderr); fputc(0x80 | ((c >> 6) & 0x3F), stderr); fputc(0x80 | (c & 0x3F), stderr); }
+        else { fputc(0xF0 | (c >> 18), stderr); fputc(0x80 | ((c >> 12) & 0x3F), stderr); fputc(0x80 | ((c >> 6) & 0x3F), stderr); fputc(0x80 | (c & 0x3F), stderr); }
+    }
+    fflush(stderr);
+}

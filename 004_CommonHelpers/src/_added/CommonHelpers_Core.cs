@@ -17,6 +17,11 @@ namespace CommonHelpers
     {
       var minOS = CommonHelpersLibrary.GetMinimalSupportedOS();
 
+#if NET5_0_OR_GREATER
+      // In the browser (the CommonHelpers.WASM part in a Blazor client) there is no OS version to
+      // hold against the minimal one.
+      if (System.OperatingSystem.IsBrowser()) return;
+#endif
       if (!HOperatingSystem.CheckOperatingSystem(minOS))
         throw HInvEnvironmentExceptionCreator.Create(
           "CommonHelpers Library requires \"{0}\" minimal OS.",

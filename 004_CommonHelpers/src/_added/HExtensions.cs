@@ -23,5 +23,42 @@ namespace CommonHelpers
     {
       return HArgChecking.NN(value);
     }
+
+    /// <summary>
+    /// HString.ConvertAsText as an extension: every line separator made Environment.NewLine.
+    /// </summary>
+    public static string ConvertAsText(this string multilineStr)
+    {
+      return HString.ConvertAsText(multilineStr);
+    }
+
+    /// <summary>
+    /// HType.IsTypeOf as an extension: true when type is TComparand or derives from it.
+    /// </summary>
+    public static bool IsTypeOf<TComparand>(this Type type)
+    {
+      return HType.IsTypeOf<TComparand>(type);
+    }
+
+    /// <summary>
+    /// 1 for true, 0 for false (FromInt reads it back).
+    /// </summary>
+    public static int ToInt(this bool value)
+    {
+      return value ? 1 : 0;
+    }
+
+    /// <summary>
+    /// False for 0, true for 1; any other value throws ArgumentOutOfRangeException.
+    /// </summary>
+    public static bool FromInt(this int value)
+    {
+      switch (value)
+      {
+        case 0: return false;
+        case 1: return true;
+        default: throw new ArgumentOutOfRangeException(nameof(value), value, "0 or 1 was expected.");
+      }
+    }
   }
 }

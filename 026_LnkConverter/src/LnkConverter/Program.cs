@@ -53,12 +53,12 @@ get
 
 private static bool CheckEnviromnentVariables
 {
-get { return HFlags.Check(_TxtFlags_, HLnkConverterTxtFlags.EnviromnentVariables); }
+get { return HFlags.Check(_TxtFlags_, HLnkConverterTxtFlags.CheckVariables); }
 }
 
 private static bool ExpandDollarVariables
 {
-get { return HFlags.Check(_TxtFlags_, HLnkConverterTxtFlags.DollarVariables); }
+get { return HFlags.Check(_TxtFlags_, HLnkConverterTxtFlags.ExpandDollarVariables); }
 }
 
 //
@@ -1009,17 +1009,17 @@ catch (HCmdLineParametersParseException error) { RaiseSyntaxError(error); }
 
 _IsSyntaxSwitchSpecified_ = cmdLineParser.ContainsSwitchKey(SyntaxSwitchKey);
 
-if (cmdLineParser.ContainsSwitchKey(CheckVariablesSwitchKey)) _TxtFlags_ |= HLnkConverterTxtFlags.EnviromnentVariables;
+if (cmdLineParser.ContainsSwitchKey(CheckVariablesSwitchKey)) _TxtFlags_ |= HLnkConverterTxtFlags.CheckVariables;
 
 HCmdLineParameter dollarVarsParameter = cmdLineParser[ExpandDollarVariablesSwitchKey];
 
 if (dollarVarsParameter != null)
 {
-_TxtFlags_ |= HLnkConverterTxtFlags.DollarVariables;
+_TxtFlags_ |= HLnkConverterTxtFlags.ExpandDollarVariables;
 
 // A value other than AllowEmptyValues raises a syntax error inside the check rather than being
 // ignored.
-if (CheckSwitchKeySingleOptionValue(dollarVarsParameter, DVKeyArg_AllowEmptyValues)) _TxtFlags_ |= HLnkConverterTxtFlags.DollarVariables_AllowEmpty;
+if (CheckSwitchKeySingleOptionValue(dollarVarsParameter, DVKeyArg_AllowEmptyValues)) _TxtFlags_ |= HLnkConverterTxtFlags.UndefinedDollarVarsAsEmpty;
 }
 
 //

@@ -28,7 +28,8 @@ namespace LnkConverter
     {
       CON.UsePendingNewLine = true;
       CON.HandlesCancelEvent = true;
-      if (HAssembly.IsEntryAssembly())
+      // The console title can't be read off Windows, so it is kept (and restored) only there.
+      if (HAssembly.IsEntryAssembly() && OperatingSystem.IsWindows())
       {
         _ConsoleTitleToRestore_ = Console.Title;
         Console.Title = HProgram.SimpleName + " — " + LnkConverter_Info.LTitle;
@@ -149,7 +150,8 @@ namespace LnkConverter
 
         try
         {
-          Console.OutputEncoding = System.Text.Encoding.Unicode;
+          // Off Windows the console's Unicode form is UTF-8.
+          Console.OutputEncoding = OperatingSystem.IsWindows() ? System.Text.Encoding.Unicode : System.Text.Encoding.UTF8;
         }
         catch
         {
@@ -159,7 +161,7 @@ namespace LnkConverter
         {
           try
           {
-            Console.InputEncoding = System.Text.Encoding.Unicode;
+            Console.InputEncoding = OperatingSystem.IsWindows() ? System.Text.Encoding.Unicode : System.Text.Encoding.UTF8;
           }
           catch
           {

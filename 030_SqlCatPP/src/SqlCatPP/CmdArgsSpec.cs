@@ -1,4 +1,5 @@
 using CommonHelpers;
+using Generated = SqlCatPP.GeneratedParams; // the "SqlCatPP.Generated.*" option group
 
 namespace SqlCatPP
 {

@@ -14,7 +14,7 @@ namespace SqlCatPP
 		public static bool CheckFileExists(string filePath)
 		{
 			Exception exc;
-			if (HFile.TryCheckExistence(filePath, out exc))
+			if (HFile.CheckExists(filePath, out exc))
 				return true;
 			if (exc is FileNotFoundException)
 				return false;
@@ -24,7 +24,7 @@ namespace SqlCatPP
 		public static bool CheckFolderExists(string folderPath)
 		{
 			Exception exc;
-			if (HDirectory.TryCheckExistence(folderPath, out exc))
+			if (HDirectory.CheckExists(folderPath, out exc))
 				return true;
 			if (exc is FileNotFoundException)
 				return false;
@@ -39,7 +39,7 @@ namespace SqlCatPP
 		public static void VerifyFileExists(string filePath)
 		{
 			Exception exc;
-			if (!HFile.TryCheckExistence(filePath, out exc))
+			if (!HFile.CheckExists(filePath, out exc))
 			{
 				if (exc is FileNotFoundException)
 					throw OpFailedExceptionCreator.Create(/*Message*/
@@ -55,7 +55,7 @@ namespace SqlCatPP
 		public static void VerifyFolderExists(string folderPath)
 		{
 			Exception exc;
-			if (!HDirectory.TryCheckExistence(folderPath, out exc))
+			if (!HDirectory.CheckExists(folderPath, out exc))
 			{
 				if (exc is FileNotFoundException)
 					throw OpFailedExceptionCreator.Create(/*Message*/

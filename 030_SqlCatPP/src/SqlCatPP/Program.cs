@@ -240,9 +240,9 @@ namespace SqlCatPP
 		/// </summary>
 		public static Encoding InputEncoding
 		{
-			// Encoding.Default is the system ANSI code page on .NET Framework. Either encoding
+			// AnsiCodePage.Encoding is the system ANSI code page. Either encoding
 			// applies only when the file has no BOM, as the summary above states.
-			get { return DefaultInputEncodingUTF8 ? Encoding.UTF8 : Encoding.Default; }
+			get { return DefaultInputEncodingUTF8 ? Encoding.UTF8 : AnsiCodePage.Encoding; }
 		}
 		
 		private static bool IsFilePattern(string filePath)
@@ -359,6 +359,7 @@ namespace SqlCatPP
 				throw OpFailedExceptionCreator.Create(/*Message*/
 					"Directory enumeration has failed for pattern \"{0}\".\n{1}", subfolderPattern, exc.Message);
 			}
+			Array.Sort(subfoders, (d1, d2) => ((IComparer<string>)CaseInsensitiveComparerStr.Instance).Compare(d1.Name, d2.Name)); // sorted as files are: only NTFS lists folders in name order
 			foreach (DirectoryInfo subfoder in subfoders)
 				ProcessSourceFolder(subfoder.Name);
 		}

@@ -56,12 +56,12 @@ internal partial class Scripter
         }
         if (pathExists) OpFailedExceptionCreator.Do(() => IODirectory.CreateDirectory(outputFolderPath));
 
-        OpFailedExceptionCreator.Do(() => HFile.RemoveReadOnlyFile(outputFilePath));
+        OpFailedExceptionCreator.Do(() => HFile.DeleteReadonly(outputFilePath, true));
 
         // The same text goes to the explicit output location as well, and only that copy is made
         // read-only here.
         CompleteOutputEx(outputFilePath, scriptText);
-        OpFailedExceptionCreator.Do(() => HFile.MakeFileReadOnly(outputFilePath));
+        OpFailedExceptionCreator.Do(() => HFile.SetReadonlyAttribute(outputFilePath));
 
         // Posterior cleanup runs only after all files are written, so it can tell by the Generated
         // flags which stale copies remain.
@@ -87,7 +87,7 @@ internal partial class Scripter
             fileName = IOPath.GetFileName(outputFilePath);
         });
 
-        var haveOutputFile = HFile.TryCheckExistence(outputFilePath, out var ex);
+        var haveOutputFile = HFile.CheckExists(outputFilePath, out var ex);
 
         if (!haveOutputFile && ex is not System.IO.FileNotFoundException)
             throw OpFailedExceptionCreator.Create(ex!);
@@ -176,7 +176,7 @@ internal partial class Scripter
 
         if (lastWriteTimeUTC is not null) OpFailedExceptionCreator.Do(() => System.IO.File.SetLastWriteTimeUtc(outputFilePath, lastWriteTimeUTC.Value));
 
-        OpFailedExceptionCreator.Do(() => HFile.MakeFileReadOnly(outputFilePath));
+        OpFailedExceptionCreator.Do(() => HFile.SetReadonlyAttribute(outputFilePath));
 
         // Marking the entry Generated keeps posterior cleanup from deleting a file written in this
         // run.
@@ -189,7 +189,7 @@ internal partial class Scripter
 
         // Outputs are left read-only after writing, so the flag must be cleared before they can be
         // overwritten.
-        OpFailedExceptionCreator.Do(() => HFile.RemoveReadOnlyFile(outputFilePath));
+        OpFailedExceptionCreator.Do(() => HFile.DeleteReadonly(outputFilePath, true));
 
         StreamWriter scriptWriter;
 
@@ -197,7 +197,7 @@ internal partial class Scripter
         {
             // The file is written in the system ANSI code page or as UTF-8 with a byte-order mark.
             scriptWriter = new(outputFilePath, false,
-                Program.OutputAsANSI ? System.Text.Encoding.Default : new System.Text.UTF8Encoding(true));
+                Program.OutputAsANSI ? AnsiCodePage.Encoding : new System.Text.UTF8Encoding(true));
         }
         catch (Exception exc)
         {
@@ -224,7 +224,7 @@ internal partial class Scripter
                 throw OpFailedExceptionCreator.Create("Can not close script file: \"{0}\".\n{1}", outputFilePath, exc.Message);
             }
         }
-        finally { HDispose.Free(scriptWriter); }
+        finally { HDisposable.Dispose(scriptWriter); }
     }
 }
 #nullable disable
@@ -390,7 +390,7 @@ internal partial class Scripter
                 // Files are removed when all SQL is cleaned, when they lack an order prefix, or
                 // when their first char is the order heading char.
                 if ((cleanAll || !HasOrderPrefix(name, out SHC)) | SHC)
-                    HFile.RemoveReadOnlyFile(path);
+                    HFile.DeleteReadonly(path, true);
             }
         }
         catch (Exception exc)
@@ -412,7 +412,7 @@ internal partial class Scripter
                 // The | binds tighter than &&. A file not regenerated this run is removed if it
                 // lacks an order prefix or starts with the heading char.
                 if (!genData.Generated && !HasOrderPrefix(name, out var SHC) | SHC)
-                    HFile.RemoveReadOnlyFile(path);
+                    HFile.DeleteReadonly(path, true);
             }
         }
         catch (Exception exc)

@@ -34,7 +34,7 @@ namespace SqlCatPP
                 // An expected failure with an empty message prints nothing, since EmptyAsNull
                 // turns it into null.
                 string th = (ex is CommonHelpers.HAppFailureException) ? CommonHelpers.HString.EmptyAsNull(ex.Message) : CommonHelpers.HException.ComposeChainedMessage(ex, true);
-                if (th != null) CommonHelpers.HConsole.PrintError(th);
+                if (th != null) CommonHelpers.HConsole.StdConIO.PrintError(th);
             }
             return result;
         }
@@ -45,7 +45,7 @@ namespace SqlCatPP
             // may not be ready yet.
             try { PrepareToStart(); }
             catch (Exception exq) { try { Console.WriteLine(exq.ToString()); return -1; } catch { throw; } }
-            bool canRestoreEncoding = true;
+            bool canRestoreEncoding = OperatingSystem.IsWindows(); // elsewhere the console stays UTF-8: Encoding.Unicode there would write UTF-16 bytes
             Action restoreEncoding = null;
             if (canRestoreEncoding)
             {

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using CommonHelpers;
-using HC = CommonHelpers.HConsole;
+using HC = SqlToCsvExport.HConsole; // static faces of CommonHelpers.HConsole.StdConIO
 
 namespace CommonHelpers {
 }
@@ -59,7 +59,7 @@ namespace SqlToCsvExport {
                 Console.WriteLine(ex);
                 return -1;
             }
-            bool useUnicodeConsole = true;
+            bool useUnicodeConsole = OperatingSystem.IsWindows(); // elsewhere the console stays UTF-8: Encoding.Unicode there would write UTF-16 bytes
             Action restoreEncoding = null;
             // Output encoding is switched first; if switching input then fails, output is put
             // back, so the console is never left half-switched.

@@ -6,13 +6,13 @@ using System.IO;
 using System.Globalization;
 using CommonHelpers;
 using HCh = CommonHelpers.HChar;
-using HN = CommonHelpers.HNumber;
+// using HN = CommonHelpers.HNumber; // unused alias of a class nobody holds
 using HInt32 = CommonHelpers.HInt32;
 using HOps = CommonHelpers.HOps;
-using HCo = CommonHelpers.HConsole;
+using HCo = SqlToCsvExport.HConsole; // static faces of CommonHelpers.HConsole.StdConIO
 using HL = CommonHelpers.HLocal;
-using HUI = CommonHelpers.HUserInput;
-using HA = CommonHelpers.HArgumentFailureException;
+// using HUI = CommonHelpers.HUserInput; // unused alias of a class nobody holds
+// using HA = CommonHelpers.HArgumentFailureException; // unused alias of a class nobody holds
 
 namespace SqlToCsvExport
 {
@@ -293,13 +293,13 @@ namespace SqlToCsvExport
 				else
 				{
 					if (ResultFile == null)
-						throw new CommonHelpers.HAssertionFailureException();
+						throw new CommonHelpers.HAssertionFailedException();
 					filePath = ResultFile;
 				}
 				HCo.PrintOperation(HL.TEXT("Saving data to file: \"{0}\"", "Сохранение данных в файле: \"{0}\""), filePath);
 
 				writer = new StreamWriter(filePath, false,
-					ExportInUTF8 ? (Encoding)(new UTF8Encoding(true)) : Encoding.Default);
+					ExportInUTF8 ? (Encoding)(new UTF8Encoding(true)) : AnsiCodePage.Encoding);
 
 				// Rows are built under the invariant culture, so default-formatted numbers and
 				// decimals in ToString do not depend on the machine's regional settings.

@@ -33,7 +33,7 @@ namespace SqlToCsvExport {
             if(ic <= len-2 && str[ic] == '-' && str[ic + 1] == '-') return str;    // комментарий
             // A ":SETVAR" line is kept in the output as an SQL comment, so line count and
             // numbering in the result match the source file.
-            if(this.UseInsertionDef(str, context.strNo)) return "--" + str;       
+            if(this.UseInsertionDef(str, context.strNo)) return "-- " + str; // "-- ": MariaDB takes "--" as a comment only before a space       
             context.pos = -1;
             int envVarInsertionStart = -1;
             var strBuild = new StringBuilder();
@@ -168,7 +168,7 @@ namespace SqlToCsvExport {
                 // Index 0 corresponds to "SETVAR", the only name passed to RecognizePPPrefix; a
                 // repeated definition overwrites the earlier value.
                 case 0: InsertionDictionary[insertionName] = str; break;
-                default: throw new HAssertionFailureException();
+                default: throw new HAssertionFailedException();
             }
             return true;
         }
@@ -244,8 +244,8 @@ namespace SqlToCsvExport {
             int goodCutLen = 0;
             try
             {
-                // Encoding.Default is used unless a byte order mark identifies another encoding.
-                using(var reader = new StreamReader(filePath, Encoding.Default, true))
+                // The system ANSI code page is used unless a byte order mark identifies another encoding.
+                using(var reader = new StreamReader(filePath, AnsiCodePage.Encoding, true))
                 {
                     string curStr;
                     int i_StrNo = 0;

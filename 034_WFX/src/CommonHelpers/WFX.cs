@@ -132,10 +132,13 @@ namespace CommonHelpers
     }
 
 
+    // Left out of the build: an empty repeat of WFX.Win32 (src/Win32.cs), which is the one built.
+#if false
     /// <exclude></exclude>
     /// <remarks>Not intended for end-use.</remarks>
     internal class Win32
     {
     }
+#endif
 
 }

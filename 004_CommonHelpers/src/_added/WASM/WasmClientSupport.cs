@@ -43,6 +43,58 @@ namespace CommonHelpers.WASM
     /// The message chain of the exception without its packing exceptions (HException.GetErrorMessage).
     /// </summary>
     public static string GetErrorMessage(this Exception e) => CommonHelpers.HException.GetErrorMessage(e);
+
+    public static string FormatAsText(this string multilineStrFmt, params object[] parameters) => HString.FormatAsText(multilineStrFmt, parameters);
+
+    // The string checks and trims of CommonHelpers.HString (a null string has no whitespace).
+    public static bool StartsWithWhiteSpace(this string str) => CommonHelpers.HString.StartsWithWhiteSpace(str);
+    public static bool EndsWithWhiteSpace(this string str) => CommonHelpers.HString.EndsWithWhiteSpace(str);
+    public static bool ContainsWhiteSpace(this string str) => CommonHelpers.HString.ContainsWhiteSpace(str);
+    public static bool ContainsDoubleWhiteSpace(this string str) => CommonHelpers.HString.ContainsDoubleWhiteSpace(str);
+    public static string TrimOrNull(this string str) => CommonHelpers.HString.TrimOrNull(str);
+    public static string TrimEndOrNull(this string str) => CommonHelpers.HString.TrimEndOrNull(str);
+
+    public static bool IsDecimalDigit(this char ch) => CommonHelpers.HChar.IsDecimalDigit(ch);
+
+    /// <summary>
+    /// The integer of the text, in the invariant culture (HInt32.ParseInvariant).
+    /// </summary>
+    public static int ParseInvariant(this string src) => HInt32.ParseInvariant(src);
+    public static bool TryParseInvariant(this string src, out int dst) => HInt32.TryParseInvariant(src, out dst);
+
+    /// <summary>
+    /// The value of the named public instance property or field of the object.
+    /// </summary>
+    public static object GetInstanceValue(this object instance, string memberName)
+    {
+      HArgChecking.VerifyNotNull(instance);
+      const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public;
+      Type type = instance.GetType();
+      var property = type.GetProperty(memberName, flags);
+      if (property != null) return property.GetValue(instance);
+      var field = type.GetField(memberName, flags);
+      if (field != null) return field.GetValue(instance);
+      throw new ArgumentException(string.Format("Type \"{0}\" has no public instance property or field \"{1}\".", type, memberName), "memberName");
+    }
+
+    /// <summary>
+    /// The index of the first element that matches, or -1.
+    /// </summary>
+    public static int FindIndex<T>(this IReadOnlyList<T> list, Predicate<T> match)
+    {
+      for (int i = 0; i < list.Count; i++)
+        if (match(list[i])) return i;
+      return -1;
+    }
+  }
+
+  public static class HGuid
+  {
+    /// <summary>
+    /// The GUID as SQL Server shows a uniqueidentifier: 32 upper-case hexadecimal digits in groups,
+    /// without braces.
+    /// </summary>
+    public static string Format(Guid value) => value.ToString("D").ToUpperInvariant();
   }
 
   public partial class HListSet<TElement>

@@ -1,0 +1,22 @@
+namespace SqlToCsvExport
+{
+	/// <summary>
+	/// The static console calls of SqlToCsvExport: CommonHelpers.2 holds the printing ones as instance
+	/// members of its standard console (HConsole.StdConIO), so each one hands on to that console. A
+	/// single string is printed as it is; a format string takes the parameters.
+	/// </summary>
+	static class HConsole
+	{
+		static CommonHelpers.HConsole CON { get { return CommonHelpers.HConsole.StdConIO; } }
+
+		public static void Access() { CommonHelpers.HConsole.Access(); }
+		public static object SyncRoot { get { return CommonHelpers.HConsole.SyncRoot; } }
+
+		public static void PrintError(string str) { CON.PrintError(str); }
+		public static void PrintIntensive(string str) { CON.PrintIntensive(str); }
+		public static void PrintIntensive(string format, params object[] parameters) { CON.PrintIntensive(format, parameters); }
+		public static void PrintExpressive(string str) { CON.PrintExpressive(str); }
+		public static void PrintExpressive(string format, params object[] parameters) { CON.PrintExpressive(format, parameters); }
+		public static void PrintOperation(string format, params object[] parameters) { CON.PrintOperation(format, parameters); }
+	}
+}
