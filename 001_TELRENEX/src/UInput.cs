@@ -18,23 +18,23 @@ namespace TELRENEX
     /// <summary>
     /// Determines whether a keyboard event has keyboard modifiers.
     /// </summary>
-    public static bool HasKeyModifiers(KeyboardEventArgs e) => e.CtrlKey || e.AltKey || e.ShiftKey;
+    public static bool HasKeyModifiers(this KeyboardEventArgs e) => e.CtrlKey || e.AltKey || e.ShiftKey;
 
     /// <summary>
     /// Determines whether a keyboard event has no keyboard modifiers and the key value equals 'keyName'.
     /// </summary>
-    public static bool IsPureKey(KeyboardEventArgs e, string keyName, string? alternativeKeyName = null) =>
+    public static bool IsPureKey(this KeyboardEventArgs e, string keyName, string? alternativeKeyName = null) =>
       (e.Key == keyName || (alternativeKeyName is not null && e.Key == alternativeKeyName)) && !HasKeyModifiers(e);
 
     /// <summary>
     /// Determines whether a keyboard event has no keyboard modifiers and the key value equals 'Enter'.
     /// </summary>
-    public static bool IsPureEnterKey(KeyboardEventArgs e) => IsPureKey(e, "Enter");
+    public static bool IsPureEnterKey(this KeyboardEventArgs e) => IsPureKey(e, "Enter");
 
     /// <summary>
     /// Determines whether a keyboard event has no keyboard modifiers and the key value equals 'Escape' or 'Esc'.
     /// </summary>
-    public static bool IsPureEscapeKey(KeyboardEventArgs e) => IsPureKey(e, "Escape", "Esc");
+    public static bool IsPureEscapeKey(this KeyboardEventArgs e) => IsPureKey(e, "Escape", "Esc");
 
   } // UInput
 } // namespace

@@ -55,7 +55,7 @@ namespace BookRegistry.Client
             CurrentPage = this;
             ExclusiveLock.SetExplicit();
             ExclusiveLock.NeutralizeInstances();
-            UInputBlocking.Block(actualState: true);
+            UInputBlocking.Block(true);
             UInputBlocking.NeutralizeInstances();
             ForeOperation.SetIsInReset(true);
             UComponentBase.SetEscapeRequested();
@@ -87,7 +87,7 @@ namespace BookRegistry.Client
         {
             // A page that has lost vigour leaves the locks in place for the page that replaced it.
             if (!this.IsInVigour) return false;
-            UInputBlocking.Unblock(actualState: true);
+            UInputBlocking.Unblock(true);
             IsLocked = false;
             ExclusiveLock.ResetExplicit();
             return true;

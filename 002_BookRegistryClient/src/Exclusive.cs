@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 using CommonHelpers.WASM;
-using TELRENEX = TELRENEX.TELRENEX_WASM;
 
 namespace BookRegistry.Client
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CommonHelpers.WASM;
-using TELRENEX = TELRENEX.TELRENEX_WASM;
 
 namespace BookRegistry.Client
 {

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using CommonHelpers.WASM;
-using TELRENEX = TELRENEX.TELRENEX_WASM;
 using BookRegistry.Client.Shared;
 
 namespace BookRegistry.Client

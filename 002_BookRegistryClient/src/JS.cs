@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using TELRENEX = TELRENEX.TELRENEX_WASM;
 
 namespace BookRegistry.Client
 {

@@ -35,6 +35,7 @@ public class Program
 		builder.Services.AddSingleton<HomeService>();
 		builder.Services.AddSingleton<UserAuthorizationService>();
 		builder.Services.AddSingleton<WeatherForecastService>();
+		builder.Services.AddSingleton(sp => (Microsoft.JSInterop.IJSInProcessRuntime)sp.GetRequiredService<Microsoft.JSInterop.IJSRuntime>());
 		builder.RootComponents.Add<App>("#app");
 
 		// Transient registration hands each resolution a new client bound to the host base
@@ -49,7 +50,7 @@ public class Program
 		Services.SpecifyProvider(provider);
 		ServicesAFX.SpecifyProvider(provider);
 
-		await App.TryLoadConfiguration(specifyViaQueryString: true);
+		await App.TryLoadConfiguration(copyProperties: true);
 
 		// Runs after configuration loading because the query language is only known once the query
 		// string has been read.

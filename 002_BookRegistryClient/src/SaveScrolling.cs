@@ -1,5 +1,4 @@
 using CommonHelpers.WASM;
-using TELRENEX = TELRENEX.TELRENEX_WASM;
 
 namespace BookRegistry.Client
 {

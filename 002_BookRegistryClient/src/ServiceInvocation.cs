@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using CommonHelpers.WASM;
-using TELRENEX = TELRENEX.TELRENEX_WASM;
 
 namespace BookRegistry.Client
 {

@@ -105,7 +105,7 @@ internal static class PasswordMasking
     {
         int dataLength = passwordData.Length;
 
-        if ( dataLength > 60 || dataLength.IsOdd() )
+        if ( dataLength > 60 || HArith.IsOdd(dataLength) )
             return null;
 
         byte[]  passwordMask = UserPasswordMask;

@@ -74,7 +74,7 @@ internal static class ProgramStart
 		IsDevelopmentEnvironment = HString.Equals(EnvironmentName, "Development", true);
 		CommonHelpersLibrary.Initialize(
 			  CommonHelpersInitFlags.InitConsole
-			+ CommonHelpersInitFlags.InitRandom
+			| CommonHelpersInitFlags.InitRandom
 		);
 
 		// Read again here because the variable is overwritten with "Development" below;

@@ -95,10 +95,10 @@ namespace BookRegistry.Server
         /// plain-message overload, which adds the parameter and section names.
         /// </summary>
         public static OperationFailedException ConfigParameterError( string parameterName, string messageFmt, params object[] parameters ) =>
-                                              ConfigParameterError( parameterName, messageFmt.FormatAsText(parameters) );
+                                              ConfigParameterError( parameterName, FormatAsText(messageFmt, parameters) );
 
         public static OperationFailedException ConfigParameterError( string parameterName, Exception e ) =>
-                                              ConfigParameterError( parameterName, e.GetErrorMessage() );
+                                              ConfigParameterError( parameterName, GetErrorMessage(e) );
 
         //=[Operational support]=======================
         private IConfigurationSection ConfigurationSection
@@ -140,7 +140,7 @@ namespace BookRegistry.Server
                                                 "{2}",
                                                 parameterName,
                                                 ConfigSectionName,
-                                                e.GetErrorMessage() );
+                                                GetErrorMessage(e) );
             }
 
             //---

@@ -435,7 +435,7 @@ namespace BookRegistry.Server
         {
             e = NN(e);
 
-            string eInfo = e.ComposeChainedMessage(printDetails:true);
+            string eInfo = ComposeChainedMessage(e, withStackTrace:true);
             HTrace.PrintError( "Exception in [{0}] {1}:\n{2}", CurrentActionName, CurrentMethodNameOrSignature, eInfo );
 
             CON.PrintError( eInfo );

@@ -1,6 +1,6 @@
 using CommonHelpers;
 
-namespace MyFlat
+namespace MyFlat.Base
 {
 	internal static class NotNullInterpreter_Base
 	{ //c: NotNullInterpreter_Base

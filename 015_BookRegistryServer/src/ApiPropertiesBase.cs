@@ -10,7 +10,7 @@ using static CommonHelpers.HDebug;
 
 namespace BookRegistry.Server
 {
-public abstract class ApiPropertiesBase : CommonHelpers.HPropertyNNBase
+public abstract partial class ApiPropertiesBase : CommonHelpers.HPropertyNNBase
 	{
 		/// <summary>
 		/// Negation of no_data, so it logs the same errors when the collection is null or empty.
@@ -26,13 +26,13 @@ public abstract class ApiPropertiesBase : CommonHelpers.HPropertyNNBase
 				{
 				if (Properties is null)
 					{
-					HTrace.ERROR ($"void ApiPropertiesBase::no_data : The “{nameof(Properties)}” collection is null");
+					HTrace.PrintError ($"void ApiPropertiesBase::no_data : The “{nameof(Properties)}” collection is null");
 					return true;
 					}
 
 				if (Properties.Count < 1)
 					{
-					HTrace.ERROR ($"void ApiPropertiesBase::no_data : The “{nameof(Properties)}” collection is empty");
+					HTrace.PrintError ($"void ApiPropertiesBase::no_data : The “{nameof(Properties)}” collection is empty");
 					return true;
 					}
 

@@ -14,7 +14,7 @@ using static ApiErrorResponseFactory;
 /// <summary>
 /// Login answer: the user record, the role granted, the login time in UTC and both issued tokens.
 /// </summary>
-public class AuthorizeUser_Response : GeneralApiResponse
+public partial class AuthorizeUser_Response : GeneralApiResponse
 	{
 
 		public ServiceUser_Info     UserInfo                      {get; set;}

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 
 namespace BookRegistry.Server
   {
+#if BOOKREGISTRY_015_OPFAILEDEXCEPTIONCREATOR // out of the build: 003 OperationFailedException.cs holds the class built
   public static class OpFailedExceptionCreator
     {
     public static OperationFailedException Create
@@ -42,6 +43,7 @@ namespace BookRegistry.Server
         }
       }
     }
+#endif
 
 
 
@@ -184,12 +186,12 @@ namespace BookRegistry.Server
     [HAsyncStatic, HThreadStatic]
     public static void ApplyQueryArgsToContext (ApiArgumentsBase queryArgs)
       {
-      var queryParameters = queryArgs.NN().Query;
+      var queryParameters = queryArgs.NN().query_Language;
 
       if (queryParameters is not null)
         QueryContext.Assign (new QueryContext ()
           {
-          Language = queryParameters.Language
+          Language = queryParameters
           });
       }
 

@@ -10,7 +10,7 @@ namespace BookRegistry.Server
 /// <summary>
 /// Response with an item list; ItemsOrNull yields null for failed responses instead of throwing.
 /// </summary>
-public class GeneralApiResponse <TItem> : GeneralApiResponse
+public partial class GeneralApiResponse <TItem> : GeneralApiResponse
 	{
 
 		[JsonIgnore]

@@ -10,7 +10,7 @@ namespace BookRegistry.Server
 {
 using static Resources.Resource_ru_RU;
 
-public class GeneralApiResponse : PropertyNNBase
+public partial class GeneralApiResponse : PropertyNNBase
 	{
 
 		/// <summary>

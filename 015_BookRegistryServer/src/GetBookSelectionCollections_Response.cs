@@ -8,7 +8,7 @@ namespace BookRegistry.Server
 /// <summary>
 /// Answer carrying the five selection lists in one response, one list per kind of entry.
 /// </summary>
-public class GetBookSelectionCollections_Response : GeneralApiResponse
+public partial class GetBookSelectionCollections_Response : GeneralApiResponse
 	{
 
 		public List<BookAuthor_Item>       Authors	{get; set;}

@@ -7,11 +7,11 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace BookRegistry.Server
   {
-   static class Program
+   static partial class Program
     {
     public static readonly string AppModuleBaseName = nameof (BookRegistry.Server);
 
-    public static bool DevelopmentBehaviour {get;} = ProgramStart.IsDevelopmentEnvironment;
+    public static bool DevelopmentBehaviour {get; private set;} = ProgramStart.IsDevelopmentEnvironment;
 
 
 

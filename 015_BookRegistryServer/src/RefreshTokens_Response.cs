@@ -12,7 +12,7 @@ using static ApiErrorResponseFactory;
 /// <summary>
 /// Answer to a token refresh, carrying a new access token and a refresh token.
 /// </summary>
-public class RefreshTokens_Response : GeneralApiResponse
+public partial class RefreshTokens_Response : GeneralApiResponse
 	{
 
 		public GeneratedToken_Info  AccessToken                   {get; set;}

@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace MyFlat
 {
-   public class GeneralApiResponse: HPropertyNNBase
+   public partial class GeneralApiResponse: HPropertyNNBase
    {
       public const string SpecialCategory_ServerError = "server_error";
 
@@ -73,7 +73,7 @@ namespace MyFlat
       public bool IsServerError => SpecialCategory == SpecialCategory_ServerError;
    }
 
-   public class GeneralApiResponse<TItem>: GeneralApiResponse
+   public partial class GeneralApiResponse<TItem>: GeneralApiResponse
    {
       [
          JsonIgnore
@@ -100,6 +100,7 @@ namespace MyFlat
       };
    }
 
+#if MYFLAT_018_HTMLHELPERS // an older copy of 029's HTMLHelpers (029's is built)
    public static class HTMLHelpers
    {
       public static HtmlString IncludeHelperScripts(this IHtmlHelper html) => new HtmlString($@"
@@ -142,5 +143,6 @@ namespace MyFlat
       public static HtmlString BoldIf(this IHtmlHelper html, bool condition, string text) => new HtmlString(
          condition ? $"<b>{MSG.ToHTMLBreakedLines(text)}</b>" : MSG.ToHTMLBreakedLines(text));
    }
+#endif
 
 }

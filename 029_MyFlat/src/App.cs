@@ -68,10 +68,9 @@ namespace MyFlat {
             // present and the entry has not expired.
             if(Session.TryGetValue(_UserSessionIdKey_,out Byte[] data)) {
                 Guid sessionId = new Guid(data);
-                // The indexer throws KeyNotFoundException if the id is no longer in the
-                // dictionary.
-                SessionData sd = _SessionDataDictionary_[sessionId];
-                if(Session.TryGetValue(_UserSessionControlIdKey_,out data) && sd.ControlId==new Guid(data)) {
+                // An id no longer in the dictionary (an expired session removed by another
+                // request's RemoveOldSessions) reads as no open session.
+                if(_SessionDataDictionary_.TryGetValue(sessionId, out SessionData sd) && Session.TryGetValue(_UserSessionControlIdKey_,out data) && sd.ControlId==new Guid(data)) {
                     // An expired session is removed here, so it reads as not open for the rest of
                     // the request.
                     if(IsUserSessionExpired(sd)) RemoveSessionData();

@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using BookRegistry.Client.DB;
 using BookInfo = BookRegistry.Client.DB.SelectBooks_Item;
-using BookNameList = System.Collections.Generic.IReadOnlyList<IIdNameItemView>;
+using BookNameList = System.Collections.Generic.IReadOnlyList<BookRegistry.Client.IIdNameItemView>;
 
 
 namespace BookRegistry.Client.Components
@@ -27,7 +27,7 @@ namespace BookRegistry.Client.Components
     private bool DisplayContent => ParentPage.IsOnBookCardSubpage;
 
     [CascadingParameter] private HomePage?                     ParentPageN             { get; set; }
-    [CascadingParameter] private BookInfo?                     CurrentBookN            { get; set; }
+    [CascadingParameter] private SelectBooks_Item?                   CurrentBookN            { get; set; }
     [CascadingParameter] private GetBookSelectionCollections_Response?  BookSelectionCollectionsN
                                                                                        { get; set; }
 
@@ -37,7 +37,7 @@ namespace BookRegistry.Client.Components
     /// dereference later.
     /// </summary>
     private HomePage ParentPage             => ParentPageN             ?? throw CascadingPropertyIsNull(nameof(ParentPage));
-    private BookInfo CurrentBook            => CurrentBookN            ?? throw CascadingPropertyIsNull(nameof(CurrentBook));
+    private SelectBooks_Item CurrentBook          => CurrentBookN            ?? throw CascadingPropertyIsNull(nameof(CurrentBook));
     private GetBookSelectionCollections_Response BookSelectionCollections
                                             => BookSelectionCollectionsN ?? throw CascadingPropertyIsNull(nameof(BookSelectionCollections));
 
@@ -174,19 +174,19 @@ namespace BookRegistry.Client.Components
         {
             var bi = CurrentBook;
 
-            BookNameEdit .SetText ( bi.Name, checkAvailable: true );
-            ISBNEdit     .SetText ( bi.ISBN, checkAvailable: true );
+            BookNameEdit .SetText ( bi.Name );
+            ISBNEdit     .SetText ( bi.ISBN );
             // ReleaseYear is nullable. For a null year, ToString() on the empty nullable gives "",
             // which fits the empty-text rule in ReleaseYear_Validate.
-            ReleaseYearEdit.SetText( bi.ReleaseYear.ToString()!, checkAvailable: true );
+            ReleaseYearEdit.SetText( bi.ReleaseYear.ToString()! );
 
             Description = bi.Description;
 
-            AuthorDDL    .SetSelectedId( bi.AuthorId   , checkAvailable: true );
-            CategoryDDL  .SetSelectedId( bi.CategoryId , checkAvailable: true );
-            GenreDDL     .SetSelectedId( bi.GenreId    , checkAvailable: true );
-            PublisherDDL .SetSelectedId( bi.PublisherId, checkAvailable: true );
-            SeriesDDL    .SetSelectedId( bi.SeriesId   , checkAvailable: true );
+            AuthorDDL    .SetSelectedId( bi.AuthorId    );
+            CategoryDDL  .SetSelectedId( bi.CategoryId  );
+            GenreDDL     .SetSelectedId( bi.GenreId     );
+            PublisherDDL .SetSelectedId( bi.PublisherId );
+            SeriesDDL    .SetSelectedId( bi.SeriesId    );
         }
 
         // Re-render so the textarea shows the Description that was just copied from the book.
@@ -210,21 +210,21 @@ namespace BookRegistry.Client.Components
         /// <summary>
         /// Runs a forced validation of every field, then the asynchronous checks in tab order,
         /// stopping at the first field that fails. It returns true only if every check passed and
-        /// the error list is empty. checkAvailable is false here, unlike during loading.
+        /// the error list is empty.
         /// </summary>
         async Task<bool> ESC_PrepareToSaving_A()
         {
             ValidateInput_EnableSubmission( forced: true );
 
-            bool ok = await ESC_CheckInput_A( BookNameEdit , checkAvailable: false );
+            bool ok = await ESC_CheckInput_A( BookNameEdit );
 
-            if ( ok ) ok = await ESC_CheckInput_A( ISBNEdit , checkAvailable: false );
-            if ( ok ) ok = await ESC_CheckInput_A( ReleaseYearEdit , checkAvailable: false );
-            if ( ok ) ok = await ESC_CheckInput_A( AuthorDDL , checkAvailable: false );
-            if ( ok ) ok = await ESC_CheckInput_A( CategoryDDL , checkAvailable: false );
-            if ( ok ) ok = await ESC_CheckInput_A( GenreDDL , checkAvailable: false );
-            if ( ok ) ok = await ESC_CheckInput_A( PublisherDDL , checkAvailable: false );
-            if ( ok ) ok = await ESC_CheckInput_A( SeriesDDL , checkAvailable: false );
+            if ( ok ) ok = await ESC_CheckInput_A( ISBNEdit );
+            if ( ok ) ok = await ESC_CheckInput_A( ReleaseYearEdit );
+            if ( ok ) ok = await ESC_CheckInput_A( AuthorDDL );
+            if ( ok ) ok = await ESC_CheckInput_A( CategoryDDL );
+            if ( ok ) ok = await ESC_CheckInput_A( GenreDDL );
+            if ( ok ) ok = await ESC_CheckInput_A( PublisherDDL );
+            if ( ok ) ok = await ESC_CheckInput_A( SeriesDDL );
 
             return ok && ! ErrorList.HasErrors;
         }
@@ -329,9 +329,9 @@ namespace BookRegistry.Client.Components
            // Focus is not restored, because the subpage is about to close.
            foreOp.SaveFocus = false;
 
-           // Yes tells the list that an existing book was corrected. No tells it that a new one
+           // ApplyEditChange tells the list that an existing book was corrected. None tells it that a new one
            // was added.
-           ParentPage.SwitchToMainContent( IsInEditMode ? BookListCorrection.Yes : BookListCorrection.No );
+           ParentPage.SwitchToMainContent( IsInEditMode ? BookListCorrection.ApplyEditChange : BookListCorrection.None );
         }
     } );
 

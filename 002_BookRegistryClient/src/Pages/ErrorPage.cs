@@ -49,7 +49,6 @@ namespace BookRegistry.Client.Pages
             // therefore always set after initialisation, and the exception paragraph is always
             // rendered.
             ExceptionMarkup = (MarkupString) (UBreakdown.ExceptionHtml ?? "");
-            UBrivomex.DeferredInitiateReloadPage ();
          });
       }
 

@@ -100,7 +100,7 @@ namespace BookRegistry.Client.Pages
 
         // The focus is saved before the request and restored on dispose, so the button keeps the
         // focus after a fetch started by the button, F9 or a checkbox.
-        using(ForeOperation.WithSaveFocus(GetDataButton, restore_li_focus: true)) {
+        using(ForeOperation.WithSaveFocus(GetDataButton)) {
 
             // On the first load the exclusive value is -1, and here the page-load lock is released
             // explicitly, because UnlockOnLoad is set to false in OnInitialized.

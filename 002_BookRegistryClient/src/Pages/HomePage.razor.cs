@@ -244,11 +244,11 @@ public partial class HomePage: APageComponent {
             }/*if error*/
          /*AFTER_AWAIT*/
             var rsp = sir.ResponseNN;
-            AuthorDDL.SetItems(rsp.Authors, disable: false);
-            CategoryDDL.SetItems(rsp.Categories, disable: false);
-            GenreDDL.SetItems(rsp.Genres, disable: false);
-            PublisherDDL.SetItems(rsp.Publishers, disable: false);
-            SeriesDDL.SetItems(rsp.Series, disable: false);
+            AuthorDDL.SetItems(rsp.Authors);
+            CategoryDDL.SetItems(rsp.Categories);
+            GenreDDL.SetItems(rsp.Genres);
+            PublisherDDL.SetItems(rsp.Publishers);
+            SeriesDDL.SetItems(rsp.Series);
             // This is set after the lists are filled, so when the controls become enabled they
             // already hold their items.
             BookSelectionCollections = rsp;

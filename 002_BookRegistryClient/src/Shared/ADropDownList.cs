@@ -666,7 +666,7 @@ __builder.CloseElement();
     {
      // Rendering errors are caught and passed on, so a failure does not propagate out of
      // BuildRenderTree.
-     UComponentBase.ProcessRenderingError(GetType(), thrownException, Development: true);
+     UComponentBase.ProcessRenderingError(GetType(), thrownException, true);
     }
    }
 //

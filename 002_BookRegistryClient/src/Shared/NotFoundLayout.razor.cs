@@ -18,7 +18,7 @@ namespace BookRegistry.Client.Shared
         protected override void OnInitialized() =>
          go(delegate { APageComponent.ResetCurrentPage();
                        UInputBlocking.Block(); UInputBlocking.NeutralizeInstances();
-                       UBrivomex.SetPageNameIconClass();
+                       UBrivomex.ResetPageNameDropdownIcon();
                        ULayoutComponentBase.SetEscapeRequested();
                        base.OnInitialized();
                      }); // OnInitialized

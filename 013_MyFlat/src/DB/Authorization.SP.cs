@@ -52,9 +52,27 @@ namespace MyFlat.DB
 		/// <returns>(задача получения результата)</returns>
 		public static async Task<HSPResult_2<Authorization_Item, AccountInfo_Item>> EXEC_A(long accountCode, string accessCode)
 		{
-			// Always returns a completed task whose result is null, whatever account and access
-			// codes are passed; callers must handle null rather than expect InvalidResult.
-			return await Task.FromResult((HSPResult_2<Authorization_Item, AccountInfo_Item>)null);
+			// Runs the procedure in its own HSP scope. On success the first result set holds the
+			// account's authorization row and the second its properties; otherwise the result
+			// fails with the procedure's status and message (and no lists).
+			return await HDbAccessPerformer.Do_A(Name, async () =>
+			{
+				var (resultParameters, command) = HSP.PrepareCommand(
+					new SqlParameter("@AccountCode", System.Data.SqlDbType.BigInt) { Value = accountCode },
+					new SqlParameter("@AccessCode", System.Data.SqlDbType.NVarChar, DBConstants.AccessCodeMaxLength) { Value = accessCode });
+				System.Collections.Generic.List<Authorization_Item> list_1;
+				System.Collections.Generic.List<AccountInfo_Item> list_2 = null;
+				using (command)
+				using (SqlDataReader reader = await command.ExecuteReaderAsync().ConfigureAwait(false))
+				{
+					list_1 = await HSP.RSetToListOrNull_A<Authorization_Item>(reader).ConfigureAwait(false);
+					if (await reader.NextResultAsync().ConfigureAwait(false))
+						list_2 = await HSP.RSetToListOrNull_A<AccountInfo_Item>(reader).ConfigureAwait(false);
+				}
+				// The output parameters (status, message, return value) are set once the reader
+				// has closed.
+				return new HSPResult_2<Authorization_Item, AccountInfo_Item>(resultParameters, list_1, list_2);
+			}).ConfigureAwait(false);
 		}
 	}
 

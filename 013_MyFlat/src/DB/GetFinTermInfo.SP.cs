@@ -29,8 +29,18 @@ namespace MyFlat.DB
 		/// <returns>(задача выполнения операции)</returns>
 		public static async Task<HSPCommandResultOut<FinTermInfo_Output>> EXEC_A()
 		{
-			// Always returns a completed task whose result is null; TParameters is not used here.
-			return await Task.FromResult((HSPCommandResultOut<FinTermInfo_Output>)null);
+			// Runs the procedure in its own HSP scope with the output parameters of TParameters;
+			// on success the output is read from them (FinTermInfo_Output takes each field from
+			// the parameter of the same name: TParameters is the scope's parameters descriptor).
+			return await HDbAccessPerformer.Do_A(Name, async () =>
+			{
+				var parameters = new TParameters();
+				var (resultParameters, command) = HSP.PrepareCommand(parameters.ID, parameters.NO, parameters.Name, parameters.Year, parameters.MonthNO);
+				using (command)
+					await command.ExecuteNonQueryAsync().ConfigureAwait(false);
+				HSP.SetParametersDescriptor(parameters);
+				return new HSPCommandResultOut<FinTermInfo_Output>(resultParameters, HSP.Success(resultParameters) ? new FinTermInfo_Output() : null);
+			}).ConfigureAwait(false);
 		}
 
 		//#TParameters::{

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace MyFlat.DB
@@ -17,8 +18,8 @@ namespace MyFlat.DB
 		/// <returns>(задача получения списка римских чисел)</returns>
 		public static Task<List<RomanNumber_Item>> PERFORM_A(int count = -1)
 		{
-			// The count argument is not used: the full list of 12 items is returned whatever value
-			// is passed, including the default -1.
+			// The first count items of the 12 are returned; a negative count (the default -1)
+			// gives all of them.
 			return Task.FromResult(new List<RomanNumber_Item>(new[] {
 					new RomanNumber_Item { Number = 1, Inscription = "I" },
 					new RomanNumber_Item { Number = 2, Inscription = "II" },
@@ -32,9 +33,9 @@ namespace MyFlat.DB
 					new RomanNumber_Item { Number = 10, Inscription = "X" },
 					new RomanNumber_Item { Number = 11, Inscription = "XI" },
 					new RomanNumber_Item { Number = 12, Inscription = "XII" },
-				})
+				}.Take(count < 0 ? int.MaxValue : count))
 			{ //>_
-				// Capacity equals the item count (12); setting it lower than Count would throw
+				// Capacity is the most items there can be (12); setting it lower than Count would throw
 				// ArgumentOutOfRangeException.
 				Capacity = 12
 			}); //<_

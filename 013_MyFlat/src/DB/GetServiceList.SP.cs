@@ -7,7 +7,8 @@ using static CommonHelpers.StaticHStoredProcedureMembers;
 namespace MyFlat.DB
 {
 	/// <summary>
-	/// Service list. The result is paired with idList, a string of service identifiers.
+	/// Service list. The result is paired with idList: null when all services were asked for,
+	/// otherwise the identifiers of the services listed, separated by commas.
 	/// </summary>
 	public static class GetServiceList_SP
 	{
@@ -40,9 +41,22 @@ namespace MyFlat.DB
 		/// <returns>(задача получения списка услуг)</returns>
 		public static async Task<(HSPResult<ServiceInfo_Item> result, string idList)> EXEC_A(bool deviceAdmissibleOnly)
 		{
-			// Always returns a completed task holding (null, null) for both tuple members,
-			// whatever deviceAdmissibleOnly is; callers must handle null.
-			return await Task.FromResult(((HSPResult<ServiceInfo_Item>)null, (string)null));
+			// Runs the procedure in its own HSP scope; its only result set is the service list
+			// (ordered by number), of the services that may have a meter when
+			// deviceAdmissibleOnly is set.
+			HSPResult<ServiceInfo_Item> result = await HDbAccessPerformer.Do_A(Name, async () =>
+			{
+				var (resultParameters, command) = HSP.PrepareCommand(
+					new SqlParameter("@DeviceAdmissibleOnly", System.Data.SqlDbType.Bit) { Value = deviceAdmissibleOnly });
+				System.Collections.Generic.List<ServiceInfo_Item> list;
+				using (command)
+				using (SqlDataReader reader = await command.ExecuteReaderAsync().ConfigureAwait(false))
+					list = await HSP.RSetToListOrNull_A<ServiceInfo_Item>(reader).ConfigureAwait(false);
+				return new HSPResult<ServiceInfo_Item>(resultParameters, list);
+			}).ConfigureAwait(false);
+
+			string idList = deviceAdmissibleOnly && result.Success && result.HasList ? string.Join(",", result.List.Select(item => item.ID)) : null;
+			return (result, idList);
 		}
 	}
 

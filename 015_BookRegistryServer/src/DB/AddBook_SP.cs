@@ -34,7 +34,15 @@ public static class AddBook_SP
 					C.DB.EntryIdInput_StandardName,
 					C.DB.ISBN_InputAt_AddStandard,
 					C.DB.ReleaseYear_Input,
-					C.DB.Output_EntryId
+					C.DB.Output_EntryId,
+					// the rest of the book's data (after the output, so OUTPUT_INDEX stays 3)
+					new SqlParameter("@Name", (object)input.Name ?? DBNull.Value),
+					new SqlParameter("@Description", (object)input.Description ?? DBNull.Value),
+					new SqlParameter("@AuthorId", input.AuthorId),
+					new SqlParameter("@PublisherId", input.PublisherId),
+					new SqlParameter("@SeriesId", input.SeriesId),
+					new SqlParameter("@CategoryId", input.CategoryId),
+					new SqlParameter("@GenreId", input.GenreId)
 					};
 
 			// A missing ID is sent as Guid.Empty.

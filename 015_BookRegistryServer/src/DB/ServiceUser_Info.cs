@@ -11,7 +11,7 @@ namespace BookRegistry.Server.DB
 /// Service user row; IsAdministrator and IsActiveUser are read as plain flags, so a missing value
 /// reads as false.
 /// </summary>
-public class ServiceUser_Info : ResultSetItemBase
+public partial class ServiceUser_Info : ResultSetItemBase
 	{
 		public string LoginName					{get; set;}
 

@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace BookRegistry.Client.Components
 {
-    public class BookInfo : AComponent
+    public partial class BookInfo : AComponent
     {
         protected Shared.AButton CloseButton;
 
@@ -21,7 +21,7 @@ namespace BookRegistry.Client.Components
         /// Moves focus to the close button once loading completes.
         /// </summary>
         protected override async Task On_AfterLoad_A() {
-            await CloseButton.Focus();
+            CloseButton.Focus();
         }
     }
 }

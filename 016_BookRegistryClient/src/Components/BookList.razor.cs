@@ -3,7 +3,7 @@ using DB = BookRegistry.Client.DB;
 
 namespace BookRegistry.Client.Components
 {
-    public class BookList : AComponent
+    public partial class BookList : AComponent
     {
         /// <summary>
         /// Supplied by the parent component; the list itself holds no data of its own.

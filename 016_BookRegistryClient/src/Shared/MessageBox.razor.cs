@@ -15,7 +15,7 @@ namespace BookRegistry.Client.Shared
     /// Shared pop-up for notices and yes/no questions. Each Show call awaits a task that completes
     /// only when the user accepts or cancels.
     /// </summary>
-    public class MessageBox : UComponentBase, IDisposable
+    public partial class MessageBox : UComponentBase, IDisposable
     {
         /// <summary>
         /// Static, so it is shared by every instance. It is set on open, by wasm_CompleteOpening
@@ -133,7 +133,7 @@ namespace BookRegistry.Client.Shared
 
             isDialogOpen = true;
 
-            await ModalDialog.OpenAsync();
+            ModalDialog.Show();
 
             // Completes only through ReceiveMessageBoxResultAsync.
             return await resultSource.Task;
@@ -270,7 +270,7 @@ namespace BookRegistry.Client.Shared
                 if ( !mbox.isEscapeCanceling )
                 {
                     mbox.isEscapeCanceling = true;
-                    _ = mbox.ReceiveMessageBoxResultAsync( MessageBoxResult.Canceled );
+                    _ = mbox.ReceiveMessageBoxResultAsync( MessageBoxResult.NotAccepted );
                 }
             }
         }
@@ -550,7 +550,7 @@ namespace BookRegistry.Client.Shared
 
 
         /// <summary>
-        /// Reads response.Exception; a response with no exception throws before the box opens.
+        /// Shows the error message of the response.
         /// </summary>
         public Task ESC_ShowResponseError_A( GeneralApiResponse response )
         {
@@ -562,7 +562,7 @@ namespace BookRegistry.Client.Shared
                 AllowEscapeCancellation = true,
                 Title = "Response Error",
                 ImagePath = ImagePath_Error,
-                Text = response.Exception.FullMessage(),
+                Text = response.ErrorMessage,
             };
             return ESC_ShowDialog_A( mbp );
 #pragma warning restore
@@ -579,7 +579,7 @@ namespace BookRegistry.Client.Shared
                 AllowEscapeCancellation = true,
                 Title = "Request Error",
                 ImagePath = ImagePath_Error,
-                Text = simpleResult.Message,
+                Text = simpleResult.ErrorMessage,
             };
             return ESC_ShowDialog_A( mbp );
 #pragma warning restore
@@ -790,7 +790,7 @@ namespace BookRegistry.Client.Shared
 
         Task<bool> ESC_QuestionDialog_A( MessageBoxParams mboxParams )
         {
-            // Only Accepted maps to true; Canceled and any other result give false. task.Result
+            // Only Accepted maps to true; NotAccepted and any other result give false. task.Result
             // rethrows if the show task faulted.
             return ESC_ShowDialog_A( mboxParams ).ContinueWith( task => Accepted( task.Result ) );
         }
@@ -805,7 +805,7 @@ namespace BookRegistry.Client.Shared
         {
             isDialogOpen = false;
 
-            if ( ModalDialog.IsOpen ) await ModalDialog.CloseAsync();
+            ModalDialog.Hide();
 
             wasEnterKeyAutoClosing = isEnterKeyAutoClosing =
             wasEscapeCanceling = isEscapeCanceling = false;
@@ -958,6 +958,7 @@ namespace BookRegistry.Client.Shared
             => ESC_QuestionDialog_A( title, String.Format( messageFmt, parameters ) );
     }
 
+#if false // 002's MessageBoxParams (Shared/AMessageBox.razor.cs) is built.
     /// <summary>
     /// A null caption means the button is not rendered at all; the *Def properties give display
     /// fallbacks for captions.
@@ -993,4 +994,5 @@ namespace BookRegistry.Client.Shared
 
         public string CloseButtonCaptionDef => CloseButtonCaption ?? "Close";
     }
+#endif
 }

@@ -32,8 +32,8 @@ namespace CommonHelpers
 
             try
             {
-                var (resultParameters, _) = await HSPRun.Run_A(spName, paramz, null).ConfigureAwait(false);
-                var result = new HSPCommandResult(resultParameters);
+                var result = await HSPRun.Run_A(spName, paramz, null,
+                    (resultParameters, _) => new HSPCommandResult(resultParameters)).ConfigureAwait(false);
 
                 if (result.Success && O != null)
                     O(I);
@@ -88,8 +88,9 @@ namespace CommonHelpers
         {
             HArgChecking.VerifyNotNulls(N, P);
 
-            var (resultParameters, sets) = await HSPRun.Run_A(N, P, new[] { typeof(TListItem) }).ConfigureAwait(false);
-            return new HSPResult<TListItem>(resultParameters, HSPRun.ListOf<TListItem>(sets, 0), E);
+            return await HSPRun.Run_A(N, P, new[] { typeof(TListItem) },
+                (resultParameters, sets) => new HSPResult<TListItem>(resultParameters, HSPRun.ListOf<TListItem>(sets, 0), E))
+                .ConfigureAwait(false);
         }
 
         /// <summary>True when the first result set has a row.</summary>
@@ -117,13 +118,12 @@ namespace CommonHelpers
 
             try
             {
-                var (resultParameters, sets) = await HSPRun.Run_A(N, P,
-                    new[] { typeof(TList1_Item), typeof(TList2_Item), typeof(TList3_Item), typeof(TList4_Item), typeof(TList5_Item) })
+                return await HSPRun.Run_A(N, P,
+                    new[] { typeof(TList1_Item), typeof(TList2_Item), typeof(TList3_Item), typeof(TList4_Item), typeof(TList5_Item) },
+                    (resultParameters, sets) => new HSPResult_5<TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item>(resultParameters,
+                        HSPRun.ListOf<TList1_Item>(sets, 0), HSPRun.ListOf<TList2_Item>(sets, 1), HSPRun.ListOf<TList3_Item>(sets, 2),
+                        HSPRun.ListOf<TList4_Item>(sets, 3), HSPRun.ListOf<TList5_Item>(sets, 4)))
                     .ConfigureAwait(false);
-
-                return new HSPResult_5<TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item>(resultParameters,
-                    HSPRun.ListOf<TList1_Item>(sets, 0), HSPRun.ListOf<TList2_Item>(sets, 1), HSPRun.ListOf<TList3_Item>(sets, 2),
-                    HSPRun.ListOf<TList4_Item>(sets, 3), HSPRun.ListOf<TList5_Item>(sets, 4));
             }
             catch (Exception e) when (E != null)
             {
@@ -140,10 +140,11 @@ namespace CommonHelpers
     {
         /// <summary>
         /// Runs procedureName with sqlParams plus the result parameters; the rows of result set i become
-        /// items of itemTypes[i] (null: no result set is read). The OUT values are set on return.
+        /// items of itemTypes[i] (null: no result set is read). makeResult builds the result from the
+        /// OUT values and the rows while the scope is still open (HSP reads the procedure name from it).
         /// </summary>
-        public static async Task<(HSPResultParameters resultParameters, List<object>[] sets)> Run_A(
-            string procedureName, SqlParameter[] sqlParams, [HOptional] Type[] itemTypes)
+        public static async Task<R> Run_A<R>(string procedureName, SqlParameter[] sqlParams, [HOptional] Type[] itemTypes,
+            Func<HSPResultParameters, List<object>[], R> makeResult)
         {
             using (new HSP(procedureName))
             {
@@ -153,7 +154,7 @@ namespace CommonHelpers
                 using (command)
                 {
                     var sets = await ReadSets_A(command, itemTypes).ConfigureAwait(false);
-                    return (resultParameters, sets);
+                    return makeResult(resultParameters, sets);
                 }
             }
         }
