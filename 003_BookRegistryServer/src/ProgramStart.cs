@@ -26,11 +26,11 @@ internal static class ProgramStart
 			return 1;
 		}
 
-		var encodingEstablished = true;
+		var encodingEstablished = OperatingSystem.IsWindows(); // elsewhere the console stays UTF-8: Encoding.Unicode there would write UTF-16 bytes
 		Action? restoreEncoding = null;
 		var origInputEncoding = Console.InputEncoding;
 		var origOutputEncoding = Console.OutputEncoding;
-		try {
+		if(encodingEstablished) try {
 			Console.OutputEncoding = System.Text.Encoding.Unicode;
 		} catch {
 			encodingEstablished = false;

@@ -26,11 +26,11 @@ namespace MyFlat {
             }
             // Switches the console to Unicode for both directions, or leaves both unchanged; a
             // half switch is rolled back.
-            Boolean flag = true;
+            Boolean flag = OperatingSystem.IsWindows(); // elsewhere the console stays UTF-8: Encoding.Unicode there would write UTF-16 bytes
             Action restoreEncoding = null;
             Encoding inputEncoding = Console.InputEncoding;
             Encoding outputEncoding = Console.OutputEncoding;
-            try {
+            if(flag) try {
                 Console.OutputEncoding = Encoding.Unicode;
             }
             catch {
