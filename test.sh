@@ -9,6 +9,7 @@ command -v gcc >/dev/null 2>&1 || need+=(gcc)
 command -v mariadbd >/dev/null 2>&1 || need+=(mariadb-server mariadb-client)
 command -v mono >/dev/null 2>&1 || need+=(mono-complete)
 command -v xvfb-run >/dev/null 2>&1 || need+=(xvfb xauth)
+command -v tmux >/dev/null 2>&1 || need+=(tmux)
 if [ ${#need[@]} -gt 0 ]; then
   export DEBIAN_FRONTEND=noninteractive
   apt-get update -qq

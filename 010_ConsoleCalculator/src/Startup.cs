@@ -76,7 +76,7 @@ public static class Startup {
 		}
 
 
-		bool resetEncoding = true;
+		bool resetEncoding = OperatingSystem.IsWindows();	// elsewhere the terminal stays UTF-8: UTF-16 there garbles output and keys
 		Action restoreEncoding = null;
 		if(resetEncoding) {
 			Encoding inputEncoding = Console.InputEncoding,

@@ -44,7 +44,10 @@ namespace CommonHelpers
     /// Console wrapper with the second assembly that holds it.
     /// </summary>
     InitConsole      = SecondAssemblyUsage | StdAppConWrapperUsage,
-    LOAD_CONSOLE     = InitConsole,
+    /// <summary>
+    /// Console wrapper with the sound and beeper classes it plays its signals through.
+    /// </summary>
+    LOAD_CONSOLE     = InitConsole | SoundClassUsage | BeeperClassUsage,
     /// <summary>
     /// The usual settings of a program that owns its process (desktop interaction is added by
     /// the programs that have it).

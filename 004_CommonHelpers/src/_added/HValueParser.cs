@@ -180,7 +180,7 @@ namespace CommonHelpers
         if (!(exception is FormatException) && !(exception is OverflowException))
           throw exception;
         dst = default(T);
-        e = new HParseValueException(exception.Message, exception);
+        e = new HParseValueException(exception);
         return false;
       }
 
