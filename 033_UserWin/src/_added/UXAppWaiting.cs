@@ -48,22 +48,6 @@ namespace UserWin
       }
     }
 
-    /// <summary>
-    /// Null while waiting is inactive or was activated without a title.
-    /// </summary>
-    public static string Title
-    {
-      get { return _IsActive_ ? _Title_ : null; }
-    }
-
-    /// <summary>
-    /// The current status, or null while waiting is inactive.
-    /// </summary>
-    public static UXAppWaitingStatus Status
-    {
-      get { return _IsActive_ ? _Status_ : null; }
-    }
-
     #region Activation
 
     public static void Activate( [HOptional] string title )
