@@ -112,18 +112,24 @@ INSERT IGNORE INTO BKRG_Book (ID, Name, ISBN, ReleaseYear, Description, AuthorId
 	 'a1000000-0000-4000-8000-000000000002', 'b1000000-0000-4000-8000-000000000002', 'd1000000-0000-4000-8000-000000000002',
 	 'c1000000-0000-4000-8000-000000000001', 'e1000000-0000-4000-8000-000000000002');
 
--- reader / Reader#2021 (masked with the mask of appsettings.json); $admin: the database login below.
+-- The known users that the client's authorization page offers: user1 / 12345 and user2 / 67890
+-- (passwords masked with the mask of appsettings.json); $pushkin and $lermont are administrators:
+-- the database logins below.
 INSERT IGNORE INTO BKRG_ServiceUser (LoginName, CreationDate, Initials, FirstName, SecondName, LastName, IsAdministrator, IsActiveUser, PasswordData) VALUES
-	('reader', '2021-01-18 10:00:00', 'R.R.', 'Robin', NULL, 'Reader', 0, 1, 0xC59515AE0161BA1512278A4DC77C739E61AAF38FA605),
-	('$admin', '2021-01-18 10:00:00', 'A.A.', 'Alex', NULL, 'Administrator', 1, 1, NULL);
+	('user1', '2021-01-18 10:00:00', 'U.F.', 'User', NULL, 'First', 0, 1, 0xC5F615F90133BA451277),
+	('user2', '2021-01-18 10:00:00', 'U.S.', 'User', NULL, 'Second', 0, 1, 0xC5F115FC0138BA481272),
+	('$pushkin', '2021-01-18 10:00:00', 'A.P.', 'Alexander', NULL, 'Pushkin', 1, 1, NULL),
+	('$lermont', '2021-01-18 10:00:00', 'M.L.', 'Mikhail', NULL, 'Lermontov', 1, 1, NULL);
 
 INSERT IGNORE INTO BKRG_WeatherSummary (MinTemperatureC, Summary) VALUES
 	(-100, 'Freezing'), (-10, 'Bracing'), (0, 'Chilly'), (5, 'Cool'), (10, 'Mild'),
 	(15, 'Warm'), (20, 'Balmy'), (25, 'Hot'), (30, 'Sweltering'), (40, 'Scorching');
 
--- The administrator's database login (UserAuthorization opens a connection as it).
-CREATE OR REPLACE USER '$admin'@'%' IDENTIFIED BY 'Admin#2021';
-GRANT SELECT, EXECUTE ON BookRegistry.* TO '$admin'@'%';
+-- The administrators' database logins (UserAuthorization opens a connection as each).
+CREATE OR REPLACE USER '$pushkin'@'%' IDENTIFIED BY 'qwerty';
+GRANT SELECT, EXECUTE ON BookRegistry.* TO '$pushkin'@'%';
+CREATE OR REPLACE USER '$lermont'@'%' IDENTIFIED BY 'asdfgh';
+GRANT SELECT, EXECUTE ON BookRegistry.* TO '$lermont'@'%';
 
 -- ------------------------------------------------------------------ procedures
 

@@ -1,14 +1,14 @@
 // End-to-end run of BookRegistry.Client in headless Chromium (Debian's chromium) against a running
 // BookRegistry.Server, which serves the client and answers its requests.
 //   E2E_BASE_URL  the server's address (default http://127.0.0.1:5080/, as the README starts it)
-//   E2E_USER, E2E_PASSWORD  a user of the server's database (default reader / Reader#2021)
+//   E2E_USER, E2E_PASSWORD  a user of the server's database (default user1 / 12345)
 //   E2E_OUT  folder of the screenshots (default ./out)
 // Prints "N passed, N failed" and exits non-zero when a job fails.
 import { chromium } from 'playwright-core';
 import { mkdirSync } from 'node:fs';
 
 const base = (process.env.E2E_BASE_URL || 'http://127.0.0.1:5080/').replace(/\/?$/, '/');
-const user = process.env.E2E_USER || 'reader', password = process.env.E2E_PASSWORD || 'Reader#2021';
+const user = process.env.E2E_USER || 'user1', password = process.env.E2E_PASSWORD || '12345';
 const out = process.env.E2E_OUT || new URL('./out/', import.meta.url).pathname;
 mkdirSync(out, { recursive: true });
 
