@@ -109,6 +109,7 @@ namespace SqlCatPP.Tests
         [InlineData("SqlCatPP.Bogus=1", "x", 1, "Unknown/unsupported additional parameter (environment variable): \"SqlCatPP.Bogus\"")]
         [InlineData("SqlCatPP.ProcessDirectives=yes", "x", 1, "Incorrect value of additional parameter (environment variable): \"SqlCatPP.ProcessDirectives\"")]
         [InlineData("SqlCatPP.ProcessDirectives=1", "$(NOT_SET_VAR)", 1, "Insertion variable is not defined: \"NOT_SET_VAR\"")]
+        [InlineData("SqlCatPP.ProcessDirectives=1", ":r", 1, "Incorrect \":r\"-directive.")]
         [InlineData("SqlCatPP.InsertSetVarComments=0", ":SetVar A \"1\"", 0, ":SetVar A \"1\"\n")]
         [InlineData("SqlCatPP.CheckInputForANSI=1", "é€ж", 1, "Character 0x0436 does not comply to ANSI code-page")]
         [InlineData("SqlCatPP.CheckInputForANSI=1", "é€", 0, "é€\n")]
@@ -142,12 +143,14 @@ namespace SqlCatPP.Tests
             Assert.True(File.GetAttributes(Path.Combine(_dir, "copy/cat.sql")).HasFlag(FileAttributes.ReadOnly));
         }
 
-        [Fact]
-        public void Generated_ordered_files_replace_those_of_the_same_heading()
+        [Theory]
+        [InlineData("0")]
+        [InlineData("1")] // posterior cleanup, with no explicit copy set
+        public void Generated_ordered_files_replace_those_of_the_same_heading(string restore)
         {
             Write("p/a.sql=-- a", "p/!b.sql=-- b", "gen/old.sql=old", "gen/A005.z.sql=z", "gen/B000.x.sql=x");
             var r = Run(Args("- p/*.sql - - out.sql"), "SqlCatPP.Generated.GenerationOn=1", "SqlCatPP.Generated.FolderPath=gen",
-                "SqlCatPP.Generated.OrderedWithCleanup=1", "SqlCatPP.Generated.OrderHeadingChar=A");
+                "SqlCatPP.Generated.OrderedWithCleanup=1", "SqlCatPP.Generated.OrderHeadingChar=A", "SqlCatPP.Generated.RestoreDateIfSameContent=" + restore);
             Assert.Equal(0, r.Code);
             Assert.Equal(new[] { "A000.b.sql", "A001.a.sql", "B000.x.sql" }, Directory.GetFiles(Path.Combine(_dir, "gen")).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal("-- a\n", Read("gen/A001.a.sql"));

@@ -35,6 +35,11 @@ internal partial class Scripter
 
         CompleteOutputEx(outputFilePath, scriptText);
 
+        // Posterior cleanup runs only after all generated files are written, so it can tell by the
+        // Generated flags which stale copies remain.
+        if (WithPosteriorCleanup())
+            CleanGeneratedPosterior();
+
         var outputFolderPath = Program.OutputFolderPath;
         var outputFileName = Program.OutputFileName;
 
@@ -62,11 +67,6 @@ internal partial class Scripter
         // read-only here.
         CompleteOutputEx(outputFilePath, scriptText);
         OpFailedExceptionCreator.Do(() => HFile.SetReadonlyAttribute(outputFilePath));
-
-        // Posterior cleanup runs only after all files are written, so it can tell by the Generated
-        // flags which stale copies remain.
-        if (WithPosteriorCleanup())
-            CleanGeneratedPosterior();
     }
 
     private void CompleteCurrentOutput(Str outputFilePath, Str? scriptTextEmbedding = null)
@@ -893,7 +893,7 @@ internal partial class Scripter
             return true;
         }
 
-        str = str.Substring(i2 + 1).Trim();
+        str = i2 < 0 ? "" : str.Substring(i2 + 1).Trim();
         len = str.Length;
 
         if (len == 0) goto LError;
