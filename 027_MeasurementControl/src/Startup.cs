@@ -85,18 +85,20 @@ namespace MeasurementControl
    {
    }
 
+   [global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.MeasurementControl_VerifyAppVersion")]
    public int MeasurementControl_VerifyAppVersion([global::System.Data.Linq.Mapping.ParameterAttribute(Name="Major", DbType="Int")] System.Nullable<int> major, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="Minor", DbType="Int")] System.Nullable<int> minor, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="BuildNumber", DbType="Int")] System.Nullable<int> buildNumber, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="Revision", DbType="Int")] System.Nullable<int> revision)
    {
-     // Always reports success regardless of the version passed.
-     return 0;
+     global::System.Data.Linq.IExecuteResult result = this.ExecuteMethodCall(this, ((global::System.Reflection.MethodInfo)(global::System.Reflection.MethodInfo.GetCurrentMethod())), major, minor, buildNumber, revision);
+     return ((int)(result.ReturnValue));
    }
 
+   [global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.MeasurementControl_AcceptConnection")]
    public int MeasurementControl_AcceptConnection([global::System.Data.Linq.Mapping.ParameterAttribute(Name="UserName", DbType="NVarChar(100)")] ref string userName, [global::System.Data.Linq.Mapping.ParameterAttribute(Name="IsUserInSysadminRole", DbType="Bit")] ref System.Nullable<bool> isUserInSysadminRole)
    {
-     // Always returns a fixed user name and the sysadmin flag set, whatever is passed in.
-     userName = "<Пользователь БД>";
-     isUserInSysadminRole = true;
-     return 0;
+     global::System.Data.Linq.IExecuteResult result = this.ExecuteMethodCall(this, ((global::System.Reflection.MethodInfo)(global::System.Reflection.MethodInfo.GetCurrentMethod())), userName, isUserInSysadminRole);
+     userName = ((string)(result.GetParameterValue(0)));
+     isUserInSysadminRole = ((System.Nullable<bool>)(result.GetParameterValue(1)));
+     return ((int)(result.ReturnValue));
    }
  }
 
