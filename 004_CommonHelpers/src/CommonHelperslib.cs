@@ -252,6 +252,11 @@ namespace CommonHelpers
 					CommonHelpersLibrary.GetOrLoadCommonHelpersAssembly_3( );
 				}
 
+				if(isInSystemAssemblyUsage)
+				{
+					CommonHelpersLibrary.GetOrLoadCommonHelpersAssembly_Sys( );
+				}
+
 				// The second and third libraries are loaded before full-functional mode is
 				// accessed.
 				if(isInFullFunctionalModeUsage)

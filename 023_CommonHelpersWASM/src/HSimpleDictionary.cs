@@ -132,15 +132,10 @@ namespace CommonHelpers.WASM {
         }
 
         /// <summary>
-        /// Returns this same instance and then drops its inner dictionary, so the returned object
-        /// starts over with a fresh empty dictionary on next access.
+        /// Returns a new wrapper over the same inner dictionary; this instance keeps it.
         /// </summary>
         public HSimpleDictionary<TKey, TValue> GetShallowReadonlyInstance() {
-            var retInstance = MakeStrictReadonly();
-
-            _baseDict = null;
-
-            return retInstance;
+            return MakeSynchronized();
         }
 
         #region IEnumerable implementation

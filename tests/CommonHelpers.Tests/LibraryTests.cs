@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using CommonHelpers;
+using CommonHelpers.WASM;
 using Xunit;
 
 namespace CommonHelpers.Tests
@@ -18,6 +19,26 @@ namespace CommonHelpers.Tests
       var e = Assert.Throws<FileNotFoundException>(
         () => CommonHelpersLibrary.Initialize(CommonHelpersInitFlags.ThirdAssemblyUsage));
       Assert.StartsWith("CommonHelpers.3", e.FileName);
+    }
+
+    // SystemAssemblyUsage loads CommonHelpers.Sys, which does not stand beside these tests.
+    [Fact]
+    public void Initialize_SystemAssemblyUsage_LoadsCommonHelpersSys()
+    {
+      var e = Assert.Throws<FileNotFoundException>(
+        () => CommonHelpersLibrary.Initialize(CommonHelpersInitFlags.SystemAssemblyUsage));
+      Assert.StartsWith("CommonHelpers.Sys", e.FileName);
+    }
+
+    // HShellLinkProperties.GetEnvironmentRollback hands out this view; the rollback it is taken from
+    // must keep its entries for EndEnvironmentObstruction.
+    [Fact]
+    public void SimpleDictionary_ShallowReadonlyInstance_SharesAndKeepsTheEntries()
+    {
+      var rollback = new HSimpleDictionary<string, string>();
+      rollback["HOME"] = "/root";
+      Assert.Equal("/root", rollback.GetShallowReadonlyInstance()["HOME"]);
+      Assert.Equal("/root", rollback["HOME"]);
     }
   }
 }

@@ -140,6 +140,35 @@ namespace LnkConverter.Tests
             Assert.Equal("not a shortcut", File.ReadAllText(P("Set.LNK.TXT/broken.lnk.unsuccess")));
         }
 
+        [Fact]
+        public void Folder_that_fails_partway_removes_its_temporary_folder()
+        {
+            // The deepest folder fits the path limit; its copy under "Set.LNK.TXT.TMP" is 8 characters longer.
+            string deep = P("Set.LNK");
+            while (deep.Length < 3880) deep = Path.Combine(deep, new string('d', 200));
+            Directory.CreateDirectory(Path.Combine(deep, new string('e', 4089 - deep.Length)));
+
+            var r = Run("Set.LNK");
+
+            Assert.Equal(1, r.Code);
+            Assert.Contains("Removing temporary folder: \"Set.LNK.TXT.TMP\"", r.Console);
+            Assert.False(Directory.Exists(P("Set.LNK.TXT.TMP")));
+        }
+
+        [Theory]
+        [InlineData("IconIndex = abc", "IconIndex")]
+        [InlineData("ShowCmd = 99999999999", "ShowCmd")]
+        public void Bad_integer_property_is_a_syntax_error(string line, string property)
+        {
+            Write("A.lnk.txt", "Path = C:\\Tools\\a.exe\n" + line + "\n");
+
+            var r = Run("A.lnk.txt");
+
+            Assert.Equal(1, r.Code);
+            Assert.Contains("Syntax error in file: \"A.lnk.txt\" (line: 2).", r.Console);
+            Assert.Contains("Can not obtain value of property \"" + property + "\" of type \"Integer\".", r.Console);
+        }
+
         [Theory]
         [InlineData("/XDV", @"Path = $(LNKTEST_DIR)\a.exe", @"C:\T\a.exe")]
         [InlineData("/XDV:AllowEmptyValues", @"Path = C:\T\a.exe$(LNKTEST_UNSET)", @"C:\T\a.exe")]

@@ -14,7 +14,7 @@ namespace CommonHelpers
 
     public static int ParseInvariant(string src)
     {
-      return CommonHelpers.WASM.HInt32.ParseInvariant(src);
+      return HStdUtil.Parse(src, CommonHelpers.WASM.HInt32.ParseInvariant);
     }
 
     public static bool TryParseInvariant(string src, out int dst)

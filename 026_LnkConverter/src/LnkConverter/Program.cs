@@ -840,7 +840,7 @@ if (!(folderNotExistsError is FileNotFoundException)) throw new OperationFailedE
 
 //
 
-DoProcessFolder(sourceDir, resultDir, destFolderCreationFlag);
+DoProcessFolder(sourceDir, resultDir, ref destFolderCreationFlag);
 // Cleared after DoProcessFolder returns so that a failure in the later rename never deletes the
 // finished temporary tree.
 destFolderCreationFlag = false; // Protection from deleting in catch block
@@ -856,9 +856,6 @@ CON.PrintError(error.Message);
 // A null source file marks the record as an error that stopped further conversion.
 AddErrorLogErrorRecord(null, error.Message); // null - like load error and further processing is impossible
 
-// destFolderCreationFlag is a bool? passed by value, so DoProcessFolder setting it to true never
-// reaches this frame; here it is still false and the temporary folder is not removed by this
-// block.
 if (destFolderCreationFlag.Value)
 {
 CON.PrintOperation(Local.TEXT("Removing temporary folder: \"{0}\"", "Удаление временной папки: \"{0}\""), PathForPrint(resultDir));
@@ -869,7 +866,7 @@ catch (System.Exception error2) { CON.PrintError(Local.TEXT("Can not remove dire
 }
 }
 
-private static void DoProcessFolder(string sourceDir, string targetDir, [_Optional] bool? folderCreationFlag)
+private static void DoProcessFolder(string sourceDir, string targetDir, [_Optional] ref bool? folderCreationFlag)
 {
 // AppCommonNotes: attributes of source must be obtained first
 FileAttributes sourceAttributes;
@@ -891,8 +888,8 @@ CON.PrintFaint("{0}:", PathForPrint(sourceDir));
 try { Directory.CreateDirectory(AdducePath(targetDir)); }
 catch (System.Exception error) { throw OpFailedExceptionCreator.Create(Local.TEXT("Can not create directory: \"{0}\".\n{1}", "Не удаётся создать директорию: \"{0}\".\n{1}"), PathForMessage(targetDir), error.Message); }
 
-// Assigning a by-value bool? only changes the local copy; a null argument (nested call) keeps it
-// null, so only the top-level call prints the "Creating temporary folder" line.
+// Only the top-level call sets the flag, through ref, so ProcessFolder removes the temporary folder
+// if a later step fails; a null flag (nested call) stays null.
 if (folderCreationFlag.HasValue) folderCreationFlag = true; // (True - folder destination directory was created by called instance of DoProcessFolder)
 
 // A read-only source folder yields a read-only target folder, which is why removal uses
@@ -916,7 +913,8 @@ foreach (string virtualPath in subfolderVirtualPaths)
 string fileName = Path.GetFileName(virtualPath);
 // Subfolders get null, so nested levels print the source folder name instead of the creation line.
 // Subfolders are handled before the files of this folder.
-DoProcessFolder(virtualPath, Path.Combine(targetDir, fileName), null);
+bool? nestedFolderCreationFlag = null;
+DoProcessFolder(virtualPath, Path.Combine(targetDir, fileName), ref nestedFolderCreationFlag);
 }
 
 //
