@@ -334,10 +334,6 @@ namespace TELRENEX
             // No need to upset the user
         }
 
-        /// <summary>
-        /// Despite the name, this only marks the page failed and notifies; nothing here changes the
-        /// URL.
-        /// </summary>
         public static void NavigateToErrorPage()
         {
             if(UApplication.IsInShutdown)
@@ -346,6 +342,8 @@ namespace TELRENEX
             UBrivomex.SetOperationFailure();
 
             UBreakdown.NotifyErrorShown();
+
+            ServicesAFX.NavigationManager.NavigateTo("/error");
         }
 
         /// <summary>

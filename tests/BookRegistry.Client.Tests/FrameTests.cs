@@ -18,8 +18,7 @@ public class FrameTests : ClientTest
       Assert.Contains("Example Author", app.Find("#mainlayout_BodyDIV ~ *, #brivomex_PageFooterDIV").TextContent);
 
       ClickButton(app, "Throw unexpected error");
-      Settle(app, () => UBreakdown.HasErrorInfo);
-      Navigate(app, "error");
+      Settle(app, () => APageComponent.CurrentPage is ErrorPage);
       Assert.Contains("Test error #2 has been thrown.", app.Markup);
 
       ClickButton(app, "Forget this error");

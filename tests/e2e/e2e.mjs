@@ -138,12 +138,29 @@ await job('fetchdata: simulate error shows the error', async () => {
    check((await page.innerText('#pg_fetchdata_PageErrorMessageP')).length > 0, 'no page error message');
 });
 
-await job('about, error and not-found pages', async () => {
+await job('about and error pages', async () => {
    await page.goto(base + 'about'); await settled();
    check((await page.innerText('#app')).includes('BookRegistry'), 'about page text');
    await page.goto(base + 'error'); await settled();
-   await page.goto(base + 'no-such-page'); await page.waitForSelector('#notfound_layout_BodyDIV');
+});
+
+await job('about: an unexpected error leads to the error page', async () => {
+   await page.goto(base + 'about'); await settled();
+   await page.click('text=Throw unexpected error');
+   await page.waitForURL(base + 'error'); await settled();
+   const text = await page.innerText('#app');
+   check(text.includes('Test error #2') && text.includes('Test error #1'), 'error details not shown');
+   await page.screenshot({ path: out + 'error-page.png', fullPage: true });
+   await page.click('text=Forget this error');
+   await page.waitForSelector('#pg_home_MainContentDIV'); await settled();
+   check(await page.isEnabled('#MainPageDropDownButton'), 'menu disabled after the reset');
+});
+
+await job('not-found page on a direct load leaves the menu enabled', async () => {
+   await page.goto(base + 'no/such/page'); await settled();
    check((await page.innerText('#notfound_layout_BodyDIV')).includes('does not exist'), 'not-found text');
+   check(await page.isEnabled('#MainPageDropDownButton'), 'menu disabled');
+   await page.screenshot({ path: out + 'not-found.png', fullPage: true });
 });
 
 await job('menu navigates', async () => {

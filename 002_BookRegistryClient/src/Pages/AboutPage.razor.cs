@@ -28,14 +28,13 @@ namespace BookRegistry.Client.Pages
                        }); // On_Load
 
         /// <summary>
-        /// Throws a wrapped exception with the first error as inner, so the error handler has a
-        /// two-level chain to display. GO, as opposed to go, is used here, so the error is expected
-        /// to escape as unhandled.
+        /// Wraps a thrown exception as inner of a second one, so the error handler has a two-level
+        /// chain to display; the chain goes to ProcessRenderingError, which leads to the error page.
         /// </summary>
         private void UnhandledExceptionButton_OnClick() =>
             GO(delegate { try { throw new ApplicationException("Test error #1 has been thrown."); }
                           catch (Exception e)
-                              { throw new ApplicationException("Test error #2 has been thrown.", e); } // local
+                              { UComponentBase.ProcessRenderingError(GetType(), new ApplicationException("Test error #2 has been thrown.", e), true); } // local
                         }); // UnhandledExceptionButton_OnClick
 
 

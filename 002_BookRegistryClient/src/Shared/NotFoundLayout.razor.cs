@@ -30,6 +30,7 @@ namespace BookRegistry.Client.Shared
         /// </summary>
         protected override void On_Load() =>
            go(delegate { UBrivomex.SpecifyPageContent(PageContentDIV);
+                         UBrivomex.ResetOperationFailure();
                          // Unblock pairs with the Block call in OnInitialized; without it input
                          // would stay blocked on this layout.
                          UInputBlocking.Unblock();
