@@ -145,9 +145,8 @@ namespace TELRENEX
       public static void NeutralizeResetToInitial()
       {
         NeutralizeInstances();
-        // Leaves input marked as blocked without invoking the script, so the flag and the browser
-        // state can differ until the next Block or Unblock.
-        IsBlocked = true;
+        // Marks input as unblocked, the initial state, without invoking the script.
+        IsBlocked = false;
       }
 
 
