@@ -31,7 +31,8 @@ namespace BookRegistry.Client
          :
             Array.Empty<Claim>(); // zero claims (i.e. not authenticated yet)
 
-         ClaimsIdentity identity = new ClaimsIdentity( claims, "Authentication with two roles" );
+         ClaimsIdentity identity = Session.IsOpen ?
+            new ClaimsIdentity( claims, "Authentication with two roles" ) : new ClaimsIdentity( claims );
          ClaimsPrincipal user = new ClaimsPrincipal( identity );
          return Task.FromResult( new AuthenticationState( user ));
       }
