@@ -122,7 +122,12 @@ namespace BookRegistry.Client.Pages
                BuildParagraph (__builder, 11, "id", "pg_error_ExceptionCause", ExceptionCause);
 
             if (ErrorMessageHtml != null)
-               BuildParagraph (__builder, 15, "id", "pg_error_ErrorMessage", ErrorMessageHtml);
+            {
+               __builder.OpenElement (15, "p");
+               __builder.AddAttribute (16, "id", "pg_error_ErrorMessage");
+               __builder.AddMarkupContent (17, ErrorMessageHtml);
+               __builder.CloseElement ();
+            }
 
             if (ExceptionMarkup != null)
             {
