@@ -78,7 +78,7 @@ namespace BookRegistry.Client.Shared
              if (    ( this.Target != null )
                   && ( this.Target != value )
                   && ( value != null )
-                  && ( this.Target?.Interop_OuterUpResetControl == value )
+                  && ( this.Target?.Interop_OuterUpResetControl == this )
                 )
                this.Target.Interop_OuterUpResetControl = null; // Detaching former target
 
@@ -238,8 +238,9 @@ namespace BookRegistry.Client.Shared
              // and the user actions.
              __builder.AddEventPreventDefaultAttribute( 9, "onclick", true );
              __builder.AddAttribute( 10,"onfocus",        EventCallback.Factory.Create<FocusEventArgs>( this, this.HRefElement_OnFocus ) );
-             __builder.AddElementReferenceCapture( 11, __value => {this.HRefElement = __value;} );
-             __builder.AddContent( 12, this.ResetSign );
+             __builder.AddMultipleAttributes( 11, this.Attributes );
+             __builder.AddElementReferenceCapture( 12, __value => {this.HRefElement = __value;} );
+             __builder.AddContent( 13, this.ResetSign );
              __builder.CloseElement( );
           }
           catch ( Exception e )
