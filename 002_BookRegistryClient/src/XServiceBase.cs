@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 
 using CommonHelpers.WASM;
@@ -46,6 +47,11 @@ namespace BookRegistry.Client
       static TimeSpan AccessTokenExpirationForestalling => new TimeSpan( 0, 1, 0 );
 
       /// <summary>
+      /// Serializes the token check and renewal, so the shared header is changed by one call at a time.
+      /// </summary>
+      static readonly SemaphoreSlim TokenRefreshGate = new SemaphoreSlim( 1, 1 );
+
+      /// <summary>
       /// Time before expiration of the refresh token, when both tokens are to be updated.
       /// </summary>
       static TimeSpan RefreshTokenExpirationForestalling => new TimeSpan( 0, 30, 0 );
@@ -84,6 +90,9 @@ namespace BookRegistry.Client
 
          if( Session.IsOpen )
          {
+            await TokenRefreshGate.WaitAsync();
+            try
+            {
             DateTime nowUtc = DateTime.UtcNow;
 
             if( nowUtc.Add( AccessTokenExpirationForestalling ) >= NotNullInterpreter.NN( UA.AccessToken ).ExpirationUtc )
@@ -140,6 +149,11 @@ namespace BookRegistry.Client
                }
 
                DebugConsole.Print( "Update of token(s) has completed." );
+            }
+            }
+            finally
+            {
+               TokenRefreshGate.Release();
             }
          }
 
