@@ -210,8 +210,8 @@ namespace CommonHelpers
     public new T AssociatedData
     {
       // base.AssociatedData is the hiding property above, which has already unwrapped AppExitData.
-      // When no packet was given, the value is null.
-      get { return (T)base.AssociatedData!; }
+      // When no packet was given, the value is the default of T (null for reference types).
+      get { object? data = base.AssociatedData; return data == null ? default! : (T)data; }
     }
 
     #endregion
