@@ -106,12 +106,14 @@ public static class HArgChecking
  }
 
  /// <summary>
- /// Only null checks are made on these pointer arrays; zero entries are not tested here.
+ /// Null checks and zero entry checks are made on these pointer arrays.
  /// </summary>
  public static INF[] VerifyNotZeroPointers( params INF[] pointers )
  {
   if( ! HOps.CheckNotNulls( pointers ) ) 
     throw new ArgumentNullException();
+
+  foreach( var pointer in pointers ) VerifyNotZeroPointer( pointer );
 
   return pointers;
  }
@@ -121,6 +123,8 @@ public static class HArgChecking
  {
   if( ! HOps.CheckNotNulls( pointers ) ) 
     throw new ArgumentNullException();
+
+  foreach( var pointer in pointers ) VerifyNotZeroPointer( pointer );
 
   return pointers;
  }
