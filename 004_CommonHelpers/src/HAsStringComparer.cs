@@ -82,7 +82,7 @@ namespace CommonHelpers
 			if (s1 != null && s2 == null) return 1;
 			return StringComparison != null ? string.Compare(s1, s2, StringComparison.Value) :
 				IsOrdinal ? HString.CompareOrdinal(s1, s2, IgnoreCase) :
-				IsInvariant ? HString.CompareInvariant(s1, s2, IgnoreCase) : string.Compare(s1, s2);
+				IsInvariant ? HString.CompareInvariant(s1, s2, IgnoreCase) : string.Compare(s1, s2, IgnoreCase);
 		}
 
 		// +
