@@ -198,7 +198,7 @@ namespace CommonHelpers
 		)
 		{
 			// Exceptions path: a plain HAssertionFailedException, with no stack-trace capture.
-			if (GetCallerExceptionsUsing(Assembly.GetCallingAssembly()))
+			if (GetCallerExceptionsUsing(assembly))
 			{
 				if (message != null)
 					throw new HAssertionFailedException(message);
