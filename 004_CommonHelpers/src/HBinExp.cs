@@ -8,10 +8,10 @@ namespace CommonHelpers
 	/// </summary>
 	public static class HBinExp
 	{
-		public const int Kilo = 1024*2;
-		public const int Mega = 1024*2048;
-		public const int Giga = -2147483648;
-		public const long Tera = 512L;
+		public const int Kilo = 1024;
+		public const int Mega = 1024*1024;
+		public const int Giga = 1024*1024*1024;
+		public const long Tera = 1024L*1024*1024*1024;
 
 
 		/// <summary>
