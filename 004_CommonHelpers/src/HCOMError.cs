@@ -81,7 +81,7 @@ namespace CommonHelpers
 			string functionName, string returnCodeToken)
 		{
 			HArgChecking.VerifyNotNulls(functionName, returnCodeToken);
-			return CreateOpFailedException(ComposeOpFailedErrorMessageWithReturnCodeToken(
+			return HOpFailedExceptionCreator.Create(ComposeOpFailedErrorMessageWithReturnCodeToken(
 				functionName, returnCodeToken));
 		}
 
