@@ -73,10 +73,9 @@ namespace CommonHelpers
 		public static Int64 ElapsedMilliseconds(Int64 fromTicks, Int64 toTicks)
 		{
 			// A start later than the end is treated as a counter wrap: from MaxTicks-10 to 5 gives
-			// 15. The difference is passed to TicksToMilliseconds, which divides by 10,000, so
-			// that example yields 0.
+			// 15. The difference is already in milliseconds, so that example yields 15.
 			return
-				TicksToMilliseconds(
+				(
 					fromTicks <= toTicks ?
 						checked(toTicks - fromTicks) :
 						checked(MaxTicks - fromTicks + toTicks));
