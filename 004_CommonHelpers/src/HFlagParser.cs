@@ -25,7 +25,11 @@ namespace CommonHelpers
             , out string dst
         )
         {
-            return TryParse(src, out dst);
+            bool value;
+            HParseValueException e;
+            bool ok = TryParse(src, out value, out e);
+            dst = ok ? (value ? "1" : "0") : null;
+            return ok;
         }
 
         public static bool TryParse<T>
