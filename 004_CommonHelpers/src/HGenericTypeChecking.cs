@@ -37,7 +37,7 @@ namespace CommonHelpers
 		{
 			HArgChecking.VerifyNotNull(type);
 
-			if (!type.IsByRef)
+			if (type.IsValueType)
 				throw new HGenericTypeException("Generic type is not reference type.");
 		}
 
