@@ -95,7 +95,7 @@ namespace CommonHelpers
       // The cast throws InvalidCastException when the stored data is not a T, which can happen
       // after the object overload was used.
       get { return (T) base.AssociatedData; }
-      set { AssociatedData = value; }
+      set { base.AssociatedData = value; }
     }
   }
 }
