@@ -29,13 +29,13 @@ namespace CommonHelpers
 		}
 
 		/// <summary>
-		/// Compares against the boxed int 0, so for any T other than int, CompareTo is given a
-		/// mismatched type; the int overloads below are picked first for int, long, short and sbyte
+		/// Compares against default(T), which is zero for the numeric types; the int overloads below
+		/// are picked first for int, long, short and sbyte
 		/// arguments.
 		/// </summary>
 		public static T? NonPositiveAsNull<T>(T value) where T : struct, IComparable
 		{
-			return value.CompareTo(0) <= 0 ? new Nullable<T>() : value;
+			return value.CompareTo(default(T)) <= 0 ? new Nullable<T>() : value;
 		}
 
 		public static int? ZeroAsNull(int value)
