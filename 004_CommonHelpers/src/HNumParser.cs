@@ -115,8 +115,8 @@ namespace CommonHelpers
         }
 
         /// <summary>
-        /// Unlike the other ParseInvariant overloads, this passes null as the provider and not
-        /// NumberFormatInfo.InvariantInfo.
+        /// Like the other ParseInvariant overloads, this passes NumberFormatInfo.InvariantInfo
+        /// as the provider.
         /// </summary>
         public static T ParseInvariant<T>(string src, NumberStyles styles, T? def)
             where T : struct
@@ -127,7 +127,7 @@ namespace CommonHelpers
                 , new object[]
                 {
                     styles
-                    , null
+                    , NumberFormatInfo.InvariantInfo
                 }
                 , def
             );
@@ -390,15 +390,15 @@ namespace CommonHelpers
         )
             where T : struct
         {
-            // Passes an explicit null provider, the same as ParseInvariant with a nullable
-            // default.
+            // Passes NumberFormatInfo.InvariantInfo as the provider, the same as ParseInvariant
+            // with a nullable default.
             return HValueParser.TryParseWithParamsEx
             (
                 src
                 , new object[]
                 {
                     styles
-                    , null
+                    , NumberFormatInfo.InvariantInfo
                 }
                 , def
                 , out dst
