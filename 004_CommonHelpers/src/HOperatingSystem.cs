@@ -84,23 +84,34 @@ namespace CommonHelpers
 		// -
 
 		public static bool IsWindows81orLaterEx(OperatingSystem system) =>
-			CheckOperatingSystem(Windows81orServer2012R2);
+			CheckOperatingSystem(system, Windows81orServer2012R2);
 
 		public static bool IsWindows8orLaterEx(OperatingSystem system) =>
-			CheckOperatingSystem(Windows8orServer2012);
+			CheckOperatingSystem(system, Windows8orServer2012);
 
 		public static bool IsWindows7orLaterEx(OperatingSystem system) =>
-			CheckOperatingSystem(Windows7orServer2008R2);
+			CheckOperatingSystem(system, Windows7orServer2008R2);
 
 		public static bool IsWindowsVistaOrLaterEx(OperatingSystem system) =>
-			CheckOperatingSystem(WindowsVistaOrServer2008);
+			CheckOperatingSystem(system, WindowsVistaOrServer2008);
 
 		public static bool IsWindowsHP64BitOrLaterEx(OperatingSystem system) =>
-			CheckOperatingSystem(WindowsXP64BitOrServer2003orR2);
+			CheckOperatingSystem(system, WindowsXP64BitOrServer2003orR2);
 
-		public static bool IsWindowsHPOrLaterEx(OperatingSystem system) => CheckOperatingSystem(WindowsXP);
+		public static bool IsWindowsHPOrLaterEx(OperatingSystem system) => CheckOperatingSystem(system, WindowsXP);
 
-		public static bool IsWindows2000orLaterEx(OperatingSystem system) => CheckOperatingSystem(Windows2000);
+		public static bool IsWindows2000orLaterEx(OperatingSystem system) => CheckOperatingSystem(system, Windows2000);
+
+		private static bool CheckOperatingSystem(OperatingSystem system, OperatingSystem requiredMinimalOS)
+		{
+			HArgChecking.VerifyNotNull(system);
+			OperatingSystem host = Environment.OSVersion;
+			// The host's own reported version keeps the host rules, including the Windows 10 detection.
+			if (system.Platform == host.Platform && system.Version == host.Version)
+				return CheckOperatingSystem(requiredMinimalOS);
+			HArgChecking.VerifyNotNull(requiredMinimalOS);
+			return system.Platform == requiredMinimalOS.Platform && system.Version >= requiredMinimalOS.Version;
+		}
 
 		// -
 
@@ -170,20 +181,28 @@ namespace CommonHelpers
 
 		public static void VerifyWindows2000orLater() => VerifyWindows2000orLater(Environment.OSVersion);
 
-		public static void VerifyWindows81orLater(OperatingSystem system) => Verify(Windows81orServer2012R2);
+		public static void VerifyWindows81orLater(OperatingSystem system) => Verify(system, Windows81orServer2012R2);
 
-		public static void VerifyWindows8orLater(OperatingSystem system) => Verify(Windows8orServer2012);
+		public static void VerifyWindows8orLater(OperatingSystem system) => Verify(system, Windows8orServer2012);
 
-		public static void VerifyWindows7orLater(OperatingSystem system) => Verify(Windows7orServer2008R2);
+		public static void VerifyWindows7orLater(OperatingSystem system) => Verify(system, Windows7orServer2008R2);
 
-		public static void VerifyWindowsVistaOrLater(OperatingSystem system) => Verify(WindowsVistaOrServer2008);
+		public static void VerifyWindowsVistaOrLater(OperatingSystem system) => Verify(system, WindowsVistaOrServer2008);
 
 		public static void VerifyWindowsHP64BitOrLater(OperatingSystem system) =>
-			Verify(WindowsXP64BitOrServer2003orR2);
+			Verify(system, WindowsXP64BitOrServer2003orR2);
 
-		public static void VerifyWindowsHPOrLater(OperatingSystem system) => Verify(WindowsXP);
+		public static void VerifyWindowsHPOrLater(OperatingSystem system) => Verify(system, WindowsXP);
 
-		public static void VerifyWindows2000orLater(OperatingSystem system) => Verify(Windows2000);
+		public static void VerifyWindows2000orLater(OperatingSystem system) => Verify(system, Windows2000);
+
+		private static void Verify(OperatingSystem system, OperatingSystem requiredMinimalOS)
+		{
+			HArgChecking.VerifyNotNull(requiredMinimalOS);
+			if (!CheckOperatingSystem(system, requiredMinimalOS))
+				throw new PlatformNotSupportedException(
+					string.Format(NotSupportedInThisOSMessageFmt, GetNameOrVersionString(requiredMinimalOS)));
+		}
 
 		// -
 
