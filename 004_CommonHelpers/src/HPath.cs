@@ -333,7 +333,7 @@ namespace CommonHelpers
 		if( !IsNetworkPath(curDir) )
 		{
 			if( !IsDirSeparatorHeadedPath(curDir) ) return
-				LongNamePrefix + curDir + Path.DirectorySeparatorChar + path;
+				LongNamePrefix + AppendTrailingDirSeparator( curDir ) + path;
 
 			return
 				LongNamePrefix + curDir.Substring(1) + Path.DirectorySeparatorChar + path;
