@@ -333,7 +333,8 @@ namespace CommonHelpers
     {
       get
       {
-        return GetEntryPointArgCountFromCommandLine();
+        String[]? args = _EntryPointArguments_;
+        return args != null ? args.Length : GetEntryPointArgCountFromCommandLine();
       }
     }
 
