@@ -10,6 +10,7 @@ namespace CommonHelpers
     public class HTypifiedEnumerable<T> : IEnumerable<T>
     {
         private HTypifiedEnumerator<T> _Enumerator_;
+        private IEnumerable _Enumerable_;
 
         /* ####################################################################*/
         /* Constructors
@@ -25,9 +26,8 @@ namespace CommonHelpers
         {
             HArgChecking.VerifyNotNull(enumerable);
 
-            // One enumerator is created here and shared, so the sequence can be walked only once;
-            // a later walk continues from where the previous one stopped.
-            _Enumerator_ = new HTypifiedEnumerator<T>(enumerable.GetEnumerator());
+            // The sequence is kept here, and each walk gets its own enumerator.
+            _Enumerable_ = enumerable;
         }
 
         #endregion
@@ -38,8 +38,8 @@ namespace CommonHelpers
 
         public IEnumerator<T> GetEnumerator()
         {
-            // Returns the same instance on every call, never a fresh enumerator.
-            return _Enumerator_;
+            // Returns a fresh enumerator on every call.
+            return new HTypifiedEnumerator<T>(_Enumerable_.GetEnumerator());
         }
 
         IEnumerator IEnumerable.GetEnumerator()
