@@ -83,7 +83,7 @@ namespace CommonHelpers
 			[HVolatileAccess] ref UIntPtr operand, UIntPtr xValue, UIntPtr subst)
 		{
 			UIntPtr operand_value = Thread.VolatileRead(ref operand);
-			return operand_value == xValue ? operand_value : HVolatile.Write(ref operand, subst);
+			return operand_value != xValue ? operand_value : HVolatile.Write(ref operand, subst);
 		}
 
 		// =
