@@ -28,7 +28,7 @@ namespace CommonHelpers
 		public static HOperationFailedException CreateOpFailedException(Win32Exception error)
 		{
 			HArgChecking.VerifyNotNull(error);
-			return CreateOpFailedException(NormalizeErrorMessage(error.Message));
+			return new HOperationFailedException(NormalizeErrorMessage(error.Message));
 		}
 
 		public static HOperationFailedException CreateOpFailedExceptionFromLastError() =>
@@ -55,7 +55,7 @@ namespace CommonHelpers
 			string functionName, string resultCodeToken)
 		{
 			HArgChecking.VerifyNotNulls(functionName, resultCodeToken);
-			return CreateOpFailedException(
+			return HOpFailedExceptionCreator.Create(
 				ComposeOpFailedErrorMessageWithResultCodeToken(functionName, resultCodeToken));
 		}
 
