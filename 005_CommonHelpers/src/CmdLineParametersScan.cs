@@ -302,7 +302,15 @@ namespace CommonHelpers
           if( SwitchKeyLength >= 0 )
           {
             if( HasSwitchKeyFromArgsSeparator )
-              AppendKeyArgumentBuffer( ch );
+            {
+              if( HArith.IsEven( QuoteCount ) && IsSwitchKeyArgumentsSeparator( ch ) )
+              {
+                AppendKeyArgumentListFromBuffer();
+                IsKeyArgumentOpen = true;
+              } // if
+              else
+                AppendKeyArgumentBuffer( ch );
+            } // if
             else
             {
               if( IsSwitchCharacterHyphen( ch ) )
