@@ -260,10 +260,15 @@ namespace CommonHelpers
                         // Signalled only after the playback lock is taken, so when Play returns,
                         // IsPlaybackActive already reports true.
                         _StartedEvent_.Set();
-                        PlayBeeps(_PlaybackBeeps_);
+                        try
+                        {
+                            PlayBeeps(_PlaybackBeeps_);
+                        }
+                        catch (Exception)
+                        { }
 
-                        // Puts the priority back to Highest for the next episode; if PlayBeeps
-                        // throws, this step is skipped and the thread ends.
+                        // Puts the priority back to Highest for the next episode; a failed beep
+                        // ends only the current episode and the thread keeps running.
                         _PlaybackThread_.Priority = _DefaultPriority_;
                     }
                 }
@@ -431,8 +436,9 @@ namespace CommonHelpers
             }
 
             // Taken before the start lock so that a waiting stop already in progress blocks new
-            // episodes, and released only once this caller holds the activity lock.
-            Monitor.Enter(_StopSignalSyncObject_);
+            // episodes, and released at once so a waiting Play is never taken for a stop.
+            lock (_StopSignalSyncObject_)
+            { }
 
             lock (_StartSyncObject_)
             {
@@ -440,8 +446,6 @@ namespace CommonHelpers
 
                 lock (_ThreadActivitySyncObject_)
                 {
-                    Monitor.Exit(_StopSignalSyncObject_);
-
                     _PlaybackBeeps_ = preparedBeeps;
 
                     // The playback thread should not run below the requesting thread: callers at
