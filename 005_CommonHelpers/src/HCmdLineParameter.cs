@@ -75,7 +75,7 @@ namespace CommonHelpers {
 
     /// <summary>
     /// Positions come in zero-based but the properties are marked one-based; the constructor stores
-    /// neither here.
+    /// them one-based.
     /// </summary>
     internal HCmdLineParameter(int absoluteStartZeroBasedPos, int relativeStartZeroBasedPos, string value,
         string nakedValue, [HRelOpt] string switchKey, bool isHyphenSwitch, [HOptional] string[] nakedSwitchArguments,
@@ -89,6 +89,8 @@ namespace CommonHelpers {
       // so it can never exceed the absolute one.
       if (relativeStartZeroBasedPos > absoluteStartZeroBasedPos)
         throw new ArgumentException("Relative parameter start position (in parameters part of the command line) can not be greater than absolute parameter start position (in full command line).", nameof(relativeStartZeroBasedPos));
+      AbsoluteStartPosition = absoluteStartZeroBasedPos + 1;
+      RelativeStartPosition = relativeStartZeroBasedPos + 1;
 
       #region Virtual Check
 
@@ -213,8 +215,8 @@ namespace CommonHelpers {
     public HCmdLineParametersParseException CreateWrongSwitchKeyArgumentsError(bool withInFullCmdLinePosition, [HOptional]string message)
         => HCmdLineParametersParseExceptionCreator.Create(
               withInFullCmdLinePosition
-              ? AbsoluteStartPosition
-              : RelativeStartPosition,
+              ? AbsoluteStartPosition - 1
+              : RelativeStartPosition - 1,
               withInFullCmdLinePosition,
               "Wrong arguments for command line switch key: \"{0}\".{1}", SwitchKeyWithSign,
               message != null ? "\n" + message : "");

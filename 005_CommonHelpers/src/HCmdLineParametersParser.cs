@@ -1022,7 +1022,7 @@ namespace CommonHelpers
         if( !param.HasSwitchKey )
         {
           if( !Options.AllowUnnamedParameters )
-            throw new HCmdLineParametersParseException( "Unnamed parameters (without switch key) are not allowed.", param.RelativeStartPosition );
+            throw new HCmdLineParametersParseException( "Unnamed parameters (without switch key) are not allowed.", param.RelativeStartPosition - 1 );
           unnamedParameters.Add( param.NakedValue );
         } // if
         else
@@ -1036,7 +1036,7 @@ namespace CommonHelpers
           // The lambda always throws, so each call below ends the parse.
           Action<string> raiseError = messageBase =>
           {
-            throw HCmdLineParametersParseExceptionCreator.Create( param.RelativeStartPosition, "{0}: \"{1}\" (key name).{2}",
+            throw HCmdLineParametersParseExceptionCreator.Create( param.RelativeStartPosition - 1, "{0}: \"{1}\" (key name).{2}",
               messageBase, param.SwitchKeyWithSign,
               Options.UseCaseInsensitiveKeys ? "\n(Case insensitive option was used for parse operation.)" : "" );
           };
