@@ -494,7 +494,7 @@ public partial class HConsole
 		else if ( placeZeroActionDown )
 			return ( nDialogResult < checked(nActualActions-1) ? checked(nDialogResult+1) : 0 );
 		else
-			return ( nDialogResult );
+			return ( _isRealFirst ? nDialogResult : checked(nDialogResult+1) );
 	}
 
 	//	---
@@ -512,7 +512,7 @@ public partial class HConsole
 		string	cancelAction )
 	{
 		return ( PerformNumberedDialog( insertBlankLine: false, caption, actions,
-			cancelAction, cancelKey: 0 ) );
+			cancelAction, cancelKey: ( cancelAction == null ? 0 : System.ConsoleKey.Escape ) ) );
 	}
 
 	public int PerformNumberedDialog (
