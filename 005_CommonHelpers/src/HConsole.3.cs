@@ -141,8 +141,8 @@ public void CustomizeForAsciiAppearance() {
 
 public void CustomizeForAsciiAppearance(bool inNonVisualModeOnly) {
     // The flag only narrows when the ASCII set is applied: with false it is applied always, with
-    // true only while IsInNativeVisualMode holds.
-    if (!inNonVisualModeOnly || inNonVisualModeOnly && IsInNativeVisualMode)
+    // true only while IsInNativeVisualMode does not hold.
+    if (!inNonVisualModeOnly || inNonVisualModeOnly && !IsInNativeVisualMode)
         CustomizeForAsciiAppearance();
 }
 public int NormalWidth  {
