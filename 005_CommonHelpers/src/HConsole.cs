@@ -277,7 +277,7 @@ namespace CommonHelpers {
     /// <exception cref="HAbortConsoleInputException">User aborted a console input operation.</exception>
     public int PerformDialog(bool insertBlankLine, string caption, string[] actions, [HOptional] bool[] enablings, ConsoleKey[] keyArray, [HOptional] ConsoleModifiers[] modifierArray, [HOptional] string cancelAction) {
 
-      HArgChecking.VerifyNotNull(cancelAction);
+      HArgChecking.VerifyNotNulls(caption, actions, keyArray);
 
       // When a cancel action is given, Escape becomes its key with no modifiers. Otherwise the key
       // is 0, which the next overload requires when there is no cancel action.
