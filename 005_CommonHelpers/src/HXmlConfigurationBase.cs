@@ -931,9 +931,10 @@ namespace CommonHelpers
       {
       HArgChecking.VerifyNotNull(name);
 
-      // Creates the attribute when it is missing. The cached attribute value collection is not
+      // Creates the attribute when it is missing. The cached attribute value collection is
       // rebuilt here.
       CurrentElement.SetAttribute(name, value);
+      UpdateAttributeValueCollection();
       return value;
       }
 
@@ -949,9 +950,8 @@ namespace CommonHelpers
         RemoveAttribute(name, true);
       else
         {
-        // An existing attribute is updated through SetAttributeValue, which does not rebuild the
-        // cached attribute value collection, so AttributeValues can still show the old value until
-        // the collection is rebuilt.
+        // An existing attribute is updated through SetAttributeValue, which also rebuilds the
+        // cached attribute value collection.
         if(HasAttribute(name))
           SetAttributeValue(name, value);
         else
