@@ -268,8 +268,8 @@ namespace CommonHelpers
     {
       // Async disposal is not supported; the asserted flag is only true for synchronous disposal.
       HAssertion.Verify(synchronous);
-      // Nothing was set current if the connection was never assigned, so there is nothing to reset
-      // or close.
+      // An instance without an assigned connection is never reported as current, so there is
+      // nothing to reset or close.
       if (_Connection_ is null)
             return;
 
@@ -288,7 +288,8 @@ namespace CommonHelpers
     [HOptionalResult]
     static HOuterConnection? GetCurrent()
     {
-      return _AsyncStatic_.Value;
+      HOuterConnection? current = _AsyncStatic_.Value;
+      return (current is not null && current._Connection_ is not null) ? current : null;
     }
 
     [HAsyncStatic]
@@ -299,15 +300,20 @@ namespace CommonHelpers
       _AsyncStatic_.Value = instance;
     }
 
-    public static async Task<HOuterConnection> Open_A()
+    public static Task<HOuterConnection> Open_A()
     {
       HOuterConnection result = new HOuterConnection();
+      SetCurrent(result);
+      return OpenCore_A(result);
+    }
+
+    private static async Task<HOuterConnection> OpenCore_A(HOuterConnection result)
+    {
       SqlConnection connection = new SqlConnection(result.ConnectionString);
       await connection.OpenAsync().ConfigureAwait(false);
       result._Connection_ = connection;
 
       result.ValidateDisposable();
-      SetCurrent(result);
 
       return result;
     }
@@ -332,12 +338,18 @@ namespace CommonHelpers
       return OpenTransaction_A((SqlConnection conn) => conn.BeginTransaction(isolationLevel, transactionName));
     }
 
-    static async Task<HOuterConnection> OpenTransaction_A(Func<SqlConnection, SqlTransaction> beginTransaction)
+    static Task<HOuterConnection> OpenTransaction_A(Func<SqlConnection, SqlTransaction> beginTransaction)
     {
       HOuterConnection result = new HOuterConnection();
+      SetCurrent(result);
+      return OpenTransactionCore_A(result, beginTransaction);
+    }
+
+    private static async Task<HOuterConnection> OpenTransactionCore_A(HOuterConnection result, Func<SqlConnection, SqlTransaction> beginTransaction)
+    {
       SqlConnection conn = new SqlConnection(result.ConnectionString);
-      // The async versions keep the same order as the sync ones: open, begin the transaction,
-      // close on failure, then set current.
+      // The async versions open, begin the transaction and close on failure like the sync ones;
+      // the instance is set current in the caller's context and is reported only once connected.
       await conn.OpenAsync().ConfigureAwait(false);
       try
       {
@@ -351,7 +363,6 @@ namespace CommonHelpers
       result._Connection_ = conn;
 
       result.ValidateDisposable();
-      SetCurrent(result);
 
       return result;
     }
