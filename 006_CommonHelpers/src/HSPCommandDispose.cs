@@ -49,8 +49,14 @@ public static class HSPCommandDispose {
             var rdr = await command.ExecuteReaderAsync(behaviour).ConfigureAwait(false);
             // Verification runs only after execution has completed, and only when result
             // parameters were supplied. If it throws, the reader is not returned to the caller.
-            if (resultParameters is not null)
-                HSP.VerifyResultParameters(resultParameters);
+            if (resultParameters is not null) {
+                try {
+                    HSP.VerifyResultParameters(resultParameters);
+                } catch {
+                    rdr.Dispose();
+                    throw;
+                }
+            }
             return rdr;
         }
     }
