@@ -176,8 +176,9 @@ namespace CommonHelpers
     public void EndEnvironmentObstruction()
     {
       VerifyValidDisposable();
+      _UseEnvironmentObstruction_ = false;
 
-      // Without a pending rollback there is nothing to restore, so the call is a no-op.
+      // Without a pending rollback there is nothing to restore, so the call only turns masking off.
       if ( _EnvironmentRollback_ == null )
         return;
       try
