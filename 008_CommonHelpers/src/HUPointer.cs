@@ -59,8 +59,8 @@ namespace CommonHelpers {
             const int minusOne = -1;
             NullValue = new UIntPtr(0);
             // Going through ulong from -1 gives all ones on 64-bit; on 32-bit the UIntPtr
-            // constructor would reject that value.
-            AllBitsValue = new UIntPtr(unchecked((ulong) minusOne));
+            // constructor would reject that value, so uint is used there instead.
+            AllBitsValue = UIntPtr.Size == 8 ? new UIntPtr(unchecked((ulong) minusOne)) : new UIntPtr(unchecked((uint) minusOne));
             CommonHelpers_PAccess.Access();
         }
     }
