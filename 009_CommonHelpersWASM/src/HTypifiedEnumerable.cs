@@ -8,6 +8,8 @@ namespace CommonHelpers.WASM
     {
         private HTypifiedEnumerator<T> _Enumerator_;
 
+        private readonly IEnumerable _Enumerable_;
+
 
         static HTypifiedEnumerable()
         {
@@ -21,14 +23,15 @@ namespace CommonHelpers.WASM
         {
             // Rejects a null collection before its enumerator is taken.
             HArgChecking.VerifyNotNull(enumerable);
+            _Enumerable_ = enumerable;
             _Enumerator_ = new HTypifiedEnumerator<T>(enumerable.GetEnumerator());
         }
 
         /// <summary>
-        /// Every call returns the one enumerator made in the constructor, so all enumerations share
-        /// its position.
+        /// Every call returns a new enumerator over the wrapped collection, so each enumeration has
+        /// its own position.
         /// </summary>
-        public IEnumerator<T> GetEnumerator() => _Enumerator_;
+        public IEnumerator<T> GetEnumerator() => new HTypifiedEnumerator<T>(_Enumerable_.GetEnumerator());
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
