@@ -58,7 +58,11 @@ namespace DataHelpers.SQL
         conn = new SqlConnection(connectionString);
       }
       // openConnection has no effect on a borrowed connection.
-      if(openConnection && _hasConnectionOwnership) conn.Open(); 
+      if(openConnection && _hasConnectionOwnership)
+      {
+        conn.Open();
+        _connectionOpenAttempt = true;
+      }
       
       _fieldIndexer = new Dictionary<string, int>();
       _procedureName = procedureName;
