@@ -50,7 +50,18 @@ namespace DataHelpers.SQL
 				// context.
 				SqlDataReader rdr = await command.ExecuteReaderAsync( behaviour ).ConfigureAwait( false );
 				// The check runs right after execution, before any rows are read by the caller.
-				if ( resultParameters != null ) HSP.VerifyResultParameters( resultParameters );
+				if ( resultParameters != null )
+				{
+					try
+					{
+						HSP.VerifyResultParameters( resultParameters );
+					}
+					catch
+					{
+						rdr.Dispose();
+						throw;
+					}
+				}
 				return rdr;
 			}
 		}
