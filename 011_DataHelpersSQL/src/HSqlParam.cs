@@ -151,7 +151,7 @@ public static class HSqlParam
     ParameterName = paramName,
     Direction = ParameterDirection.Input,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable InputOutput Parameter
