@@ -826,16 +826,14 @@ namespace bratalio
         } }
 
         /// <summary>
-        /// The lazy cache is never cleared, so it keeps the first full path even after FilePath
-        /// changes or the document is unloaded.
+        /// The full path is recomputed on each read, so it follows FilePath when it changes or the
+        /// document is unloaded.
         /// </summary>
         string           _FileFullPathN;
         protected
         string FileFullPathN
         { get {
-            string value = _FileFullPathN;
-
-            return value == null ? _FileFullPathN = this.FileFullPath: value;
+            return _FileFullPathN = this.FileFullPath;
         } }
 
         protected
