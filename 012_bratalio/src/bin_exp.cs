@@ -5,10 +5,10 @@ namespace bratalio
 	#region bin_exp
 	public static class bin_exp
 	{
-		public const int Kilo = 0x800;
-		public const int Mega = 0x20_0000;
-		public const int Giga = unchecked ((int)0x8000_0000);
-		public const long Tera = 0x200;
+		public const int Kilo = 0x400;
+		public const int Mega = 0x10_0000;
+		public const int Giga = 0x4000_0000;
+		public const long Tera = 0x100_0000_0000;
 
 		/// <summary>
 		/// x &amp; (x - 1) clears the lowest set bit, so a zero result means exactly one bit is
