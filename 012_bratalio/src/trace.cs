@@ -115,7 +115,7 @@ namespace bratalio
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Do(Type objectType, __ block, [CallerMemberName] string memberName = "")
 		{
-			Do(MethodOf(objectType, memberName), block);
+			DoFrom(Assembly.GetCallingAssembly(), MethodOf(objectType, memberName), false, block);
 		}
 
 		/// <summary>
@@ -126,7 +126,7 @@ namespace bratalio
 		public static void Do(bool condition, string blockName, __ block)
 		{
 			if( condition ) {
-				Do(blockName, block);
+				DoFrom(Assembly.GetCallingAssembly(), blockName, block);
 			} else {
 				block();
 			}
@@ -138,7 +138,7 @@ namespace bratalio
 			contract.require(method != null, () => method);
 
 			if( condition ) {
-				Do(method, block);
+				DoFrom(Assembly.GetCallingAssembly(), method, false, block);
 			} else {
 				block();
 			}
@@ -150,7 +150,7 @@ namespace bratalio
 			contract.require(method != null, () => method);
 
 			if( condition ) {
-				Do(method, expanded, block);
+				DoFrom(Assembly.GetCallingAssembly(), method, expanded, block);
 			} else {
 				block();
 			}
@@ -160,9 +160,54 @@ namespace bratalio
 		public static void Do(bool condition, Type objectType, __ block, [CallerMemberName] string memberName = "")
 		{
 			if( condition ) {
-				Do(MethodOf(objectType, memberName), block);
+				DoFrom(Assembly.GetCallingAssembly(), MethodOf(objectType, memberName), false, block);
 			} else {
 				block();
+			}
+		}
+
+		private static void DoFrom(Assembly callingAssembly, string blockName, __ block)
+		{
+			blockName = blockName.valueOrDefault();
+
+			var currAssembly = Assembly.GetExecutingAssembly();
+			var currThread = currentThread();
+			var currThreadId = currThread.resolveId();
+			var callerPresentation = callingAssembly.CallerPresentation();
+
+			currAssembly.DetailedPrintOperation(currThreadId, $"Start {blockName}", callerPresentation);
+			try {
+				block();
+			} catch( Exception e ) {
+				currAssembly.DetailedPrintError(currThreadId, e);
+				throw;
+			} finally {
+				currAssembly.DetailedPrintOperation(currThreadId, $"Finish {blockName}", callerPresentation);
+			}
+		}
+
+		private static void DoFrom(Assembly callingAssembly, [req] MethodBase method, bool expanded, __ block)
+		{
+			contract.require(method != null, () => method);
+
+			var blockName = expanded
+				? $"{method.MethodFullSignature()}"
+				: $"{method.MethodShortSignature()}"
+				;
+
+			var currAssembly = Assembly.GetExecutingAssembly();
+			var currThread = currentThread();
+			var currThreadId = currThread.resolveId();
+			var callerPresentation = callingAssembly.CallerPresentation();
+
+			method.TracePrintBegin(currAssembly, currThreadId, callerPresentation, blockName);
+			try {
+				block();
+			} catch( Exception e ) {
+				method.TracePrintError(currAssembly, currThreadId, e);
+				throw;
+			} finally {
+				method.TracePrintEnd(currAssembly, currThreadId, callerPresentation);
 			}
 		}
 
