@@ -85,7 +85,7 @@ public static class val
 
   public static T ReplaceValue<T>(ref T location, T comparand, T subst) 
       where T : struct, IEquatable<T>
-    => IndexOf(location, comparand) < 0 ? ops.Exchange(ref location, subst) : location;
+    => IndexOf(location, comparand) >= 0 ? ops.Exchange(ref location, subst) : location;
 
   public static T ReplaceZero<T>(ref T location, T subst) 
       where T : struct, IEquatable<T>
