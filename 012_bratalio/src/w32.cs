@@ -191,14 +191,15 @@ namespace bratalio {
 
 
 		public static ESystemError FunctionFailed(string functionName) {
-			// The message and the code both read the last error; the message is built first, and
-			// nothing between the two reads changes it.
-			return new ESystemError(FuncFailedErrorMessage(functionName),LastErrorCode);
+			// The last error is read once, before the message is built, and both use that code.
+			uint errorCode=LastErrorCode;
+			return new ESystemError(FuncFailedErrorMessage(errorCode,functionName),errorCode);
 		}
 
 
 		public static ESystemError FunctionFailed(string functionName,string remarkMessage) {
-			return new ESystemError(FuncFailedErrorMessage(functionName,remarkMessage),LastErrorCode);
+			uint errorCode=LastErrorCode;
+			return new ESystemError(FuncFailedErrorMessage(errorCode,functionName,remarkMessage),errorCode);
 		}
 
 
