@@ -46,7 +46,7 @@ internal partial class CmdLineParametersScan
                        return $"{NakedValueBuilder}|{NakedSwitchKeyArgumentsBuilder}";
                    },
                        exception => {
-                           if (exception is not HCmdLineParametersParseException && !IsWrongTypeArgumentException(exception)) throw exception;
+                           if (exception is HCmdLineParametersParseException || !IsWrongTypeArgumentException(exception)) throw exception;
                            throw CreateParseExceptionWithPos(exception.InnerException!);
                        })){
                 string nakedValue, valueLine, switchKey = null!;
