@@ -60,17 +60,15 @@ namespace CommonHelpers
             // the same playback twice.
             var localPlayback = Interlocked.Exchange(ref _localPlayback, null);
             var playback = Interlocked.Exchange(ref _playback, null);
-            // Once the local playback aborts, the shared playback is already detached but is not
-            // stopped.
-            if (localPlayback?.Abort() == true) return true;
-            return playback?.StopPlayback() == true;
+            // Once the local playback aborts, the shared playback is already detached and is
+            // stopped as well.
+            return (localPlayback?.Abort() == true) | (playback?.StopPlayback() == true);
         }
         public static bool StopActivePlayback(bool waitPlaybackFinish)
         {
             var localPlayback = Interlocked.Exchange(ref _localPlayback, null);
             var playback = Interlocked.Exchange(ref _playback, null);
-            if (localPlayback?.Abort(waitPlaybackFinish) == true) return true;
-            return playback?.StopPlayback(waitPlaybackFinish: waitPlaybackFinish) == true;
+            return (localPlayback?.Abort(waitPlaybackFinish) == true) | (playback?.StopPlayback(waitPlaybackFinish: waitPlaybackFinish) == true);
         }
         public static void WaitActivePlayback()
         {
