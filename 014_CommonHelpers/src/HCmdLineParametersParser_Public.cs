@@ -48,7 +48,7 @@ namespace CommonHelpers
         [HOptionalResult]
         public string[]? GetSwitchKeyArguments(string key)
         {
-            if (key == null) return null;
+            if (key == null || !ContainsSwitchKey(key)) return null;
             return StrictSwitchKeyArguments(key);
         }
 
@@ -120,10 +120,12 @@ namespace CommonHelpers
             foreach (var param in Parameters){
                 if (!param.HasSwitchKey) continue;
                 string[]? nakedArgs = param.NakedSwitchKeyArguments;
+                if (n == keyArgsArray.Length) Array.Resize(ref keyArgsArray, n * 2 + 1);
                 // Keys that have no arguments leave a null in their slot.
                 keyArgsArray[n] = nakedArgs != null ? ConcatenateKeyArgs(nakedArgs): null;
                 n += 1;
             }
+            if (n != keyArgsArray.Length) Array.Resize(ref keyArgsArray, n);
             return keyArgsArray;
         }
 
