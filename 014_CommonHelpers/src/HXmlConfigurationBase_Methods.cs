@@ -76,7 +76,7 @@ public abstract partial class HXmlConfigurationBase
     {
         // With a namespace manager, each separator gets the target namespace prefix, e.g. "/a"
         // becomes "/ns:a".
-        return _namespaceManager == null ? elementPath!: elementPath!.Replace(HPath.MainDirectorySeparatorChar.ToString(), HPath.MainDirectorySeparatorChar + TargetNamespace + ":");
+        return _namespaceManager == null ? elementPath!: elementPath!.Replace(HPath.MainDirectorySeparatorChar.ToString(), HPath.MainDirectorySeparatorChar + _namespaceManager.LookupPrefix(TargetNamespace) + ":");
     }
 
     protected bool HasAttribute(string name)
