@@ -159,7 +159,7 @@ public abstract class XControllerBase : ControllerBase
 			=> DoDynamic_A(errorResponseCreator,bodyA,methodNameOrSignature);
 
 		/// <summary>
-		/// When the body produced no result, the error response is built from the caught exception.
+		/// When the body threw, the error response is built from the caught exception.
 		/// </summary>
 		[HAsyncStatic]
 		protected async Task<object> DoDynamic_A <T>
@@ -168,7 +168,7 @@ public abstract class XControllerBase : ControllerBase
 			where T: class
 			{
 			(object result,Exception fault) = await Attempt_A(bodyA);
-			return result ?? errorResponseCreator(fault.ToString());
+			return fault is null ? result : errorResponseCreator(fault.ToString());
 			}
 
 		[HAsyncStatic]
@@ -333,7 +333,7 @@ public abstract class XControllerBase : ControllerBase
 			where T: class
 			{
 			(object result,Exception fault) = Attempt(body);
-			return result ?? errorResponseCreator(fault.ToString());
+			return fault is null ? result : errorResponseCreator(fault.ToString());
 			}
 
 		[HAsyncStatic]
