@@ -25,7 +25,7 @@ namespace BookRegistry.Client
       public virtual bool IsInVigour => true;
 
       [DefaultValue( true )]
-      protected bool UnlockOnLoad { get; set; }
+      protected bool UnlockOnLoad { get; set; } = true;
       protected bool DeferredFocusBackground { get; set; } = false;
 
       /// <summary>
@@ -64,6 +64,9 @@ namespace BookRegistry.Client
 
          if ( IsInVigour )
          {
+            if ( CurrentPage is not null )
+               CurrentPage.IsCurrentPage = false;
+
             CurrentPage = this;
 
             IsCurrentPage = true;
