@@ -16,14 +16,18 @@ namespace BookRegistry.Client.Pages {
 		protected List<ForecastSummary_Item>	Summaries;
 		protected string						PageErrorMessage;
  	protected override	void OnDispose () {
-		// This removal pairs with the subscription in OnInitialized, so the button does not keep
+		// This removal pairs with the subscription in OnAfterRender, so the button does not keep
 		// calling into a disposed page.
 		GetDataButton.On_Click	-= GetDataButton_OnClick;
 		base.OnDispose ();
 	}
  	protected override	void OnInitialized () {
-		GetDataButton.On_Click	+= GetDataButton_OnClick;
 		base.OnInitialized ();
+	}
+ 	protected override	void OnAfterRender (bool firstRender) {
+		if ( firstRender )
+			GetDataButton.On_Click	+= GetDataButton_OnClick;
+		base.OnAfterRender (firstRender);
 	}
  	protected override	void On_Load () {
 		GetDataButton.Visible	= true;
@@ -48,6 +52,7 @@ namespace BookRegistry.Client.Pages {
 		// Clearing CurrentTask first keeps stale task text out of the status paragraph while the
 		// reload runs.
 		CurrentTask				= null;
+		PageErrorMessage		= null;
 		// The returned task is not awaited, so the click handler returns while the fetch is still
 		// running. Failures are caught inside On_AfterLoad_A and shown through PageErrorMessage.
 		On_AfterLoad_A ();
