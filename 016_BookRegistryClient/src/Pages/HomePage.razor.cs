@@ -668,9 +668,14 @@ namespace BookRegistry.Client.Components {
 		base.OnDispose ();
 	}
  	protected override	void OnInitialized () {
-		ApplyButton.On_Click		+= ApplyButton_OnClick;
-		ShowErrorsButton.On_Click	+= ShowErrorsButton_OnClick;
 		base.OnInitialized ();
+	}
+ 	protected override	void OnAfterRender (bool firstRender) {
+		if ( firstRender ) {
+			ApplyButton.On_Click		+= ApplyButton_OnClick;
+			ShowErrorsButton.On_Click	+= ShowErrorsButton_OnClick;
+		}
+		base.OnAfterRender (firstRender);
 	}
  	protected override	void On_Load () {
 		#region INITIALIZE BOOKCARD ERRORPROPERTYNAMES ...
@@ -766,7 +771,7 @@ __builder.AddAttribute(44, "CaptionText", Texts.CM_BookAuthor);
 __builder.AddAttribute(45, "PointerHelpXPos", Helper.PadString($"{Layout.Left.ToString ()}% ", 4));
 __builder.AddAttribute(46, "PointerHelpYPos", Helper.PadString($"{4* Layout.Bottom_ROW_HEIGHT}", 4));
 __builder.AddAttribute(47, "LayoutTopRight", Layout.BottomLeft);
-__builder.AddAttribute(48, "ValueBinding", Item_DTO.AuthorId);
+__builder.AddAttribute(48, "ValueBinding", Item_DTO?.AuthorId ?? Guid.Empty);
 __builder.AddAttribute(49, "Left", new System.Func<System.Int32>(() => Layout.Left));
 __builder.AddAttribute(50, "Width", new System.Func<System.Int32>(() => Layout.Width));
 __builder.AddComponentReferenceCapture(38, (__value) => {
@@ -787,7 +792,7 @@ __builder.AddAttribute(59, "CaptionText", Texts.CM_BookCategory);
 __builder.AddAttribute(60, "PointerHelpXPos", Helper.PadString($"{Layout.Left.ToString ()}% ", 4));
 __builder.AddAttribute(61, "PointerHelpYPos", Helper.PadString($"{6* Layout.Bottom_ROW_HEIGHT}", 4));
 __builder.AddAttribute(62, "LayoutTopRight", Layout.BottomLeft);
-__builder.AddAttribute(63, "ValueBinding", Item_DTO.CategoryId);
+__builder.AddAttribute(63, "ValueBinding", Item_DTO?.CategoryId ?? Guid.Empty);
 __builder.AddAttribute(64, "Left", new System.Func<System.Int32>(() => Layout.Left));
 __builder.AddAttribute(65, "Width", new System.Func<System.Int32>(() => Layout.Width));
 __builder.AddComponentReferenceCapture(53, (__value) => {
@@ -848,7 +853,7 @@ __builder.AddAttribute(107, "CaptionText", Texts.CM_BookPublisher);
 __builder.AddAttribute(108, "PointerHelpXPos", Helper.PadString($"{Layout.Left.ToString ()}% ", 4));
 __builder.AddAttribute(109, "PointerHelpYPos", Helper.PadString($"{12* Layout.Bottom_ROW_HEIGHT}", 4));
 __builder.AddAttribute(110, "LayoutTopRight", Layout.BottomLeft);
-__builder.AddAttribute(111, "ValueBinding", Item_DTO.PublisherId);
+__builder.AddAttribute(111, "ValueBinding", Item_DTO?.PublisherId ?? Guid.Empty);
 __builder.AddAttribute(112, "Left", new System.Func<System.Int32>(() => Layout.Left));
 __builder.AddAttribute(113, "Width", new System.Func<System.Int32>(() => Layout.Width));
 __builder.AddComponentReferenceCapture(101, (__value) => {
@@ -869,7 +874,7 @@ __builder.AddAttribute(122, "CaptionText", Texts.CM_BookSeries);
 __builder.AddAttribute(123, "PointerHelpXPos", Helper.PadString($"{Layout.Left.ToString ()}% ", 4));
 __builder.AddAttribute(124, "PointerHelpYPos", Helper.PadString($"{14* Layout.Bottom_ROW_HEIGHT}", 4));
 __builder.AddAttribute(125, "LayoutTopRight", Layout.BottomRight);
-__builder.AddAttribute(126, "ValueBinding", Item_DTO.SeriesId);
+__builder.AddAttribute(126, "ValueBinding", Item_DTO?.SeriesId ?? Guid.Empty);
 __builder.AddAttribute(127, "Left", new System.Func<System.Int32>(() => Layout.Left));
 __builder.AddAttribute(128, "Width", new System.Func<System.Int32>(() => Layout.Width));
 __builder.AddComponentReferenceCapture(116, (__value) => {
@@ -890,7 +895,7 @@ __builder.AddAttribute(137, "CaptionText", Texts.CM_BookGenre);
 __builder.AddAttribute(138, "PointerHelpXPos", Helper.PadString($"{Layout.Left.ToString ()}% ", 4));
 __builder.AddAttribute(139, "PointerHelpYPos", Helper.PadString($"{16* Layout.Bottom_ROW_HEIGHT}", 4));
 __builder.AddAttribute(140, "LayoutTopRight", Layout.BottomLeft);
-__builder.AddAttribute(141, "ValueBinding", Item_DTO.GenreId);
+__builder.AddAttribute(141, "ValueBinding", Item_DTO?.GenreId ?? Guid.Empty);
 __builder.AddAttribute(142, "Left", new System.Func<System.Int32>(() => Layout.Left));
 __builder.AddAttribute(143, "Width", new System.Func<System.Int32>(() => Layout.Width));
 __builder.AddComponentReferenceCapture(131, (__value) => {
@@ -918,6 +923,12 @@ __builder.CloseComponent();
 		__builder.AddAttribute(158, "wrap", "Hard");
 		__builder.AddAttribute(159, "style", "resize: none;");
 		__builder.AddAttribute(160, "tabindex", "160");
+		__builder.AddAttribute(202, "value", Item_DTO?.Description);
+		__builder.AddAttribute(203, "onchange", EventCallback.Factory.CreateBinder (this, __value => { if ( null != Item_DTO ) Item_DTO.Description = __value; }, Item_DTO?.Description));
+		__builder.AddElementReferenceCapture(204, (__value) => {
+DescriptionTEXTAREA = __value;
+		}
+		);
 		__builder.AddContent(161, "\r\n");
 		__builder.AddContent(162, "\t\t\t\t\t");
 		__builder.CloseElement();
