@@ -190,9 +190,9 @@ static      public string           DefaultLabelStyle               = "";
 
         public void                 Reset()
                                     {   WriteEventTraceMessage($"{ID}.Reset();  -- ENTRY POINT");
-                                        // Asks for a new render only when BuildIsChecked returns
+                                        // Asks for a new render only when SetAsCurrentValue returns
                                         // true.
-                                        if(BuildIsChecked(InitialValue))
+                                        if(SetAsCurrentValue(BuildIsChecked(InitialValue)))
                                             StateHasChanged();
                                     }
 
@@ -204,8 +204,8 @@ static      public string           DefaultLabelStyle               = "";
 
         public bool                 Focus()
                                     {   WriteEventTraceMessage($"{ID}.Input_ONFOCUS()  -- ENTRY POINT");
-                                        // Runs the click callbacks.
-                                        return InvokeCallback(() => ON_Click, ON_Click_A, () => ON_Click_A.HasDelegate);
+                                        // Gives focus to the input element.
+                                        return Interop_Focus();
                                     }
 
         public bool                 DeferredFocus()
