@@ -355,7 +355,11 @@ namespace BookRegistry.Client.Shared
       if (IsJsRenderingInProgress)
         return false;
 
-      bool result = _items.CopyFrom(items);
+      bool result;
+      if (_items == null)
+        result = (_items = items) != null;
+      else
+        result = _items.CopyFrom(items);
       if (!result)
         return false;
 
@@ -424,11 +428,16 @@ namespace BookRegistry.Client.Shared
           $"DropDownList: Type = {this.GetType().Name}, " +
           $"UniqueId = {this.UniqueId}.");
 
+        if (_items == null)
+          return (_items = items) != null;
+
         return _items.CopyFrom(
           items, out bool itemsChanged);
       }
 
-      if (!_items.CopyFrom(items, out bool change))
+      if (_items == null)
+        _items = items;
+      else if (!_items.CopyFrom(items, out bool change))
         return false;
 
       _selectedIndex = newSelectedIdx;
