@@ -371,6 +371,9 @@ namespace BookRegistry.Client.Shared
       if (IsJsRenderingInProgress)
         return false;
 
+      if (_items == null)
+        _items = new List<IIdNameItemView>();
+
       bool result = _items.CopyFrom(items);
       if (!result)
         return false;
@@ -423,6 +426,9 @@ namespace BookRegistry.Client.Shared
 
       if (IsJsRenderingInProgress)
         return false;
+
+      if (_items == null)
+        _items = new List<IIdNameItemView>();
 
       int oldSelectedIdx = _selectedIndex;
       int newSelectedIdx =
@@ -572,8 +578,9 @@ namespace BookRegistry.Client.Shared
     public bool DeferredFocus(
       int milliseconds)
     {
-      return Interop_DeferredFocus(
-        milliseconds).GetAwaiter().GetResult();
+      var focusTask = Interop_DeferredFocus(milliseconds);
+      return focusTask.IsCompleted ?
+        focusTask.GetAwaiter().GetResult() : true;
     }
 
     protected int SelectedIndexValue => _selectedIndex;
