@@ -49,7 +49,7 @@ namespace BookRegistry.Client.Shared
         public char ResetSign { get; set; } = DefaultResetSign;
 
         [Parameter]
-        public ResetControlTarget TargetType { get; set; } = ResetControlTarget.EditBoxTarget;
+        public ResetControlTarget TargetType { get; set; } = ResetControlTarget.EditBox;
 
         [Parameter]
         public bool Enabled { get; set; } = true;
@@ -89,9 +89,9 @@ namespace BookRegistry.Client.Shared
         /// <summary>
         /// Dedicated for the AMenuItemButton to control click action. Please do not abuse...
         /// </summary>
-        public bool IsDropDownListTargeted => TargetType is ResetControlTarget.DropDownListTarget;
+        public bool IsDropDownListTargeted => TargetType is ResetControlTarget.DropDownList;
 
-        public bool IsEditBoxTargeted => TargetType == ResetControlTarget.EditBoxTarget;
+        public bool IsEditBoxTargeted => TargetType == ResetControlTarget.EditBox;
 
         /// <summary>
         /// Class given to the inner icon button, derived from Id; for Id "r1" it yields "r1.ED".
@@ -106,8 +106,8 @@ namespace BookRegistry.Client.Shared
         /// </summary>
         protected string DefaultTitle => TargetType switch
         {
-            ResetControlTarget.DropDownListTarget => "Click to reset the selection, so no item is selected.",
-            ResetControlTarget.EditBoxTarget => Target is AEditBox editBox
+            ResetControlTarget.DropDownList => "Click to reset the selection, so no item is selected.",
+            ResetControlTarget.EditBox => Target is AEditBox editBox
             && editBox.DataFormat is ADataFormat.XML
             or ADataFormat.HTML
 
@@ -121,7 +121,7 @@ namespace BookRegistry.Client.Shared
 
         public override bool Interop_Click() // This has to be public to be seen from Javascript.
         {
-            // Any TargetType other than EditBoxTarget is handled as a drop-down list; a Target of
+            // Any TargetType other than EditBox is handled as a drop-down list; a Target of
             // the wrong type returns false without resetting.
             return IsEditBoxTargeted
                 ? Target is AEditBox editBox && editBox.Reset() // Resets the content to empty or the default (XML or HTML).
@@ -158,9 +158,9 @@ namespace BookRegistry.Client.Shared
                         __builder.AddAttribute(5, "title", Title ?? DefaultTitle);
                         // Suppresses the mousedown default only while enabled.
                         __builder.AddEventPreventDefaultAttribute(6, "onmousedown", Enabled);
-                        __builder.AddContent(7, ChildContent);
                         // Unmatched attributes are added after the fixed ones.
-                        __builder.AddMultipleAttributes(8, Extensions.GetUnDictionarizedUNKOTs(Attributes));
+                        __builder.AddMultipleAttributes(7, Extensions.GetUnDictionarizedUNKOTs(Attributes));
+                        __builder.AddContent(8, ChildContent);
                         __builder.AddElementReferenceCapture(9, __value => HRefElement = __value);
                         __builder.CloseElement();
                         break;
@@ -193,9 +193,8 @@ namespace BookRegistry.Client.Shared
                         __builder.AddAttribute(19, "IsEnabled", Enabled);
                         __builder.AddAttribute(20, "ON_Click", EventCallback.Factory.Create<MouseEventArgs>(this, ON_Click_A));
                         __builder.AddAttribute(21, "ON_Focus", EventCallback.Factory.Create<FocusEventArgs>(this, ON_Focus_A));
-                        // Stores the icon button component reference in the element slot through a
-                        // cast.
-                        __builder.AddComponentReferenceCapture(22, (__value) => { HRefElement = ((ElementReference?)__value); });
+                        // Stores the icon button's main element, if any, in the element slot.
+                        __builder.AddComponentReferenceCapture(22, (__value) => { HRefElement = (__value as AComponent)?.MainElement; });
                         __builder.CloseComponent();
 #pragma warning restore format
                         __builder.CloseElement();
