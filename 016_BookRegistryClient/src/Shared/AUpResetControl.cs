@@ -147,8 +147,8 @@ namespace BookRegistry.Client.Shared
                         __builder.AddAttribute(4, "href", Enabled ? HRef ?? DefaultHRef : null);
                         __builder.AddAttribute(5, "title", Title ?? DefaultTitle);
                         __builder.AddEventPreventDefaultAttribute(6, "onmousedown", Enabled);
-                        __builder.AddContent(7, ChildContent);
-                        __builder.AddMultipleAttributes(8, Extensions.GetUnDictionarizedUNKOTs(Attributes));
+                        __builder.AddMultipleAttributes(7, Extensions.GetUnDictionarizedUNKOTs(Attributes));
+                        __builder.AddContent(8, ChildContent);
                         __builder.AddElementReferenceCapture(9, __value => HRefElement = __value);
                         __builder.CloseElement();
                         break;
@@ -179,7 +179,7 @@ namespace BookRegistry.Client.Shared
                         __builder.AddAttribute(19, "IsEnabled", Enabled);
                         __builder.AddAttribute(20, "ON_Click", EventCallback.Factory.Create<MouseEventArgs>(this, ON_Click_A));
                         __builder.AddAttribute(21, "ON_Focus", EventCallback.Factory.Create<FocusEventArgs>(this, ON_Focus_A));
-                        __builder.AddComponentReferenceCapture(22, (__value) => { HRefElement = ((ElementReference?)__value); });
+                        __builder.AddComponentReferenceCapture(22, (__value) => { HRefElement = (__value as AComponent)?.MainElement; });
                         __builder.CloseComponent();
 #pragma warning restore format
                         __builder.CloseElement();
