@@ -24,10 +24,11 @@ namespace BookRegistry.Client.Shared
         static bool isDialogOpen;
 
         /// <summary>
-        /// Replaced on every show, so a second show before the first completes leaves the earlier
-        /// awaiter pending for good.
+        /// Replaced on every show; an earlier awaiter still pending is completed as not accepted first.
         /// </summary>
         TaskCompletionSource<MessageBoxResult> resultSource;
+
+        bool focusPending;
 
         protected ElementReference? LayoutDIV;
 
@@ -129,11 +130,18 @@ namespace BookRegistry.Client.Shared
         {
             Parameters = mboxParams;
 
+            resultSource?.TrySetResult( MessageBoxResult.NotAccepted );
+
             resultSource = new TaskCompletionSource<MessageBoxResult>();
+
+            focusPending = true;
 
             isDialogOpen = true;
 
             ModalDialog.Show();
+
+            // Renders the box itself too, so OnAfterRender applies the pending focus.
+            StateHasChanged();
 
             // Completes only through ReceiveMessageBoxResultAsync.
             return await resultSource.Task;
@@ -161,17 +169,19 @@ namespace BookRegistry.Client.Shared
         }
 
         /// <summary>
-        /// Focus is applied only on the first render and only while open. Priority goes Accept,
+        /// Focus is applied on the first render while open after each show. Priority goes Accept,
         /// then XAccept, then Close, otherwise the layout div through JS.
         /// </summary>
         protected override void OnAfterRender( bool firstRender )
         {
             base.OnAfterRender( firstRender );
 
-            if ( firstRender )
+            if ( focusPending )
             {
                 if ( IsOpen )
                 {
+                    focusPending = false;
+
                     if ( HasAcceptButton && FocusAcceptButton && AcceptBUTTON is not null )
                     {
                         // Zero-delay deferral, so focus is requested after the render cycle has
