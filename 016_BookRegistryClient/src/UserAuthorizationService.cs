@@ -46,8 +46,10 @@ namespace BookRegistry.Client
         public Task<ServiceInvocationResult<RefreshTokens_Response>> ESC_RefreshTokens_Admin_A(bool generateBothTokens) => ESC_RefreshTokens_A(generateBothTokens);
         private async Task<ServiceInvocationResult<RefreshTokens_Response>> ESC_RefreshTokens_A(bool generateBothTokens, [HRequired][CallerMemberName] string methodName = null!)
         {
-            // Tokens are cleared before the request, so the request itself sends a null cached
-            // access token.
+            // Tokens are cleared before the request; the request sends the values cached before
+            // clearing.
+            var cachedAccessToken = AccessToken;
+            var cachedRefreshToken = RefreshToken;
             AccessToken = null;
             if (!generateBothTokens)
                 RefreshToken = null;
@@ -63,8 +65,8 @@ namespace BookRegistry.Client
             {
                 var request = new RefreshTokens_Request()
                 {
-                    CachedAccessToken = AccessToken,
-                    CachedRefreshToken = RefreshToken,
+                    CachedAccessToken = cachedAccessToken,
+                    CachedRefreshToken = cachedRefreshToken,
                     GenerateBothTokens = generateBothTokens,
                 };
                 var result2 = await ESC_Invoke_A<RefreshTokens_Response>(argumentsObj: new RefreshTokens_Input(request), methodName: methodName);
