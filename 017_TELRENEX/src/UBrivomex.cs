@@ -500,7 +500,14 @@ namespace TELRENEX
                 // problem flag is now off.
                 UBrivomex.SetDropDownMenuHtml(UBrivomex.m_CachedMenuItemsHTML);
                 UBrivomex.SetPageNameHTML(UBrivomex.m_CachedPageNameHTML);
-                UBrivomex.SetDropdownIcon(UBrivomex.m_CachedDropdownIconClassName, UBrivomex.m_CachedDropdownIconPath);
+                if (UBrivomex.m_CachedDropdownIconHTML != null)
+                {
+                    UBrivomex.SetDropdownIconHtml(UBrivomex.m_CachedDropdownIconHTML);
+                }
+                else
+                {
+                    UBrivomex.SetDropdownIcon(UBrivomex.m_CachedDropdownIconClassName, UBrivomex.m_CachedDropdownIconPath);
+                }
 
                 UBrivomex.SetVisible("Popup_ExclamationMI", true);
                 UBrivomex.SetVisible("Popup_ErrorMI", false);
