@@ -81,7 +81,7 @@ namespace MyFlat
 
       public void ResetModel<T>()
       {
-         Session.Remove(SessionDataModelDesc);
+         SessionData[$"{typeof(T).Name}_SpecialParameters"] = null;
       }
       
       public void ClearModels()
