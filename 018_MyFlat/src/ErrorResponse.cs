@@ -60,7 +60,7 @@ namespace MyFlat
       [
          JsonIgnore
       ]
-      public bool HasError=> Status != Status_GeneralFailure;
+      public bool HasError=> !Success;
 
       [
          JsonIgnore
@@ -112,7 +112,7 @@ namespace MyFlat
                if(expire_in_sec) 
                {{
                   var date = new Date();
-                  date.setTime(date.getTime() + expire_in_sec);
+                  date.setTime(date.getTime() + expire_in_sec * 1000);
                   expires = '; expires=' + date.toUTCString();
                }}
 
