@@ -80,6 +80,8 @@ namespace MyFlat
                         spr = ()=> "Month".SprocName();
                         continue;
                      }
+
+                     continue;
                   }
 
                   throw xr0.NN().ToOperationFailedException();
