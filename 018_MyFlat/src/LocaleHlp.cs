@@ -17,8 +17,8 @@ namespace MyFlat
 
          if(StartupData.UseInvariantCulture)
          {
-            Thread.CurrentThread.CurrentCulture = culture;
-            operand = culture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            operand = CultureInfo.InvariantCulture;
          }
          else
          {
