@@ -161,9 +161,9 @@ namespace ConsoleCalculator
                             WriteLine(AssemblyCopyrightString());
                             WriteLine(AssemblyVersionString());
                             WriteLine(@"Operations:", 1);
-                            WriteLine('\t' + OperationArgumentMarkers.Add + ": Add value on right to value on left (" + ConsoleReader.ValueNameLeft + '+' + ConsoleReader.ValueNameRight + ')', 1);
-                            WriteLine('\t' + OperationArgumentMarkers.Divide + ": Divide value on left on value on right by integer round and remainder (" + ConsoleReader.ValueNameLeft + '/' + ConsoleReader.ValueNameRight + ')', 1);
-                            WriteLine('\t' + OperationArgumentMarkers.Multiply + ": Multiply value on left by value on right (" + ConsoleReader.ValueNameLeft + '*' + ConsoleReader.ValueNameRight + ')', 1);
+                            WriteLine("\t" + OperationArgumentMarkers.Add + ": Add value on right to value on left (" + ConsoleReader.ValueNameLeft + '+' + ConsoleReader.ValueNameRight + ')', 1);
+                            WriteLine("\t" + OperationArgumentMarkers.Divide + ": Divide value on left on value on right by integer round and remainder (" + ConsoleReader.ValueNameLeft + '/' + ConsoleReader.ValueNameRight + ')', 1);
+                            WriteLine("\t" + OperationArgumentMarkers.Multiply + ": Multiply value on left by value on right (" + ConsoleReader.ValueNameLeft + '*' + ConsoleReader.ValueNameRight + ')', 1);
                             WriteLine();
                             Digression("In console input does not recognized cursor keys Left/Rigth (like 4/6 at num pad). Only 1 or 0 as dot for sure (exclude both by '(' and ')').");
                             Display(@"AS YOU SEE on this demo, accept figures with exponente mark with short word, like 1.5e-6; common symbol capital or not. Memory register hex digits, like 0xdE10.57BE unlimited it's form.");
