@@ -41,6 +41,7 @@ namespace CommonHelpers.WASM {
     /// </summary>
     /// <returns>Identity object of context which has been captured</returns>
     public async Task<Object> Capture_A() {
+      while(true){
       #region Pool tasks while lock is captured
       // Polls every 100 ms while another thread holds the lock. Once this loop exits, the lock
       // section below makes the final decision.
@@ -51,14 +52,15 @@ namespace CommonHelpers.WASM {
       lock(_captureSyncAntifool){
         var owner = Thread.CurrentThread;
         #region First capturer completing capture, store owner ID if no other was stored earlier
-        // If another caller took the lock between the loop and here, the owner is not overwritten.
-        // The current thread is still returned as identity, and a later release with it returns
-        // false.
+        // If another caller took the lock between the loop and here, the owner is not overwritten
+        // and polling starts again.
         if(CapturerIdentity == null)
           CapturerIdentity = owner;
         #endregion
       
-        return owner;
+        if(CapturerIdentity == owner)
+          return owner;
+      }
       }
     }
 
