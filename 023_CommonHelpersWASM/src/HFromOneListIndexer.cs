@@ -78,6 +78,7 @@ namespace CommonHelpers.WASM {
                 Assert(oneBasedIdx >= 1 && oneBasedIdx <= Count);
 
                 Access(delegate () {
+                    DenyReadonlyAccess();
                     _baseList[oneBasedIdx - 1] = value;
                 });
             }
