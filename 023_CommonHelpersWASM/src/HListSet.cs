@@ -24,8 +24,8 @@ namespace CommonHelpers.WASM {
     #endregion
     #region Contains
     public bool Contains(TElement value) {
-      // Calls val.Equals, so a stored null element throws NullReferenceException.
-      return this.BaseList.Exists(val => val.Equals(value));
+      // Uses the static object.Equals, so a stored null element is compared safely.
+      return this.BaseList.Exists(val => object.Equals(val, value));
     }
     #endregion
     #region Include
