@@ -690,7 +690,7 @@ namespace CommonHelpers.WASM {
         public static string MakeSeparationWith<T>(char separator, [HOptional] params T[] parameters) {
             var builder = new StringBuilder();
             for (int index = 0; index < parameters.Length; index++) {
-                if (index > 0) {
+                if ((index > 0) && (parameters[index - 1] != null) && !parameters[index - 1].Equals(String.Empty)) {
                     HString.AppendSeparator(builder, separator);
                 }
                 var param = parameters[index];
@@ -714,7 +714,7 @@ namespace CommonHelpers.WASM {
         public static string MakeSeparationWith<T>([HOptional] string separator, [HOptional] params T[] parameters) {
             var builder = new StringBuilder();
             for (int index = 0; index < parameters.Length; index++) {
-                if (index > 0) {
+                if ((index > 0) && (parameters[index - 1] != null) && !parameters[index - 1].Equals(String.Empty)) {
                     HString.AppendSeparator(builder, separator);
                 }
                 var param = parameters[index];
