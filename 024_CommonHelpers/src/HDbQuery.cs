@@ -174,6 +174,9 @@ namespace CommonHelpers
       // to DataReader.GetFieldValue.
       int index = GetFieldIndex(fieldName);
 
+      if (treatNullAsDefaultValue && index >= 0 && DataReader.GetSqlReader().IsDBNull(index))
+        return default(T);
+
       var fieldValue = DataReader.GetFieldValue<T>(index);
 
       return fieldValue;
