@@ -59,7 +59,7 @@ namespace DataHelpers.SQL
       // The command is disposed when this block exits, even on exceptions. All rows are read into
       // the list before that happens.
       using (command!)
-        return RSetToList<RSet_Item>(command!.ExecuteReader());
+        return RSetToList<RSet_Item>(command!.ExecuteReader(), true);
     }//DoReaderCommand
 
     /// <summary>Does <paramref name="commandText"/> and results transformed to <see cref="List<RSet_Item>"/>.</summary>
@@ -147,8 +147,8 @@ namespace DataHelpers.SQL
       where RSet_Item : HIFromDataReaderItem, new()
     {
       // ExecuteReader_A disposes the command once the reader has been obtained. The rows are read
-      // only after that, and the reader is not closed here.
-      return await RSetToList_A<RSet_Item>(await HSqlCommandDispose.ExecuteReader_A(command));
+      // only after that, and the reader is closed once they have been read.
+      return await RSetToList_A<RSet_Item>(await HSqlCommandDispose.ExecuteReader_A(command), true);
     }//DoReaderCommand
 
     /// <summary>Does <paramref name="commandText"/> and results transformed to <see cref="List<RSet_Item>"/>.</summary>
