@@ -229,18 +229,14 @@ public class HDbQuery : HQueryExecContextBase
     static public
     T? GetFieldValue<T>(string fieldName, bool treatNullAsDefaultValue = false)
         {
-        if (CurIf < 0 || CurName != fieldName)
-            {
-            CurIf = GetFieldIndex(fieldName, false);
-            CurName = fieldName;
-            }
+        int curIf = GetFieldIndex(fieldName, false);
 
-        if (CurIf < 0)
+        if (curIf < 0)
             {
             return default;
             }
 
-        object rawValue = DataReader.GetValue(CurIf);
+        object rawValue = DataReader.GetValue(curIf);
 
         if (treatNullAsDefaultValue && rawValue is DBNull)
             {
