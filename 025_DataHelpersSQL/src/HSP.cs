@@ -193,13 +193,15 @@ namespace DataHelpers.SQL {
 			where RSet_Item : new() {
 			
 			List<RSet_Item> rSet0 = null;
+			bool completed = false;
 			try {
 				using (var rd = await command.ExecuteReaderAsync()) {
 					rSet0 = await rd.MapAsync<RSet_Item>();
 				}
+				completed = true;
 			}
 			finally {
-				if (resultParameters != null)
+				if (completed && resultParameters != null)
 					VerifySuccess(resultParameters);
 			}
 
