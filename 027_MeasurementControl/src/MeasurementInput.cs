@@ -45,7 +45,8 @@ namespace MeasurementControl
                         instance.Time=Time;
                         instance.ErrorMessage=ErrorMessage;
                         instance.RawInput=RawInput;
-                        // String values are not copied, so StringValues on the duplicate throws.
+                        // String values are copied too, so StringValues on the duplicate matches this instance.
+                        if(_StringValues_!=null) instance._StringValues_=(string[])_StringValues_.Clone();
                         if(_Values_!=null) instance._Values_=(double[])_Values_.Clone();
                         if(_ErrorFlags_!=null) instance._ErrorFlags_=(bool[])_ErrorFlags_.Clone();
                         instance._HasErrorFlags_=_HasErrorFlags_;
