@@ -256,8 +256,8 @@ internal partial class Scripter
         var builder = new StringBuilder(str);
         builder.Append('\0');
 
-        var startPos = -1;
-        var odd = 0;
+        var startPos = _IsInSQStr_ || _IsInDQStr_ ? 0 : -1;
+        var odd = _IsInSQStr_ || _IsInDQStr_ ? 1 : 0;
         var replacingEnd = -1;
         var c = '\0';
 
