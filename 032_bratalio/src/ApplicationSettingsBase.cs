@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -125,8 +126,18 @@ namespace bratalio
         {
             MethodInfo parseMethod;
 
+            if (typeof(T) == typeof(string))
+                return valueString;
+            if (typeof(T).IsEnum)
+                return Enum.Parse(typeof(T), valueString);
+
             // The type must have a public static Parse(string) method, for example int.Parse.
-            // Culture-specific parsing follows the current thread.
+            // Culture-specific parsing uses the invariant culture where the type accepts a format provider.
+            parseMethod = typeof(T).GetMethod("Parse",
+                BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, new Type[] { typeof(string), typeof(IFormatProvider) }, null);
+            if (parseMethod != null)
+                return parseMethod.Invoke(null, new object[] { valueString, CultureInfo.InvariantCulture });
+
             parseMethod = typeof(T).GetMethod("Parse",
                 BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, new Type[] { typeof(string) }, null);
 
