@@ -37,7 +37,7 @@ public abstract class AsyncDisposableImpl <TSelf> : IAsyncDisposable <TSelf> whe
     protected void ValidateDisposable() => disposable_impl.Validate(ref _needsDispose);
 
     protected virtual void OnDispose(bool synchronous) {}
-    protected virtual ValueTask OnDispose_A() => default;
+    protected virtual ValueTask OnDispose_A() { OnDispose(synchronous: true); return default; }
 
     /// <summary>
     /// NeedsDispose clears the flag and suppresses finalization, so OnDispose runs at most once
@@ -46,7 +46,7 @@ public abstract class AsyncDisposableImpl <TSelf> : IAsyncDisposable <TSelf> whe
     public void Dispose() { if (disposable_impl.NeedsDispose(ref _needsDispose, this)) OnDispose(synchronous: true); }
 
     /// <summary>
-    /// Only the async hook runs here; OnDispose(true) is not called on this path.
+    /// Only the async hook runs here; by default it calls OnDispose(true).
     /// </summary>
     public async ValueTask DisposeAsync() { if (disposable_impl.NeedsDispose(ref _needsDispose, this)) await OnDispose_A(); }
 
