@@ -62,7 +62,7 @@ public abstract class AsyncDisposableSyncImpl <TSelf> : IAsyncDisposableSync <TS
         disposable_impl.Validate(ref _needsDispose, ref _creationStack, creationStack);
 
     protected virtual void OnSyncDispose() {}
-    protected virtual ValueTask OnDispose_A() => default;
+    protected virtual ValueTask OnDispose_A() { OnSyncDispose(); return default; }
 
     /// <summary>
     /// OnSyncDispose runs at most once, and only if the object was validated and not yet disposed.
