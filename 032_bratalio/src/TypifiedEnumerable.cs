@@ -10,16 +10,15 @@ namespace bratalio
   public class TypifiedEnumerable<T>: IEnumerable<T>
   {
     /// <summary>
-    /// Constructs enumerable with typified enumerator binded to original. 
+    /// Constructs enumerable binded to original. 
     /// </summary>
     /// <param name="enumerable">Original enumerable.</param>
-    public TypifiedEnumerable( IEnumerable enumerable ) => _enumerator = new TypifiedEnumerator<T>( enumerable.GetEnumerator() );
+    public TypifiedEnumerable( IEnumerable enumerable ) => _enumerable = enumerable;
 
     /// <summary>
-    /// Every call returns the same single enumerator, so the sequence can be walked only once
-    /// unless Reset is called, and nested or parallel loops share one position.
+    /// Every call returns a new typified enumerator over the original sequence.
     /// </summary>
-    public IEnumerator<T> GetEnumerator() => _enumerator;
+    public IEnumerator<T> GetEnumerator() => new TypifiedEnumerator<T>( _enumerable.GetEnumerator() );
 
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
@@ -28,8 +27,8 @@ namespace bratalio
     */
 
     /// <summary>
-    /// Typified enumerator object.
+    /// Original enumerable object.
     /// </summary>
-    private TypifiedEnumerator<T> _enumerator;
+    private IEnumerable _enumerable;
   }
 }
