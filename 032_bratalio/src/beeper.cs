@@ -104,9 +104,9 @@ namespace bratalio
 
             set
             {
-                // The range is checked in absolute Hz limits even though the value is relative.
+                // The value is relative, so it is bounded from zero like the relative duration.
                 lock (SyncRoot)
-                    _simpleBeepRelativeFrequency = arg_check.InRange_PV(value, MinFrequency, (double)MaxFrequency);
+                    _simpleBeepRelativeFrequency = arg_check.InRange_PV(value, 0D, (double)MaxFrequency);
             }
         }
 
