@@ -24,9 +24,9 @@ public static class gtype_check
 	[returns_source]
 	public static Type ByRef(Type type)
 	{
-		// This tests Type.IsByRef, which holds only for ref/out types such as int&, not for
-		// classes; the error text speaks of reference types.
-		if(!type.IsByRef)
+		// Any type that is not a value type passes, classes included, as the error text
+		// speaks of reference types.
+		if(type.IsValueType)
 			throw gtype_check_errors.GENTYPE_IS_NOT_REFERENCE_TYPE(type);
 
 		return type;
