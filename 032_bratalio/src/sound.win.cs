@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace bratalio
 {
     public static partial class sound
@@ -12,7 +14,14 @@ namespace bratalio
             if (sound_ids.IsNoneId(soundId) || !ignoreMute && IsMute)
                 return false;
 
-            playback = sound_ids.GetPlayback(soundId);
+            try
+            {
+                playback = sound_ids.GetPlayback(soundId);
+            }
+            catch (KeyNotFoundException)
+            {
+                return false;
+            }
             // A custom player takes priority; if it is missing or returns non-true, beep playback
             // is tried.
             if (PlaySoundFN?.Invoke(soundId, playback, synchronously) == true)
