@@ -160,9 +160,17 @@ protected override void OnInitialized
 		// it while the indicator is shown.
 		Focusable = IsTabStop = false;
 		// The static busy-state event keeps a reference to this overlay for as long as the
-		// subscription lasts, and no handler is removed in this class. Each initialized instance
-		// adds one more subscription.
-		UXApplication.BusyStateChangedHandler += UpdateContentTemplate;
+		// subscription lasts, so the handler is added while loaded and removed when unloaded.
+		Loaded += delegate
+		{
+			UXApplication.BusyStateChangedHandler -= UpdateContentTemplate;
+			UXApplication.BusyStateChangedHandler += UpdateContentTemplate;
+			UpdateContentTemplate();
+		};
+		Unloaded += delegate
+		{
+			UXApplication.BusyStateChangedHandler -= UpdateContentTemplate;
+		};
 	}
 	else
 	{
