@@ -344,7 +344,7 @@ namespace UserWin
 			double left, top, parentWidth, parentHeight;
 			if (centerByElement != null)
 			{
-				Point centerElementPosition = centerByElement.PointToScreen(default(Point));
+				Point centerElementPosition = PresentationSource.FromVisual(centerByElement).CompositionTarget.TransformFromDevice.Transform(centerByElement.PointToScreen(default(Point)));
 				parentWidth = (double)centerByElement.GetValue(FrameworkElement.ActualWidthProperty);
 				parentHeight = (double)centerByElement.GetValue(FrameworkElement.ActualHeightProperty);
 				// Centres over the element in screen coordinates. For example, an element at X=100
@@ -502,10 +502,10 @@ namespace UserWin
 			var msg1 = checked((uint)msg);
 			// System-menu Close, Alt+F4 and the caption close button arrive as
 			// WM_SYSCOMMAND/SC_CLOSE. The command is swallowed with a sound while the window is
-			// busy or disabled, whatever CanCloseBusy and CanCloseDisabled say.
+			// busy or disabled, unless CanCloseBusy or CanCloseDisabled allows the close.
 			if (msg == Win32.WM_SYSCOMMAND && checked((uint)(int)wParam) == Win32.SC_CLOSE)
 			{
-				if (IsBusy || !IsEnabled)
+				if (!DetectCanClose(this))
 				{
 					HSound.PlayDisabled();
 					handled = true;
