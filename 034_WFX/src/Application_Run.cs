@@ -20,9 +20,10 @@ namespace WFX
             HArgChecking.VerifyNotNull(callback);
             HProgram.VerifyInMainThread();
 
-            // Iterates the live collection; a callback that opens or closes forms changes it
-            // during enumeration.
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+            // Iterates a copy of the collection, so a callback may open or close forms.
+            System.Windows.Forms.Form[] openForms = new System.Windows.Forms.Form[System.Windows.Forms.Application.OpenForms.Count];
+            ((System.Collections.ICollection)System.Windows.Forms.Application.OpenForms).CopyTo(openForms, 0);
+            foreach (System.Windows.Forms.Form form in openForms)
                 callback(form);
         }
         
