@@ -98,7 +98,7 @@ namespace WFX
         public int AccurateHeightIncrement
         {
             // Rounding the result to possible LineHeight multiples should be done in caller code if necessary.
-            get { return AccurateHeightDecrement % _LineHeight_; }
+            get { return (_LineHeight_ - AccurateHeightDecrement) % _LineHeight_; }
         }
 
         public int AccurateHeightDecrement
@@ -234,7 +234,10 @@ namespace WFX
             settings.WriteCallback = (consoleColor, str) => OutputString(consoleColor, str, false);
             settings.WriteLineCallback = (consoleColor, str) => OutputString(consoleColor, str, true);
             // Refresh paints at once, so the cleared box shows right away.
-            settings.ClearCallback = () => { DoClear(); Refresh(); };
+            settings.ClearCallback = () =>
+            {
+                Dispatcher.Synchronize(_ExceptionTypesForInterception_, () => { DoClear(); Refresh(); });
+            };
 
 
             return settings;
