@@ -39,18 +39,18 @@ namespace WFX
 		public static Rectangle BoundsToStreen(System.Windows.Forms.Control control)
 		{
 			// Bounds are in the parent's client coordinates, so the parent maps them; a top-level
-			// control has no parent and maps through itself.
-			return (control.Parent ?? control).RectangleToScreen(control.Bounds);
+			// control has no parent and its bounds are already in screen coordinates.
+			return control.Parent != null ? control.Parent.RectangleToScreen(control.Bounds) : control.Bounds;
 		}
 
 		public static Rectangle ClientBoundsToStreen(System.Windows.Forms.Control control)
 		{
-			return (control.Parent ?? control).RectangleToScreen(control.ClientRectangle);
+			return control.RectangleToScreen(control.ClientRectangle);
 		}
 
 		public static Rectangle DisplayBoundsToStreen(System.Windows.Forms.Control control)
 		{
-			return (control.Parent ?? control).RectangleToScreen(control.DisplayRectangle);
+			return control.RectangleToScreen(control.DisplayRectangle);
 		}
 
 		public static bool IsMouseWithin(System.Windows.Forms.Control control)
