@@ -99,8 +99,16 @@ namespace WFX
         /// <param name="wMsgFilterMin">Minimum range.</param>
         /// <param name="wMsgFilterMax">Maximum range.</param>
         /// <returns>Less than zero for error, zero if the message was a WM_QUIT message, otherwise a non-zero value.</returns>
+        public static int GetMessage(out Message message, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax)
+        {
+            MSG msg;
+            int result = GetMessageNative(out msg, hWnd, wMsgFilterMin, wMsgFilterMax);
+            message = Message.Create(msg.hwnd, (int)msg.message, msg.wParam, msg.lParam);
+            return result;
+        }
+
         [DllImport("User32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetMessage")]
-        public static extern int GetMessage(out Message message, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax);
+        private static extern int GetMessageNative(out MSG message, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax);
 
         /// <summary>
         /// Peeks at a windows message from the Windows message queue.
@@ -110,8 +118,30 @@ namespace WFX
         /// <param name="wMsgFilterMin">Minimum range.</param>
         /// <param name="wMsgFilterMax">Maximum range.</param>
         /// <param name="wRemoveMsg">true if the message is to be removed from the queue, false otherwise.</param>
-        [DllImport("User32.dll", CharSet = CharSet.Unicode)]
-        public static extern bool PeekMessage(out Message message, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg);
+        public static bool PeekMessage(out Message message, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg)
+        {
+            MSG msg;
+            bool result = PeekMessageNative(out msg, hWnd, wMsgFilterMin, wMsgFilterMax, wRemoveMsg);
+            message = Message.Create(msg.hwnd, (int)msg.message, msg.wParam, msg.lParam);
+            return result;
+        }
+
+        [DllImport("User32.dll", CharSet = CharSet.Unicode, EntryPoint = "PeekMessage")]
+        private static extern bool PeekMessageNative(out MSG message, IntPtr hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg);
+
+        /// <summary>
+        /// Native message record as filled by GetMessage and PeekMessage.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        private struct MSG
+        {
+            public IntPtr hwnd;
+            public uint message;
+            public IntPtr wParam;
+            public IntPtr lParam;
+            public uint time;
+            public POINT pt;
+        }
 
         /// <summary>
         /// Translates virtual-key messages into character messages.
