@@ -88,14 +88,14 @@ namespace LorvoZo
     {
       // obj must not be null, because GetType is called on it. The lookup uses the runtime type,
       // so properties of derived types are found.
-      return obj.GetType().InvokeMember(propertyName, visibilityFlags | BindingFlags.Instance | BindingFlags.GetProperty, null, null, new object[0]);
+      return obj.GetType().InvokeMember(propertyName, visibilityFlags | BindingFlags.Instance | BindingFlags.GetProperty, null, obj, new object[0]);
     }
 
 
     public static void SetInstanceValueUsingVisibilityFlags(object obj, string propertyName, BindingFlags visibilityFlags, object value)
     {
       // The same runtime-type lookup applies when setting.
-      obj.GetType().InvokeMember(propertyName, visibilityFlags | BindingFlags.Instance | BindingFlags.SetProperty, null, null, new object[] { value });
+      obj.GetType().InvokeMember(propertyName, visibilityFlags | BindingFlags.Instance | BindingFlags.SetProperty, null, obj, new object[] { value });
     }
 
 
