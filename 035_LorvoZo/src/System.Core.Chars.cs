@@ -103,9 +103,8 @@ return StrictIsNativeLetter( ch, CultureInfo.CurrentCulture );
 [XHStrictResult]
 public static bool StrictIsNativeLetter( char ch, [XHOptional] CultureInfo culture )
 {
-// A null culture falls back to the invariant culture, whose neutral name is not "en", so the call
-// then throws NotSupportedException.
-CultureInfo actualCulture = culture ?? CultureInfo.InvariantCulture;
+// A null culture falls back to the current culture.
+CultureInfo actualCulture = culture ?? CultureInfo.CurrentCulture;
 
 // Every English-based culture, whatever its region, is handled through its neutral culture.
 string neutralCode = XHCultureInfo.ToNeutral( actualCulture ).Name;
@@ -135,8 +134,7 @@ throw XHCultureInfo.CreateNotSupportedOperationException( culture );
 // 07-08-2012
 public static bool IsNativeOrEnglishLetter( char ch )
 {
-// Passing null ends in StrictIsNativeLetter throwing, which IsNativeLetter turns into false, so
-// only English letters return true.
+// Passing null makes StrictIsNativeLetter use the current culture.
 return IsNativeOrEnglishLetter( ch, (CultureInfo)null );
 } // IsNativeOrEnglishLetter() method
 
