@@ -335,9 +335,9 @@ try
             ((avoidFatalErrUnhandledExcFlag ? 4 : 0) )
             );
 
-      // A null value leaves the choice to the assertion class; false is set only when the
+      // A null value leaves the choice to the assertion class; true is set only when the
       // assertion flag is given.
-      XHAssertion.UseExceptions =  !avoidFatalErrorOnAssertionFlag ? (bool?)null : false;
+      XHAssertion.UseExceptions =  !avoidFatalErrorOnAssertionFlag ? (bool?)null : true;
       } // if
 
    // This runs after the fatal-error setup, so failures during access are handled under the new
