@@ -206,9 +206,9 @@ namespace LorvoZo
         public static int Ceiling(double value) { return checked((int)Math.Ceiling(value)); }
 
         /// <summary>Returns the closest integer to the specified double-precision floating-point number. If the number has a fractional part that is exactly halfway between two integers, this method rounds it away from zero.</summary>
-        public static int Round(double value) { return checked((int)Math.Round(value)); }
+        public static int Round(double value) { return checked((int)Math.Round(value, MidpointRounding.AwayFromZero)); }
         /// <summary>Returns the closest integer to the specified double-precision floating-point number. If the number has a fractional part that is exactly halfway between two integers, this method rounds it away from zero.</summary>
-        public static int Round(decimal value) { return (int)Math.Round(value); }
+        public static int Round(decimal value) { return (int)Math.Round(value, MidpointRounding.AwayFromZero); }
 
         /// <summary>Rounds a specified double-precision floating-point number upward, if it has fractional part.</summary>
         public static int RoundUp(double value) { return checked((int)XHMath.RoundUp(value)); }
