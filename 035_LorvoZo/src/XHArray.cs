@@ -696,7 +696,7 @@ namespace LorvoZo
         {
             XHArgChecking.VerifyNotNull(array);
             
-            if (index != array.GetUpperBound(0))
+            if (index != array.GetUpperBound(0) + 1)
                 XHArrayArgChecking.VerifyIndex(array, index);
 
             XHArgChecking.VerifyNotNull(values);
