@@ -3,18 +3,18 @@ using System;
 namespace LorvoZo
 {
     /// <summary>
-    /// Note that 2 &lt;&lt; 10 equals 2048, not 1024; every constant is twice its binary unit.
+    /// Note that 1 &lt;&lt; 10 equals 1024; every constant equals its binary unit.
     /// </summary>
     public static class XHBinExp
     {
-        public const Int32 Kilo = 2 << 10;
-        public const Int32 Mega = 2 << 20;
-        public const Int32 Giga = 2 << 30;
+        public const Int32 Kilo = 1 << 10;
+        public const Int32 Mega = 1 << 20;
+        public const Int32 Giga = 1 << 30;
         /// <summary>
-        /// 2 &lt;&lt; 40 is evaluated in Int32, where the shift count is masked to 40 &amp; 31 = 8,
-        /// giving 512.
+        /// 1L &lt;&lt; 40 is evaluated in Int64, so the shift count is not masked,
+        /// giving 1099511627776.
         /// </summary>
-        public const Int64 Tera = 2 << 40;
+        public const Int64 Tera = 1L << 40;
 
         /// <summary>
         /// Power-of-two test by repeated halving: 8 gives 8, 4, 2 and passes; 12 reaches the odd
