@@ -59,10 +59,10 @@ public static long ElapsedMilliseconds(long sinceTicks) { return ElapsedMillisec
 
 /// <summary>
 /// Dado el tiempo <paramref name="fromTicks"/>, si <paramref name="toTicks"/> es mayor o igual, devuelve la diferencia en <i>milliseconds</i> entre <paramref name="toTicks"/> y <paramref name="fromTicks"/>. 
-/// En caso contrario, el valor devuelto es la suma de <paramref name="toTicks"/> y la diferencia entre <paramref name="fromTicks"/> y <see cref="MaxTicks"/>, ambos convertidos a <i>milliseconds</i> previamente (es decir, se da la vuelta a la cuenta de <i>ticks</i>).
+/// En caso contrario, el valor devuelto es la suma de <paramref name="toTicks"/> y la diferencia entre <paramref name="fromTicks"/> y <see cref="MaxTicks"/>, ambos ya expresados en <i>milliseconds</i> (es decir, se da la vuelta a la cuenta de <i>ticks</i>).
 /// </summary>
 /// <exception cref="System.ArgumentOutOfRangeException"><paramref name="fromTicks"/> y/o <paramref name="toTicks"/> no están en el rango [0..<see cref="MaxTicks"/>]</exception>
-public static long ElapsedMilliseconds(long fromTicks, long toTicks) { return TicksToMilliseconds( fromTicks <= toTicks ? checked(toTicks - fromTicks) : checked(MaxTicks-fromTicks+toTicks) ); }
+public static long ElapsedMilliseconds(long fromTicks, long toTicks) { return fromTicks <= toTicks ? checked(toTicks - fromTicks) : checked(MaxTicks-fromTicks+toTicks); }
 
 /// <summary>
 /// Dado el tiempo <paramref name="since"/> devuelve el tiempo transcurrido en milliseconds entre éste y el valor de retorno de <see cref="DateTime.Now"/>
