@@ -21,12 +21,15 @@ namespace LorvoZo
         }
 
         /// <summary>
-        /// This overload calls itself with the same arguments, so any call recurses until the stack
-        /// overflows.
+        /// This overload gives the parsed flag as "1" or "0", or null when parsing fails.
         /// </summary>
         public static Boolean TryParse(String src, out String dst)
         {
-            return TryParse(src, out dst);
+            Boolean flag;
+            XHParseValueException e;
+            Boolean ok = TryParse(src, out flag, out e);
+            dst = ok ? (flag ? "1" : "0") : null;
+            return ok;
         }
 
         public static Boolean TryParse<T>(String src, Boolean def, out Boolean dst)
