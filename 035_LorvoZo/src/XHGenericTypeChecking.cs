@@ -42,7 +42,7 @@ namespace LorvoZo
         public static void VerifyByRef(Type type)
         {
             XHArgChecking.VerifyNotNull(type);
-            if (!type.IsByRef) throw new XHGenericTypeException("Generic type is not reference type.");
+            if (type.IsValueType) throw new XHGenericTypeException("Generic type is not reference type.");
         }
 
         /// <summary>
