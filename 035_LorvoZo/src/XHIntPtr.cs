@@ -81,7 +81,7 @@ namespace LorvoZo
         }
         public static IntPtr SubstituteXValue([XHVolatileAccess] ref IntPtr operand, IntPtr xValue, IntPtr subst) {
             IntPtr prevValue = Thread.VolatileRead(ref operand);
-            return ((prevValue == xValue) ? prevValue : XHVolatile.Write(ref operand, subst));
+            return ((prevValue != xValue) ? prevValue : XHVolatile.Write(ref operand, subst));
         }
     }
 }
