@@ -74,14 +74,14 @@ namespace LorvoZo
         }
 
         /// <summary>
-        /// Passes a null provider explicitly, so the (String, NumberStyles, IFormatProvider)
-        /// overload is chosen and the type itself decides the culture used for null.
+        /// Passes the invariant provider explicitly, so the (String, NumberStyles, IFormatProvider)
+        /// overload is chosen and the invariant culture is used.
         /// </summary>
         public static T ParseInvariant<T>(String src, NumberStyles styles, T? def)
             where T : struct
         {
             return XHValueParser.ParseWithParamsEx<T>(
-                src, new Object[] { styles, null }, def);
+                src, new Object[] { styles, NumberFormatInfo.InvariantInfo }, def);
         }
 
         public static Boolean TryParse<T>(String src, NumberStyles styles, out T dst)
@@ -215,7 +215,7 @@ namespace LorvoZo
             where T : struct
         {
             return XHValueParser.TryParseWithParamsEx(
-                src, new Object[] { styles, null }, def, out dst, out e);
+                src, new Object[] { styles, NumberFormatInfo.InvariantInfo }, def, out dst, out e);
         }
 
         static XHNumParser()
