@@ -17,7 +17,7 @@ namespace LorvoZo
 		public const char DownwardsArrow = '\u2193'; // '↓'; /2193
 		public const char LeftRightArrow = '\u2194'; //'↔'; /2194
 		public const char UpDownArrow = '\u2195'; //'↕'; /2195       
-		public const char UpDownArrowWithBase = '\u25a8'; // '▨'; /25A8
+		public const char UpDownArrowWithBase = '\u21a8'; // '↨'; /21A8
 		
 		// Blocks
 		public const char UpperHalfBlock = '\u2580'; // '▀'; /2580
