@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Reflection;
 
 namespace LorvoZo
@@ -47,19 +48,19 @@ namespace LorvoZo
         }
 
         /// <summary>
-        /// new Object[1] passes one null argument and so selects Parse(String, IFormatProvider)
-        /// with a null provider, which the type handles by its own rules.
+        /// The invariant culture is passed as the one argument and so selects
+        /// Parse(String, IFormatProvider) with an invariant provider.
         /// </summary>
         public static T ParseInvariant<T>(String src)
             where T : struct
         {
-            return Parse<T>(src, new Object[1]);
+            return Parse<T>(src, new Object[] { CultureInfo.InvariantCulture });
         }
 
         public static T ParseInvariant<T>(String src, T def)
             where T : struct
         {
-            return Parse(src, new Object[1], def);
+            return Parse(src, new Object[] { CultureInfo.InvariantCulture }, def);
         }
 
         public static T ParseWithProviderEx<T>(String src, IFormatProvider provider, T? def)
@@ -78,7 +79,7 @@ namespace LorvoZo
         public static T ParseInvariantEx<T>(String src, T? def)
             where T : struct
         {
-            return ParseEx<T>(src, new Object[1], def);
+            return ParseEx<T>(src, new Object[] { CultureInfo.InvariantCulture }, def);
         }
 
         /// <summary>
@@ -137,13 +138,13 @@ namespace LorvoZo
         public static Boolean TryParseInvariant<T>(String src, out T dst)
             where T : struct
         {
-            return TryParse(src, new Object[1], out dst);
+            return TryParse(src, new Object[] { CultureInfo.InvariantCulture }, out dst);
         }
 
         public static Boolean TryParseInvariant<T>(String src, T def, out T dst)
             where T : struct
         {
-            return TryParse(src, new Object[1], def, out dst);
+            return TryParse(src, new Object[] { CultureInfo.InvariantCulture }, def, out dst);
         }
 
         internal static Boolean TryParseEx<T>(String src, [XHOptional] Object[] additionalParams,
@@ -198,14 +199,14 @@ namespace LorvoZo
             out XHParseValueException e)
             where T : struct
         {
-            return TryParse(src, new Object[1], out dst, out e);
+            return TryParse(src, new Object[] { CultureInfo.InvariantCulture }, out dst, out e);
         }
 
         public static Boolean TryParseInvariant<T>(String src, T def, out T dst,
             out XHParseValueException e)
             where T : struct
         {
-            return TryParse(src, new Object[1], def, out dst, out e);
+            return TryParse(src, new Object[] { CultureInfo.InvariantCulture }, def, out dst, out e);
         }
 
         public static Boolean TryParseWithProviderEx<T>(String src, IFormatProvider provider,
@@ -226,7 +227,7 @@ namespace LorvoZo
             out XHParseValueException e)
             where T : struct
         {
-            return TryParseEx(src, new Object[1], def, out dst, out e);
+            return TryParseEx(src, new Object[] { CultureInfo.InvariantCulture }, def, out dst, out e);
         }
 
         internal static Boolean TryParseEx<T>(String src, [XHOptional] Object[] additionalParams,
