@@ -100,7 +100,7 @@ namespace LorvoZo
         {
             XHArgChecking.VerifyNotNull(error);
 
-            return CreateOpFailedException(NormalizeErrorMessage(error.Message));
+            return new XHOperationFailedException(NormalizeErrorMessage(error.Message));
         }
 
         /// <summary>
