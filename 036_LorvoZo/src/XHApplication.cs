@@ -269,9 +269,9 @@ namespace LorvoZo
         public static void Shutdown(int exitCode)
         {
             // Busy is set through the dispatcher, since the IsBusy setter only accepts the main
-            // thread; shutdown then runs on the calling thread.
+            // thread; shutdown then runs through the dispatcher as well.
             XHDispatcher.Synchronize(() => { IsBusy = true; });
-            Application.Current.Shutdown(exitCode);
+            XHDispatcher.Synchronize(() => { Application.Current.Shutdown(exitCode); });
         }
 
 
