@@ -140,7 +140,7 @@ namespace LorvoZo
     GetVisuals(Geometry region)
       {
       // By default only visuals that the region fully contains are returned.
-      return GetVisuals(region, IntersectionDetail.FullyContains);
+      return GetVisuals(region, IntersectionDetail.FullyInside);
       }
 
     /// <summary>
@@ -171,7 +171,7 @@ namespace LorvoZo
           var geoResult = (GeometryHitTestResult) hitResult;
           var drawVisual = hitResult.VisualHit as DrawingVisual;
 
-          // An exact match on the detail: with FullyContains, partly covered visuals are left out.
+          // An exact match on the detail: with FullyInside, partly covered visuals are left out.
           if (drawVisual != null && geoResult.IntersectionDetail == intersection)
             hits.Add(drawVisual);
 
