@@ -418,7 +418,7 @@ public static class XHMessageBox
   , MessageBoxResult defaultResult
   )
   {
-    return YesNoCancelDialog(extraInfo, owner: null, text, caption, MessageBoxResult.Yes);
+    return YesNoCancelDialog(extraInfo, owner: null, text, caption, defaultResult);
   }
 
   public static bool? YesNoCancelDialog(
@@ -444,7 +444,7 @@ public static class XHMessageBox
   {
     return YesNoCancelDialog(
       extraInfo, owner, text, caption, icon: YesNoCancelDialogDefaultIcon
-    , MessageBoxResult.Yes
+    , defaultResult
     );
   }
 
@@ -467,7 +467,7 @@ public static class XHMessageBox
   )
   {
     return YesNoCancelDialog(
-      extraInfo, owner: null, text, caption, icon, MessageBoxResult.Yes
+      extraInfo, owner: null, text, caption, icon, defaultResult
     );
   }
 
