@@ -394,9 +394,10 @@ namespace LorvoZo
 
 			if (centerByElement != null)
 			{
-				// The element's top-left corner in screen coordinates; its actual size comes from
-				// the dependency properties so any element type works.
-				Point position = centerByElement.PointToScreen ( new Point ( ) );
+				// The element's top-left corner in screen coordinates, converted from pixels into
+				// device-independent units; its actual size comes from the dependency properties so
+				// any element type works.
+				Point position = PresentationSource.FromVisual ( centerByElement ).CompositionTarget.TransformFromDevice.Transform ( centerByElement.PointToScreen ( new Point ( ) ) );
 				width = (double)centerByElement.GetValue ( ActualWidthProperty );
 				height = (double)centerByElement.GetValue ( ActualHeightProperty );
 
