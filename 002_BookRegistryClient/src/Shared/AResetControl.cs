@@ -78,7 +78,7 @@ namespace BookRegistry.Client.Shared
              if (    ( this.Target != null )
                   && ( this.Target != value )
                   && ( value != null )
-                  && ( this.Target?.Interop_OuterResetControl == value )
+                  && ( this.Target?.Interop_OuterResetControl == this )
                 )
                this.Target.Interop_OuterResetControl = null; // Detaching former target
 
@@ -258,10 +258,11 @@ namespace BookRegistry.Client.Shared
              // suppressed.
              __builder.AddEventPreventDefaultAttribute( 9, "onclick", true );
              __builder.AddAttribute( 10,"onfocus",        EventCallback.Factory.Create<FocusEventArgs>( this, this.HRefElement_OnFocus ) );
-             __builder.AddElementReferenceCapture( 11, __value => {this.HRefElement = __value;} );
+             __builder.AddMultipleAttributes( 11, this.Attributes );
+             __builder.AddElementReferenceCapture( 12, __value => {this.HRefElement = __value;} );
              // The char is rendered as text content, so any single character may serve as the
              // sign.
-             __builder.AddContent( 12, this.ResetSign );
+             __builder.AddContent( 13, this.ResetSign );
              __builder.CloseElement( );
           }
           catch ( Exception e )
