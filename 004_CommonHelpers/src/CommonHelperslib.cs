@@ -237,9 +237,9 @@ namespace CommonHelpers
 							~HFatalErrorFlags.FatalExit : ~HFatalErrorFlags.None
 					);
 
-					// Null keeps the default assertion behaviour; false is set only when fatal
+					// Null keeps the default assertion behaviour; true is set only when fatal
 					// errors on assertions are to be avoided.
-					HAssertion.UseExceptions = is_DoNotUseFatalErrorOnAsrt ? (bool?)false : null;
+					HAssertion.UseExceptions = is_DoNotUseFatalErrorOnAsrt ? (bool?)true : null;
 				}
 
 				if(isInSecondAssemblyUsage)

@@ -144,8 +144,8 @@ namespace CommonHelpers
     public new T AssociatedData
     {
       // base.AssociatedData resolves to the HAppExitException property, which unwraps AppExitData
-      // before this cast.
-      get { return (T)base.AssociatedData!; }
+      // before this cast; when no packet was given, the value is the default of T.
+      get { object? data = base.AssociatedData; return data == null ? default! : (T)data; }
     }
 
     #endregion

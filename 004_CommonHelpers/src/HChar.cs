@@ -148,11 +148,11 @@ namespace CommonHelpers
 
 		/// <summary>
 		/// Returns null when the culture is not recognised. A null culture is treated as the
-		/// invariant culture.
+		/// current culture.
 		/// </summary>
 		public static Boolean? IsNativeLetterX(Char ch, [HOptional] CultureInfo culture)
 		{
-			var neutralCultureName = (culture ?? CultureInfo.InvariantCulture).ToNeutral().Name;
+			var neutralCultureName = (culture ?? CultureInfo.CurrentCulture).ToNeutral().Name;
 			// Any culture whose neutral name is "en" uses the ASCII letter test, whatever its
 			// region.
 			switch (neutralCultureName)
@@ -160,7 +160,7 @@ namespace CommonHelpers
 				case "en":
 					return HAscii.IsLetter(ch);
 			}
-			var cultureName = (culture ?? CultureInfo.InvariantCulture).Name;
+			var cultureName = (culture ?? CultureInfo.CurrentCulture).Name;
 			// Cyrillic is only matched for the exact name "ru-RU"; other Russian regions fall
 			// through to null.
 			switch (cultureName)
@@ -185,9 +185,8 @@ namespace CommonHelpers
 		}
 
 		/// <summary>
-		/// The single-argument overload passes null, which makes the native check use the invariant
-		/// culture; that culture has no native set here, so the result then rests on the English
-		/// test alone.
+		/// The single-argument overload passes null, which makes the native check use the current
+		/// culture.
 		/// </summary>
 		public static Boolean IsNativeOrEnglishLetter(Char ch, [HOptional] CultureInfo culture)
 		{

@@ -340,7 +340,7 @@ namespace CommonHelpers
 		}
 
 		return
-			LongNamePrefixWithUNC + curDir.Substring(2) + Path.DirectorySeparatorChar + path;
+			LongNamePrefixWithUNC + AppendTrailingDirSeparator( curDir.Substring(2) ) + path;
 	}
 
 	public static

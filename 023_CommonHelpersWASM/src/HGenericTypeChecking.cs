@@ -39,9 +39,11 @@ namespace CommonHelpers.WASM {
     /// Check whether outcomed type ISN'T SUITABLE FOR CONSTRUCT associated generic type
     /// </summary>
     public static void VerifyByRef(Type type) {
-      // Forwards to HArgChecking, so a failure throws HArgumentTypeException, not
-      // HGenericTypeException.
-      HArgChecking.VerifyTypeIsByRef(type);
+      // Any type that is not a value type passes, classes included; a failure throws
+      // HArgumentTypeException, not HGenericTypeException.
+      HArgChecking.VerifyNotNull(type);
+      if(type.IsValueType)
+        throw new HArgumentTypeException(type, nameof(type));
     }
 
 

@@ -127,7 +127,7 @@ namespace CommonHelpers.WASM
                     {
                         res = "";
                         for (int i = 0; i < width; i++)
-                            res += overflowChar;
+                            res += badValueChar;
                     }
                     else
                     {
@@ -217,7 +217,7 @@ namespace CommonHelpers.WASM
 
                         // The text is cut to width-1 characters and ends with the marker. For
                         // example, width 4 gives "-32*".
-                        if (width <= mnRes.Length)
+                        if (width < mnRes.Length)
                             return mnRes.Substring(0, width - 1) + (char)overflowChar;
 
                         return mnRes + new string(padChar, width - mnRes.Length);

@@ -114,7 +114,7 @@ namespace CommonHelpers.WASM
                     {
                         res = "";
                         for (int i = 0; i < width; i++)
-                            res += overflowChar;
+                            res += badValueChar;
                     }
                     else
                     {
@@ -196,7 +196,7 @@ namespace CommonHelpers.WASM
 
                         // Cut to width-1 characters, with the marker last. For example, width 5
                         // gives "-214*".
-                        if (width <= mnRes.Length)
+                        if (width < mnRes.Length)
                             return mnRes.Substring(0, width - 1) + (char)overflowChar;
 
                         return mnRes + new string(padChar, width - mnRes.Length);

@@ -195,7 +195,7 @@ namespace CommonHelpers.WASM
 
                         // Cut to width-1 characters, with the marker last. For example, width 4
                         // gives "-92*".
-                        if (width <= mnRes.Length)
+                        if (width < mnRes.Length)
                             return mnRes.Substring(0, width - 1) + (char)overflowChar;
 
                         return mnRes + new string(padChar, width - mnRes.Length);

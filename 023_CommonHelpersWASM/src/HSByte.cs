@@ -117,7 +117,7 @@ namespace CommonHelpers.WASM
                     {
                         res = "";
                         for (int i = 0; i < width; i++)
-                            res += overflowChar;
+                            res += badValueChar;
                     }
                     else
                     {
