@@ -207,9 +207,8 @@ namespace CommonHelpers
         #region Nullable sql parameters
 
         /// <summary>
-        /// The nullable builders check only the name, and the value is stored as given. With
-        /// SqlClient a null Value means the parameter is not supplied at all, while DBNull.Value
-        /// sends SQL NULL.
+        /// The nullable builders check only the name. A null value is stored as DBNull.Value, so
+        /// SQL NULL is sent (with SqlClient a null Value would mean the parameter is not supplied).
         /// </summary>
         public static SqlParameter NullableIn(string paramName, [HOptional] object value)
         {
@@ -220,7 +219,7 @@ namespace CommonHelpers
                     ParameterName = paramName,
                     Direction = ParameterDirection.Input,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -233,7 +232,7 @@ namespace CommonHelpers
                     ParameterName = paramName,
                     Direction = ParameterDirection.InputOutput,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -259,7 +258,7 @@ namespace CommonHelpers
                     DbType = dbType,
                     Direction = ParameterDirection.Input,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -286,7 +285,7 @@ namespace CommonHelpers
                     DbType = dbType,
                     Direction = ParameterDirection.InputOutput,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -524,7 +523,7 @@ namespace CommonHelpers
 
         /// <summary>
         /// Nullable SqlDbType overloads: the name is checked, and the value may be null or
-        /// DBNull.Value (see NullableIn above for the difference).
+        /// DBNull.Value (both send SQL NULL, see NullableIn above).
         /// </summary>
         public static SqlParameter NullableIn(string paramName, SqlDbType dbType, [HOptional] object value)
         {
@@ -536,7 +535,7 @@ namespace CommonHelpers
                     SqlDbType = dbType,
                     Direction = ParameterDirection.Input,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -563,7 +562,7 @@ namespace CommonHelpers
                     SqlDbType = dbType,
                     Direction = ParameterDirection.InputOutput,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -591,7 +590,7 @@ namespace CommonHelpers
                     Size = size,
                     Direction = ParameterDirection.Input,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 
@@ -620,7 +619,7 @@ namespace CommonHelpers
                     Size = size,
                     Direction = ParameterDirection.InputOutput,
                     IsNullable = true,
-                    Value = value
+                    Value = value ?? DBNull.Value
                 };
         }
 

@@ -4,15 +4,19 @@ using System.Data.SqlClient;
 namespace DataHelpers.SQL {
   partial class HOuterConnection {
     #region static Open/OpenTransaction variants Async...
-    public static async Task<HOuterConnection> Open_A() {
+    public static Task<HOuterConnection> Open_A() {
       var instance = new HOuterConnection();
+      // Set here, outside the async part, so the value stays in the caller's flow; Current reports
+      // the instance only once its connection is assigned.
+      SetCurrent(instance);
+      return OpenCore_A(instance);
+    }
+
+    private static async Task<HOuterConnection> OpenCore_A(HOuterConnection instance) {
       var conn = new SqlConnection(instance.ConnectionString);
-      // ConfigureAwait(false) does not affect the AsyncLocal, because SetCurrent runs after the
-      // await in this same flow.
       await conn.OpenAsync().ConfigureAwait(false);
       instance._connection = conn;
       instance.ValidateDisposable();
-      SetCurrent(instance);
       return instance;
     }
 
@@ -22,8 +26,13 @@ namespace DataHelpers.SQL {
     public static Task<HOuterConnection> OpenTransaction_A(string transactionName) => OpenTransaction_A(conn => conn.BeginTransaction(transactionName));
     public static Task<HOuterConnection> OpenTransaction_A(IsolationLevel isolationLevel, string transactionName) => OpenTransaction_A(conn => conn.BeginTransaction(isolationLevel, transactionName));
 
-    private static async Task<HOuterConnection> OpenTransaction_A(Func<SqlConnection, SqlTransaction> beginTransaction) {
+    private static Task<HOuterConnection> OpenTransaction_A(Func<SqlConnection, SqlTransaction> beginTransaction) {
       var instance = new HOuterConnection();
+      SetCurrent(instance);
+      return OpenTransactionCore_A(instance, beginTransaction);
+    }
+
+    private static async Task<HOuterConnection> OpenTransactionCore_A(HOuterConnection instance, Func<SqlConnection, SqlTransaction> beginTransaction) {
       var conn = new SqlConnection(instance.ConnectionString);
       await conn.OpenAsync().ConfigureAwait(false);
       try {
@@ -36,9 +45,6 @@ namespace DataHelpers.SQL {
       }
       instance._connection = conn;
       instance.ValidateDisposable();
-      // An AsyncLocal value set inside an async method does not flow back to the caller once the
-      // method returns.
-      SetCurrent(instance);
       return instance;
     }
     #endregion

@@ -136,7 +136,7 @@ namespace DataHelpers.SQL {
     #region [Time-consuming] Disposing
     [async_local]
     protected override void OnSyncDispose() {
-      // Without a connection, Current was never set by this instance, so it is left untouched.
+      // Without a connection, Current never reports this instance, so it is left untouched.
       if (_connection is null) return;
       // Cleared before closing, so a close failure still leaves the flow free to open a new
       // instance.
@@ -149,7 +149,7 @@ namespace DataHelpers.SQL {
     #endregion
 
     private static readonly AsyncLocal<HOuterConnection?> _asyncStatic = new();
-    [async_local] private static HOuterConnection? GetCurrent() => _asyncStatic.Value;
+    [async_local] private static HOuterConnection? GetCurrent() => _asyncStatic.Value is { _connection: not null } current ? current : null;
     [async_local] private static void SetCurrent(HOuterConnection? instance) => _asyncStatic.Value = instance;
   }
 }

@@ -161,7 +161,7 @@ public static class HSqlParam
     ParameterName = paramName,
     Direction = ParameterDirection.InputOutput,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable parameter for return value of function
@@ -181,7 +181,7 @@ public static class HSqlParam
     DbType = dbType,
     Direction = ParameterDirection.Input,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the Output Parameter
@@ -201,7 +201,7 @@ public static class HSqlParam
     DbType = dbType,
     Direction = ParameterDirection.InputOutput,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable parameter for return value of function
@@ -395,7 +395,7 @@ public static class HSqlParam
     SqlDbType = dbType,
     Direction = ParameterDirection.Input,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable Output Parameter
@@ -415,7 +415,7 @@ public static class HSqlParam
     SqlDbType = dbType,
     Direction = ParameterDirection.InputOutput,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable parameter for return value of function
@@ -437,7 +437,7 @@ public static class HSqlParam
     Size = size,
     Direction = ParameterDirection.Input,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable Output Parameter
@@ -459,7 +459,7 @@ public static class HSqlParam
     Size = size,
     Direction = ParameterDirection.InputOutput,
     IsNullable = true,
-    Value = value
+    Value = value ?? System.DBNull.Value
   };
   /// <summary>
   /// Make the nullable parameter for return value of function
