@@ -19,12 +19,12 @@ public static class gtype_check
          : type;
 
   /// <summary>
-  /// Type.IsByRef means a ref or out type (T&amp;), not a class, even though the error text says
-  /// "reference type".
+  /// Any type that is not a value type passes, classes included, as the error text speaks of
+  /// reference types.
   /// </summary>
   [returns_source]
   public static Type ByRef(Type type)
-      => type.IsByRef 
+      => !type.IsValueType 
          ? type 
          : throw gtype_check_errors.GENTYPE_IS_NOT_REFERENCE_TYPE(type);
 

@@ -11,7 +11,7 @@ public static class gtype_check_errors
       => e_generic_type.New("Generic parameter is equal neither to type '{0}'",comparandType);
 
   /// <summary>
-  /// Used by gtype_check.ByRef for a type that is not ref/out.
+  /// Used by gtype_check.ByRef for a type that is not a reference type.
   /// </summary>
   public static EGenericType GENTYPE_IS_NOT_REFERENCE_TYPE(Type type)
       => e_generic_type.New("Generic parameter type '{0}' is not type by reference",type);

@@ -156,18 +156,18 @@ public static class ops
     => ops.IndexOf(value, comparand) < 0 ? value : subst;
 
   /// <summary>
-  /// Exchange runs only when location does not equal comparand; otherwise location comes back
+  /// Exchange runs only when location equals comparand; otherwise location comes back
   /// unchanged.
   /// </summary>
   public static T ReplaceValue<T>(ref T location, T comparand, T subst)
-    => ops.IndexOf(location, comparand) < 0 
+    => ops.IndexOf(location, comparand) >= 0 
        ? ops.Exchange(ref location, subst) : location;
 
   public static T ValueSubstN<T>(T value, T comparand, T subst)
     => ops.IndexOf(value, comparand) < 0 ? value : subst;
 
   /// <summary>
-  /// Unlike ReplaceValue, the swap here happens when location equals comparand, and the previous
+  /// Like ReplaceValue, the swap here happens when location equals comparand, and the previous
   /// value is returned.
   /// </summary>
   public static T ReplaceValueN<T>(ref T location, T comparand, T subst)
