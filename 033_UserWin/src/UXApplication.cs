@@ -158,11 +158,11 @@ namespace UserWin {
 		[HThreadSafe]
 		public static void Shutdown ( Int32 exitCode ) {
 			// Marks busy on the UI thread before shutdown so windows and commands are disabled
-			// during teardown; Shutdown itself is called from the calling thread.
+			// during teardown; Shutdown then runs through the dispatcher as well.
 			UXDispatcher.Synchronize(new Action(() =>{
 				IsBusy = true;
 			}));
-			Application.Current.Shutdown(exitCode);
+			UXDispatcher.Synchronize(new Action(() =>{ Application.Current.Shutdown(exitCode); }));
 		} // end of Shutdown(...)::void
 
 		public static void UpdateWindowsBusy () {

@@ -698,7 +698,7 @@ namespace UserWin
         public List<DrawingVisual> GetVisuals(
             Geometry region)
         {
-            return GetVisuals(region, IntersectionDetail.FullyContains);
+            return GetVisuals(region, IntersectionDetail.FullyInside);
         }
 
         public List<DrawingVisual> GetVisuals(
@@ -714,7 +714,7 @@ namespace UserWin
                     var drawingVisual = hitResult.VisualHit as DrawingVisual;
 
                     // Only hits with exactly the requested detail are kept; with the default
-                    // FullyContains, shapes partly inside the region are left out.
+                    // FullyInside, shapes partly inside the region are left out.
                     if (drawingVisual != null
                             && geometryHit.IntersectionDetail == intersection)
                     {

@@ -166,7 +166,7 @@ namespace LorvoZo
                     ? XHString.CompareOrdinal(_item_1, _item_2, this.IgnoreCase)
                     : (this.IsInvariant) 
                     ? XHString.CompareInvariant(_item_1, _item_2, this.IgnoreCase)
-                    : string.Compare(_item_1, _item_2);
+                    : string.Compare(_item_1, _item_2, this.IgnoreCase);
 		}
 
 		// Public Methods (4) 

@@ -104,9 +104,15 @@ namespace LorvoZo
         this.Focusable     =
         this.IsTabStop     = false;
 
-        // Subscribes to a static event; nothing shown here unsubscribes, so the handler stays
-        // attached as long as that event keeps it.
-        XHApplication.BusyStateChangedHandler += UpdateContentTemplate;
+        // The static event keeps a reference to this overlay while subscribed, so the handler is
+        // added while loaded and removed when unloaded.
+        Loaded += delegate
+          {
+          XHApplication.BusyStateChangedHandler -= UpdateContentTemplate;
+          XHApplication.BusyStateChangedHandler += UpdateContentTemplate;
+          UpdateContentTemplate();
+          };
+        Unloaded += delegate { XHApplication.BusyStateChangedHandler -= UpdateContentTemplate; };
         }
       else
         Visibility = Visibility.Hidden;

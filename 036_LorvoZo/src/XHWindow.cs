@@ -569,14 +569,15 @@ namespace LorvoZo
 
 		/// <summary>
 		/// Handles two messages: it swallows a close from the system menu or title bar while busy
-		/// or disabled, and it reapplies or removes glass when desktop composition is toggled.
+		/// or disabled (unless CanCloseBusy or CanCloseDisabled allows it), and it reapplies or removes
+		/// glass when desktop composition is toggled.
 		/// </summary>
 		IntPtr HwndSourceHookRoutine(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
 		{
 			// The checked cast throws OverflowException if wParam does not fit into 32 bits.
 			if (msg == Win32.WM_SYSCOMMAND && checked ( (uint)(int)wParam ) == Win32.SC_CLOSE)
 			{
-				if (IsBusy || ! IsEnabled)
+				if (! DetectCanClose ( this ))
 				{
 					XHSound.PlayDisabled ( );
 					handled = true;
