@@ -1,4 +1,6 @@
 using BookRegistry.Client.Pages;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
 using BookRegistry.Client.Tests.Support;
 using Bunit;
 using Xunit;
@@ -23,6 +25,29 @@ public class AuthorizationPageTests : ClientTest
       Assert.True(Session.IsOpen);
       Assert.Equal("user1", Session.UserName);
       Assert.Contains("user1", app.Find("#mainlayout_SessionHeaderDIV").TextContent);
+   }
+
+   [Fact]
+   public void TheUserIsAuthenticatedOnlyOnceTheSessionIsOpen()
+   {
+      var app = Start();
+      var provider = Services.GetRequiredService<AuthenticationStateProvider>();
+      Assert.False(provider.GetAuthenticationStateAsync().Result.User.Identity!.IsAuthenticated);
+
+      LogIn(app);
+      Settle(app, () => Session.IsOpen);
+      var user = provider.GetAuthenticationStateAsync().Result.User;
+      Assert.True(user.Identity!.IsAuthenticated);
+      Assert.Equal("user1", user.Identity.Name);
+   }
+
+   [Fact]
+   public void TheMessageBoxTakesTheFocusWhenItOpens()
+   {
+      var app = Start();
+      LogIn(app, "54321");
+      app.WaitForAssertion(() => Assert.True(Browser.WasCalled("Blazor._internal.domWrapper.focus")), TimeSpan.FromSeconds(20));
+      Assert.Equal("Wrong user name or password.", MessageBoxText(app));
    }
 
    [Fact]

@@ -30,6 +30,42 @@ namespace CommonHelpers.Tests
       Assert.StartsWith("CommonHelpers.Sys", e.FileName);
     }
 
+    // AvoidFatalErrorOnAssertion makes a failed assertion throw instead of taking the fatal-error path.
+    [Fact]
+    public void Initialize_AvoidFatalErrorOnAssertion_AssertionsThrow()
+    {
+      try
+      {
+        CommonHelpersLibrary.Initialize(CommonHelpersInitFlags.AvoidFatalErrorOnAssertion);
+        Assert.Throws<HAssertionFailedException>(() => HAssertion.FAIL("broken rule"));
+      }
+      finally { HAssertion.UseExceptions = true; }
+    }
+
+    // Each walk of the typified view starts at the first element.
+    [Fact]
+    public void TypifiedEnumerable_CanBeWalkedTwice()
+    {
+      var view = new HTypifiedEnumerable<int>(new System.Collections.ArrayList { 1, 2 });
+      Assert.Equal(new[] { 1, 2 }, view);
+      Assert.Equal(new[] { 1, 2 }, view);
+    }
+
+    [Fact]
+    public void AsStringComparer_IgnoreCase_InCurrentCulture()
+    {
+      Assert.Equal(0, new HAsStringComparer(true).Compare("abc", "ABC"));
+      Assert.NotEqual(0, new HAsStringComparer(false).Compare("abc", "ABC"));
+    }
+
+    // An empty member leaves no second separator.
+    [Fact]
+    public void MakeSeparationWith_SkipsEmptyMembers()
+    {
+      Assert.Equal("a,b", CommonHelpers.WASM.HString.MakeSeparationWith(',', "a", "", "b"));
+      Assert.Equal("a;b", CommonHelpers.WASM.HString.MakeSeparationWith(";", "a", "", "", "b"));
+    }
+
     // HShellLinkProperties.GetEnvironmentRollback hands out this view; the rollback it is taken from
     // must keep its entries for EndEnvironmentObstruction.
     [Fact]

@@ -75,6 +75,36 @@ namespace CommonHelpers.Tests
     }
 
     [Fact]
+    public void BinExp_Units()
+    {
+      Assert.Equal(1024, HBinExp.Kilo);
+      Assert.Equal(1048576, HBinExp.Mega);
+      Assert.Equal(1073741824, HBinExp.Giga);
+      Assert.Equal(1099511627776L, HBinExp.Tera);
+      Assert.Equal(HBinExp.Mega, CommonHelpers.WASM.HBinExp.Mega);
+      Assert.Equal(HBinExp.Giga, CommonHelpers.WASM.HBinExp.Giga);
+      Assert.Equal(HBinExp.Tera, CommonHelpers.WASM.HBinExp.Tera);
+    }
+
+    // Tick readings are milliseconds already; a wrapped counter counts on from MaxTicks.
+    [Fact]
+    public void DateTime_ElapsedMilliseconds_FromTicks()
+    {
+      Assert.Equal(2500, HDateTime.ElapsedMilliseconds(1000, 3500));
+      Assert.Equal(15, HDateTime.ElapsedMilliseconds(HDateTime.MaxTicks - 10, 5));
+    }
+
+    [Fact]
+    public void UIntPtr_SubstituteXValue_ReplacesOnlyTheMatchingValue()
+    {
+      UIntPtr p = UIntPtr.Zero;
+      Assert.Equal((UIntPtr)7, HUIntPtr.SubstiteZeroValue(ref p, (UIntPtr)7));
+      Assert.Equal((UIntPtr)7, p);
+      Assert.Equal((UIntPtr)7, HUIntPtr.SubstiteZeroValue(ref p, (UIntPtr)9));
+      Assert.Equal((UIntPtr)7, p);
+    }
+
+    [Fact]
     public void Flags_Check_RequiresAllBits()
     {
       var flags = AttributeTargets.Class | AttributeTargets.Method;

@@ -80,6 +80,47 @@ namespace CommonHelpers.Tests
       Assert.Equal("12", HInt32.ToNormalString(12));
     }
 
+    // TryParse to text once called itself endlessly (stack overflow); the flag comes back as "1" or "0".
+    [Fact]
+    public void FlagParser_TryParse_ToText()
+    {
+      string dst;
+      Assert.True(HFlagParser.TryParse(" 1 ", out dst));
+      Assert.Equal("1", dst);
+      Assert.False(HFlagParser.TryParse("yes", out dst));
+      Assert.Null(dst);
+    }
+
+    // The nullable-default overloads read invariant text whatever the current culture is.
+    [Fact]
+    public void NumParser_NullableDefault_UsesInvariantCulture()
+    {
+      var saved = CultureInfo.CurrentCulture;
+      try
+      {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Assert.Equal(1.5m, HNumParser.ParseInvariant<decimal>("1.5", NumberStyles.Number, (decimal?)null));
+        decimal d;
+        HParseValueException e;
+        Assert.True(HNumParser.TryParseInvariantEx<decimal>("2.25", NumberStyles.Number, null, out d, out e));
+        Assert.Equal(2.25m, d);
+      }
+      finally
+      {
+        CultureInfo.CurrentCulture = saved;
+      }
+    }
+
+    // Fixed-width layouts: a too-wide value without a marker fills the width; an exact fit is kept whole.
+    [Fact]
+    public void FixedWidthStrings_OverflowAndExactFit()
+    {
+      Assert.Equal("###", CommonHelpers.WASM.HInt64.ToDigitalStr(12345, 3, null));
+      Assert.Equal("###", CommonHelpers.WASM.HInt32.ToDigitalStr(12345, 3, null));
+      Assert.Equal("-128", CommonHelpers.WASM.HSByte.ToFixedWidthStrEx(sbyte.MinValue, 4, '*', ' '));
+      Assert.Equal("-32768", CommonHelpers.WASM.HInt16.ToFixedWidthStrEx(short.MinValue, 6, '*', ' '));
+    }
+
     [Theory]
     [InlineData("a, b ,,c", ",", new[] { "a", "b", "", "c" })]   // given separators: elements trimmed
     [InlineData("  a  b ", null, new[] { "a", "b" })]             // white space: empty entries dropped

@@ -93,5 +93,16 @@ namespace CommonHelpers3.Tests
 				Assert.Equal("Stored procedure [CH3::Books] has unexpectedly returned non-successful result." + Environment.NewLine + "No books of bob",
 					Assert.IsType<HDatabaseException>(result.Item4).Message);
 		}
+
+		[Fact]
+		public async Task HOuterConnection_OpenTransactionA_IsCurrentForTheCaller()
+		{
+			using (var outer = await HOuterConnection.OpenTransaction_A())
+			{
+				Assert.Same(outer, HOuterConnection.Current);
+				Assert.NotNull(HOuterConnection.CurrentNN.Transaction);
+			}
+			Assert.Null(HOuterConnection.Current);
+		}
 	}
 }

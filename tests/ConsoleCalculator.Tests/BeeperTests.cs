@@ -13,4 +13,13 @@ public class BeeperTests
     [InlineData(1.0, -1.0)]    // a negative duration
     public void Play_RefusesBadSequences(params double[] beeps) =>
         Assert.ThrowsAny<ArgumentException>(() => HBeeper.Play(beeps));
+
+    [Fact]
+    public void Play_LetsTheRunningSequenceFinish()
+    {
+        HBeeper.Play(0, 1, 0, 1, 0, 1, 0, 1, 0, 1);   // five pauses of 100 ms
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        HBeeper.SyncPlay(0, 0.1);
+        Assert.True(watch.ElapsedMilliseconds >= 350, $"the first sequence ended after {watch.ElapsedMilliseconds} ms");
+    }
 }

@@ -175,6 +175,17 @@ namespace DataHelpers.SQL.Tests
     }
 
     [Fact]
+    public async Task HOuterConnection_OpenTransactionA_SharesConnectionWithQueries()
+    {
+      using (var outer = await HOuterConnection.OpenTransaction_A())
+      {
+        using (new HDbQuery())
+          Assert.Same(outer.Connection, HDbQuery.Connection);
+        outer.RollbackTransaction();
+      }
+    }
+
+    [Fact]
     public async Task DatabaseErrors_NameTheProcedure_AndTheResultSet()
     {
       using (new HSP("FiveSets"))

@@ -188,6 +188,8 @@ namespace LnkConverter.Tests
         [InlineData("A.lnk.txt /CKV", @"Path = %LNKTEST_UNSET%\a.exe", "Reference to undetermined or empty variable of environment: \"LNKTEST_UNSET\".")]
         [InlineData("A.lnk.txt /XDV", @"Path = $(LNKTEST_UNSET)\a.exe", "Reference to undetermined or empty variable of environment: \"LNKTEST_UNSET\".")]
         [InlineData("A.lnk.txt /XDV:Other", @"Path = C:\a.exe", "Unknown (unsupported) value: \"Other\".")]
+        [InlineData("A.lnk.txt /XDV:Other", @"Path = C:\a.exe", "Character position: #11 (from parameters part of the command line).")]
+        [InlineData("A.lnk.txt /XDV:AllowEmptyValues,Other", @"Path = C:\a.exe", "Not more than one switch key argument was expected for: \"/XDV\"")]
         [InlineData("A.lnk /CKV", null, "Keys /CKV and /XDV are permitted only for txt-references (file pattern: *.lnk.txt).")]
         public void Variable_keys_refuse_what_they_can_not_do(string args, string line, string message)
         {

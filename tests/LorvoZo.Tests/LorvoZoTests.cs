@@ -82,6 +82,52 @@ namespace LorvoZo.Tests
 
     [Fact]
     public void UInt32_FlagOutOfRangeThrows() => Assert.Throws<ArgumentOutOfRangeException>(() => XHUInt32.Flag(32));
+
+    [Fact]
+    public void InvariantParsers_IgnoreTheCurrentCulture()
+    {
+      var saved = CultureInfo.CurrentCulture;
+      CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+      try
+      {
+        Assert.Equal(1.5, XHValueParser.ParseInvariant<double>("1.5"));
+        Assert.Equal(1.5m, XHNumParser.ParseInvariant<decimal>("1.5", NumberStyles.Number, (decimal?)null));
+      }
+      finally { CultureInfo.CurrentCulture = saved; }
+    }
+
+    [Fact]
+    public void Round_HalvesGoAwayFromZero()
+    {
+      Assert.Equal(3, XHArith.Round(2.5));
+      Assert.Equal(XHArith.IntAvg(2, 3), XHArith.SafeIntAvg(2, 3));
+    }
+
+    [Fact]
+    public void ElapsedMilliseconds_TickCountsAreMilliseconds()
+    {
+      Assert.Equal(2000, XHDateTime.ElapsedMilliseconds(1000L, 3000L));
+      Assert.Equal(15, XHDateTime.ElapsedMilliseconds(XHDateTime.MaxTicks - 10, 5L));
+    }
+  }
+
+  public class ReflectionAndArrayTests
+  {
+    [Fact]
+    public void PropertyInfo_ReadsAndWritesInstanceProperties()
+    {
+      var sb = new StringBuilder("abc");
+      Assert.Equal(3, XHPropertyInfo.GetInstanceValue(sb, "Length"));
+      XHPropertyInfo.SetInstanceValue(sb, "Length", 1);
+      Assert.Equal("a", sb.ToString());
+    }
+
+    [Fact]
+    public void Insert_AtTheEndAppends()
+    {
+      Assert.Equal(new[] { 1, 2, 3 }, XHArray.Insert(new[] { 1, 3 }, 1, 2));
+      Assert.Equal(new[] { 1, 2, 3 }, XHArray.Insert(new[] { 1, 2 }, 2, 3));
+    }
   }
 
   public class ThreadingTests
@@ -189,6 +235,18 @@ namespace LorvoZo.Tests
       Assert.True(XHProgram.IsProcessOwner);
       Assert.True(LorvoZoLibrary.IsInFullFunctionalMode);
       XHProgram.SpecifyIsProcessOwner(null);
+    }
+
+    [Fact]
+    public void Initialize_AvoidFatalErrorOnAssertionMakesAssertionsThrow()
+    {
+      XHFatalError.Flags = XHFatalErrorFlags.RaiseOnUnhandledException | XHFatalErrorFlags.UseFatalErrorException;
+      try
+      {
+        LorvoZoLibrary.Initialize(LorvoZoLibInitFlags.AvoidFatalErrorOnAssertion | LorvoZoLibInitFlags.SpecifyMainThread);
+        Assert.Throws<XHAssertionFailedException>(() => XHAssertion.FAIL("broken rule"));
+      }
+      finally { XHAssertion.UseExceptions = true; XHFatalError.Flags = XHFatalErrorFlags.None; }
     }
 
     [Theory]

@@ -84,6 +84,18 @@ public class MeasurementInputTests
     Assert.Equal( "108.4", input.StringValues[2] );
   }
 
+  // The copy kept for the page carries the parsed fields as the reading does.
+  [Fact]
+  public void DuplicateKeepsStringValues()
+  {
+    var input = new MeasurementInput();
+    input.Reset();
+    input.RawInput = "13.8 50.7!";
+    input.Parse();
+
+    Assert.Equal( new[] { "13.8", "50.7" }, input.Duplicate().StringValues );
+  }
+
   // A field that is no number (or a bare flag) makes the whole line an error.
   [Theory]
   [InlineData( "12.5 x 3" )]

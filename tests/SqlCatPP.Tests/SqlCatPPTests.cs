@@ -105,6 +105,15 @@ namespace SqlCatPP.Tests
             Assert.Equal(expected, Read("out.sql"));
         }
 
+        [Fact]
+        public void Directive_after_a_string_spanning_lines_is_processed()
+        {
+            Write("main.sql=SELECT 'it''s|a''b';|:r inc.sql", "inc.sql=SELECT 1;");
+            var r = Run(Args("- main.sql - - out.sql"), "SqlCatPP.ProcessDirectives=1");
+            Assert.Equal(0, r.Code);
+            Assert.Equal("SELECT 'it''s\na''b';\nSELECT 1;\n", Read("out.sql"));
+        }
+
         [Theory]
         [InlineData("SqlCatPP.Bogus=1", "x", 1, "Unknown/unsupported additional parameter (environment variable): \"SqlCatPP.Bogus\"")]
         [InlineData("SqlCatPP.ProcessDirectives=yes", "x", 1, "Incorrect value of additional parameter (environment variable): \"SqlCatPP.ProcessDirectives\"")]

@@ -163,6 +163,34 @@ namespace WFX.Tests
         }
 
         [Fact]
+        public void ClientAndTopLevelBoundsMapToTheScreenOnce()
+        {
+            using (var form = Shown(new System.Windows.Forms.Form()))
+            {
+                var button = new System.Windows.Forms.Button();
+                form.Controls.Add(button);
+                button.SetBounds(10, 60, 100, 30);
+
+                Assert.Equal(form.Bounds, WFX.Control.BoundsToStreen(form));
+                Assert.Equal(WFX.Control.BoundsToStreen(button), WFX.Control.ClientBoundsToStreen(button));
+                Assert.Equal(WFX.Control.BoundsToStreen(button), WFX.Control.DisplayBoundsToStreen(button));
+            }
+        }
+
+        [Fact]
+        public void ProcessOpenFormsLetsTheCallbackCloseForms()
+        {
+            using (var first = Shown(new System.Windows.Forms.Form()))
+            using (var second = Shown(new System.Windows.Forms.Form()))
+            {
+                int processed = 0;
+                WFX.Application.ProcessOpenForms(form => { processed++; form.Close(); });
+                Assert.Equal(2, processed);
+                Assert.Equal(0, System.Windows.Forms.Application.OpenForms.Count);
+            }
+        }
+
+        [Fact]
         public void ConsoleBoxWrapsPrintedTextAtTheConsoleWidth()
         {
             using (var form = Shown(new System.Windows.Forms.Form()))

@@ -49,4 +49,11 @@ public class ChecksTests
         Assert.Throws<EGenericType>(() => gtype_check.Enum(typeof(int)));
         Assert.Throws<EGenericType>(() => gtype_check.FlagsEnum(typeof(DayOfWeek)));
     }
+
+    [Fact]
+    public void ByRef_accepts_classes_and_rejects_value_types()
+    {
+        Assert.Equal(typeof(string), gtype_check.ByRef(typeof(string)));
+        Assert.Throws<EGenericType>(() => gtype_check.ByRef(typeof(int)));
+    }
 }

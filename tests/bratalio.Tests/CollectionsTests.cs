@@ -33,4 +33,25 @@ public class CollectionsTests
         Assert.Equal(3, val.Or(0, 3, 5));
         Assert.Equal(1, ops.IndexOf(2, 1, 2, 3));
     }
+
+    [Fact]
+    public void ReplaceValue_swaps_only_a_matching_value()
+    {
+        int x = 5;
+        val.ReplaceValue(ref x, 5, 7);
+        val.ReplaceValue(ref x, 5, 9);
+        Assert.Equal(7, x);
+        string s = "a";
+        ops.ReplaceValue(ref s, "a", "b");
+        ops.ReplaceValue(ref s, "a", "c");
+        Assert.Equal("b", s);
+    }
+
+    [Fact]
+    public void TypifiedEnumerable_can_be_walked_twice()
+    {
+        var items = new TypifiedEnumerable<int>(new System.Collections.ArrayList { 1, 2 });
+        Assert.Equal(new[] { 1, 2 }, items);
+        Assert.Equal(new[] { 1, 2 }, items);
+    }
 }

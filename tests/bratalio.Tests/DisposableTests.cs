@@ -24,6 +24,20 @@ public class DisposableTests
         protected override ValueTask OnDispose_A() { Disposals++; return default; }
     }
 
+    sealed class SyncCleanup : AsyncDisposableImpl<SyncCleanup>
+    {
+        public int Disposals;
+        public SyncCleanup() => ValidateDisposable();
+        protected override void OnDispose(bool synchronous) => Disposals++;
+    }
+
+    sealed class SyncCleanupChecked : AsyncDisposableSyncImpl<SyncCleanupChecked>
+    {
+        public int Disposals;
+        public SyncCleanupChecked() => ValidateDisposable();
+        protected override void OnSyncDispose() => Disposals++;
+    }
+
     [Fact]
     public void Sync_disposable_disposes_once_then_refuses()
     {
@@ -47,5 +61,16 @@ public class DisposableTests
         r.Dispose();
         Assert.Equal(1, r.Disposals);
         Assert.False(r.IsValidDisposable);
+    }
+
+    [Fact]
+    public async Task Async_dispose_runs_the_sync_cleanup()
+    {
+        var a = new SyncCleanup();
+        var b = new SyncCleanupChecked();
+        await a.DisposeAsync();
+        await b.DisposeAsync();
+        Assert.Equal(1, a.Disposals);
+        Assert.Equal(1, b.Disposals);
     }
 }

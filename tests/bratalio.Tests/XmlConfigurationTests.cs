@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Globalization;
 using System.IO;
 using bratalio;
 using Xunit;
@@ -25,6 +27,17 @@ public class XmlConfigurationTests
         public string AttrN(string name) => AttributeValueN(name);
         public void Set(string name, string value) => SetAttributeValueAddRemove(name, value);
         public string Path => CurrentElementPath;
+    }
+
+    sealed class Settings : bratalio.ApplicationSettingsBase
+    {
+        public Settings() => Constructor(true);
+        [UserScopedSetting, DefaultSettingValue("server")]
+        public string Host => GetValue<string>();
+        [UserScopedSetting, DefaultSettingValue("1.5")]
+        public double Ratio => GetValue<double>();
+        protected override Type ActualType => typeof(Settings);
+        protected override void ProbeValues() { ProbeValue(Host); ProbeValue(Ratio); }
     }
 
     [Fact]
@@ -61,5 +74,19 @@ public class XmlConfigurationTests
         config.LoadText("<cfg xmlns='urn:t'/>");
         var e = Assert.Throws<EXmlConfiguration>(() => config.Go("db"));
         Assert.Contains("XML element path is not found: “/cfg/db”.", e.Message);
+    }
+
+    [Fact]
+    public void Settings_defaults_read_strings_and_invariant_numbers()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var settings = new Settings();
+            Assert.Equal("server", settings.Host);
+            Assert.Equal(1.5, settings.Ratio);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 }
