@@ -1,4 +1,4 @@
--- The procedures that MeasurementControl calls on connecting (src/_added/DbConnector.cs), for SQL
+-- The procedures that MeasurementControl calls on connecting (src/DbConnector.cs), for SQL
 -- Server; run it in the database that MeasurementControl.xml names:
 --   sqlcmd -S localhost -d test -E -i MeasurementControl.sql
 

@@ -1,7 +1,7 @@
 namespace CommonHelpers
 {
     /// <summary>
-    /// Logs faults that the caller tolerates (015 GeneralApiResponse.2.cs: "only logs a null Items list;
+    /// Logs faults that the caller tolerates (015 GeneralApiResponse.Items.cs: "only logs a null Items list;
     /// it does not throw"), as errors of the trace output.
     /// </summary>
     public static class HLog
