@@ -18,7 +18,7 @@ namespace MeasurementControl {
     static App () {
       // The flags value is passed to LorvoZo as it stands; library setup runs before anything
       // else in the type touches LorvoZo.
-      XH.Initialize ((LorvoZoLibInitFlags) 6442583047L);
+      XH.Initialize (LorvoZoLibInitFlags.WpfApplicationDefaults_WindowsAssembly);
       // Both culture and UI culture are forced to ru-RU with user overrides off, so number and
       // date formatting does not follow the machine's regional settings.
       Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo ("ru-RU", false);

@@ -21,7 +21,7 @@ namespace UserWin
         /// <summary>
         /// Null means MessageBox.Show is used directly.
         /// </summary>
-        private static volatile UXShowMessageBoxCallback _ShowMessageBoxCallback_ = null; // binding between MessageBox.Show() and DISP.Synchronize<>()
+        private static volatile UXShowMessageBoxCallback _ShowMessageBoxCallback_ = null; // binding between MessageBox.Show() and UXDispatcher.Synchronize<>()
 
         private static volatile UXGetMessageBoxOwnerWindowCallback _GetAppropriateOwnerWindowCallback_ = null;
 
@@ -3991,7 +3991,7 @@ namespace UserWin
                                 // Runs immediately before the chosen sound and only when useSound
                                 // is true. It stays on the same path as Kit.HSound.Play, so a beep
                                 // never comes without the sound.
-                                Console.Beep(37, 1);
+                                Console.Beep(Kit.HBeeper.MinFrequency, 1);
                                 Kit.HSound.Play(sound);
                             }
                             // Clears the wait cursor that may have been set above, so the box is

@@ -256,10 +256,9 @@ DoInitialize( initializationFlags );
 // 10-01-2014
 private static void DoInitialize( object initializationFlags )
 {
-// A null argument means that no flags are set; otherwise the boxed enum is read back through its
-// ulong value.
-var flags = (LorvoZoLibInitFlags)(object)( initializationFlags == null ?
-   (ulong)0 : (ulong)(LorvoZoLibInitFlags)initializationFlags );
+// A null argument means that no flags are set; otherwise the boxed enum is unboxed.
+var flags = initializationFlags == null ?
+   LorvoZoLibInitFlags.None : (LorvoZoLibInitFlags)initializationFlags;
 
 bool specifyMainThreadFlag = (flags & LorvoZoLibInitFlags.SpecifyMainThread) != 0;
 bool isProcessOwnerFlag = (flags & LorvoZoLibInitFlags.IsProcessOwner) != 0;
@@ -329,11 +328,10 @@ try
       // Bits are merged into the current flags. Process ownership sets 1|2|4, the debugger option
       // sets 8, and "avoid on unhandled exception" clears 4 last. So owner plus avoid gives 7 & ~4
       // = 3.
-      XHFatalError.Flags = (XHFatalErrorFlags)(int)(((int)XHFatalError.Flags |
-            (isProcessOwnerFlag ? 7 : 0) |
-            (avoidFatalErrUnhandledExcUndDbgFlag ? 8 : 0)) & ~
-            ((avoidFatalErrUnhandledExcFlag ? 4 : 0) )
-            );
+      XHFatalError.Flags = (XHFatalError.Flags |
+            (isProcessOwnerFlag ? XHFatalErrorFlags.ProcessOwnerDefaults : XHFatalErrorFlags.None) |
+            (avoidFatalErrUnhandledExcUndDbgFlag ? XHFatalErrorFlags.AvoidRaiseOnUnhandledExceptionUnderDebugger : XHFatalErrorFlags.None)) & ~
+            (avoidFatalErrUnhandledExcFlag ? XHFatalErrorFlags.RaiseOnUnhandledException : XHFatalErrorFlags.None);
 
       // A null value leaves the choice to the assertion class; true is set only when the
       // assertion flag is given.

@@ -8,7 +8,7 @@ public static partial class XHDateTime
 { /*class begin*/
 
 /// <summary>Valor máximo que puede devolver <see cref="CurrentTicks"/></summary>
-public const long MaxTicks = 4294967295L;
+public const long MaxTicks = UInt32.MaxValue;
 
 /// <summary>Lo mismo que <see cref="Win32.GetTickCount"/></summary>
 /// <remarks>El retorno es un valor mayor o igual a zero y menor o igual a <see cref="MaxTicks"/></remarks>
@@ -36,11 +36,11 @@ public static int SystemTicksInaccuracy { get { return 15; } }
 /*---------------------------------------------------------------------------*/
 
 /// <summary>Convierte un valor expresado en ticks a milliseconds</summary>
-public static long TicksToMilliseconds(long ticks) { return ticks / 10000; }
+public static long TicksToMilliseconds(long ticks) { return ticks / TimeSpan.TicksPerMillisecond; }
 
 /// <summary>Convierte un valor expresado en milliseconds a ticks</summary>
 /// <exception cref="System.OverflowException">El valor resultante está fuera del rango válido del valor devuelto</exception>
-public static long MillisecondsToTicks(long milliseconds) { checked { return milliseconds * 10000; } }
+public static long MillisecondsToTicks(long milliseconds) { checked { return milliseconds * TimeSpan.TicksPerMillisecond; } }
 
 /// <summary>
 /// Dado el tiempo <paramref name="sinceTicks"/> devuelve el tiempo transcurrido en milliseconds entre éste y el valor de retorno de <see cref="CurrentTicks"/>

@@ -78,9 +78,9 @@ namespace LorvoZo
       // Only the three codes handled below are mapped. Any other code throws.
       switch (si.wProcessorArchitecture)
       {
-        case 9: return ProcessorArchitecture.Amd64;
-        case 6: return ProcessorArchitecture.IA64;
-        case 0: return ProcessorArchitecture.X86;
+        case Win32.PROCESSOR_ARCHITECTURE_AMD64: return ProcessorArchitecture.Amd64;
+        case Win32.PROCESSOR_ARCHITECTURE_IA64: return ProcessorArchitecture.IA64;
+        case Win32.PROCESSOR_ARCHITECTURE_INTEL: return ProcessorArchitecture.X86;
 
         default: throw XHOpFailedExceptionCreator.Create("Unknown processor architecture ({0}).", nativeEnvironment ? "native environment" : "process environment");
       }

@@ -21,8 +21,8 @@ namespace LorvoZo
 	public class XHWindow : Window
 	{
 		/// <summary>
-		/// Defaults shared by the DefaultValue attributes below; the registrations in the static
-		/// constructor repeat the same values literally, so a change here must be mirrored there.
+		/// Defaults shared by the DefaultValue attributes below and the registrations in the static
+		/// constructor.
 		/// </summary>
 		const bool _SynchronizeIsBusyWithApplicationDefault_ = true,
 				   _CanCloseBusyDefault_ = false,
@@ -107,30 +107,30 @@ namespace LorvoZo
 
 			SynchronizeIsBusyWithApplicationProperty =
 				DependencyProperty.Register("SynchronizeIsBusyWithApplication",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(true));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_SynchronizeIsBusyWithApplicationDefault_));
 
 			CanCloseBusyProperty =
 				DependencyProperty.Register("CanCloseBusy",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(false));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_CanCloseBusyDefault_));
 
 			CanCloseDisabledProperty =
 				DependencyProperty.Register("CanCloseDisabled",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(false));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_CanCloseDisabledDefault_));
 
 			BlockKeyboardInputWhenBusyProperty =
 				DependencyProperty.Register("BlockKeyboardInputWhenBusy",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(true));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_BlockKeyboardInputWhenBusyDefault_));
 
 			BlockMouseInputWhenBusyProperty =
 				DependencyProperty.Register("BlockMouseInputWhenBusy",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(true));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_BlockMouseInputWhenBusyDefault_));
 
 			// The registered name differs from the CLR property name, so bindings and XAML setters
 			// by name must use "ShowWaitCursorWhenBusy". Changing the value applies the wait
 			// cursor only while the application itself is busy.
 			ApplyWaitCursorWhenBusyProperty =
 				DependencyProperty.Register("ShowWaitCursorWhenBusy",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(true,
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_ApplyWaitCursorWhenBusyDefault_,
 																										delegate(DependencyObject d, DependencyPropertyChangedEventArgs e)
 																										{
 																											((Window)d).Cursor = ( (bool)e.NewValue && XHApplication.IsBusy ) ? Cursors.Wait : null;
@@ -138,7 +138,7 @@ namespace LorvoZo
 
 			GlassEffectProperty =
 				DependencyProperty.Register("GlassEffect",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(false));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_GlassEffectDefault_));
 
 			IsGlassEffectActiveProperty =
 				DependencyProperty.Register("IsGlassEffectActive",
@@ -150,11 +150,11 @@ namespace LorvoZo
 
 			DragMoveBehaviourProperty =
 				DependencyProperty.Register("DragMoveBehaviour",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(false));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_DragMoveBehaviourDefault_));
 
 			SetsAnchorWindowOnActivationProperty =
 				DependencyProperty.Register("SetsAnchorWindowOnActivation",
-											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(true));
+											typeof(bool), typeof(Window), new FrameworkPropertyMetadata(_SetsAnchorWindowOnActivationDefault_));
 
 			// The change callback turns every IsBusy change into an IsBusyChanged routed event,
 			// which is also what updates the system menu close item.
