@@ -60,14 +60,14 @@ namespace UserWin {
 				HProgram.VerifyInMainThread();
 				// The change flag is taken before the store so events fire only on a real
 				// transition.
-				Boolean q = ! ( value == _IsBusy_ );
+				Boolean changed = ! ( value == _IsBusy_ );
 				_IsBusy_ = value;
 				// Windows are refreshed even when the value is unchanged, so setting the same
 				// value re-syncs windows that opted in later.
 				UpdateWindowsBusy();
-				if ( q ) {
-					Action x = IsBusyChangedHandler;
-					{if ( ! ( x is null ) ) x();};
+				if ( changed ) {
+					Action handler = IsBusyChangedHandler;
+					{if ( ! ( handler is null ) ) handler();};
 					// Application-level changes are reported with isSuspensionOnlyChange false.
 					BusyStateChanged_Handler(isSuspensionOnlyChange: false);
 				} // end of if
@@ -109,8 +109,8 @@ namespace UserWin {
 		[HMainThreadOnly]
 		internal static void BusyStateChanged_Handler ( Boolean isSuspensionOnlyChange ) {
 			HProgram.VerifyInMainThread();
-			UXApplicationBusyStateChangedCallback d = BusyStateChangedHandler;
-			{if ( ! ( d is null ) ) d(isSuspensionOnlyChange);}
+			UXApplicationBusyStateChangedCallback handler = BusyStateChangedHandler;
+			{if ( ! ( handler is null ) ) handler(isSuspensionOnlyChange);}
 		} // end of BusyStateChanged_Handler(...)::void
 
 		static UXApplication () {
@@ -143,8 +143,8 @@ namespace UserWin {
 		public static Window ActiveWindow {
 			get {
 				HProgram.VerifyInMainThread();
-				foreach ( Window W in Application.Current.Windows ) {
-					if ( W.IsActive ) return W;
+				foreach ( Window window in Application.Current.Windows ) {
+					if ( window.IsActive ) return window;
 				} // end of for each in Application.Current.Windows
 				return null;
 			} // end of get
@@ -167,11 +167,11 @@ namespace UserWin {
 
 		public static void UpdateWindowsBusy () {
 			HProgram.VerifyInMainThread();
-			foreach ( Window W in Application.Current.Windows ) {
+			foreach ( Window window in Application.Current.Windows ) {
 				// Only windows that opted in follow the application busy state; others keep their
 				// own.
-				if ( UXWindow.GetSynchronizeIsBusyWithApplication(W) ) {
-					UXWindow.SetIsBusy(W, _IsBusy_);
+				if ( UXWindow.GetSynchronizeIsBusyWithApplication(window) ) {
+					UXWindow.SetIsBusy(window, _IsBusy_);
 				} // end of if
 			} // end of for each in Application.Current.Windows
 			// Forces commands to re-check CanExecute, since their availability can depend on the
@@ -183,8 +183,8 @@ namespace UserWin {
 			HProgram.VerifyInMainThread();
 			// Raised with the UXWindow, but handlers receive it as a plain Window.
 			HArgChecking.VerifyNotNull(window);
-			Action<Window> z = WindowActivated;
-			{if ( ! ( z is null ) ) z(window);};
+			Action<Window> handler = WindowActivated;
+			{if ( ! ( handler is null ) ) handler(window);};
 		} // end of RaiseWindowActivated(...)::void
 
 	} // end of class UXApplication

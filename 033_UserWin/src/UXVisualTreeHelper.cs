@@ -42,9 +42,9 @@ namespace UserWin
                 if (predicate(childObject))
                     return childObject;
 
-                DependencyObject ancestor = FindDescendantObject(childObject, predicate);
-                if (ancestor != null)
-                    return ancestor;
+                DependencyObject descendant = FindDescendantObject(childObject, predicate);
+                if (descendant != null)
+                    return descendant;
             }
             return null;
         }
@@ -101,22 +101,22 @@ namespace UserWin
 
         public static T StrictFindDescendantObject<T>(DependencyObject parent) where T : DependencyObject
         {
-            T working = FindDescendantObject<T>(parent);
+            T descendant = FindDescendantObject<T>(parent);
 
-            if (working == null)
+            if (descendant == null)
                 throw HOpFailedExceptionCreator.Create("Visual descendant object of \"{0}\" type not found.", typeof(T));
 
-            return working;
+            return descendant;
         }
 
         public static T StrictFindDescendantObject<T>(DependencyObject parent, string name) where T : FrameworkElement
         {
-            T working = FindDescendantObject<T>(parent, name);
+            T descendant = FindDescendantObject<T>(parent, name);
 
-            if (working == null)
+            if (descendant == null)
                 throw HOpFailedExceptionCreator.Create("Visual descendant object of \"{0}\" type not found by name: \"{1}\".", typeof(T), name);
 
-            return working;
+            return descendant;
         }
     }
 }

@@ -499,7 +499,7 @@ namespace UserWin
 		private IntPtr HwndSourceHookRoutine(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
 		{
 			// `checked` throws OverflowException for negative message values.
-			var msg1 = checked((uint)msg);
+			var messageCode = checked((uint)msg);
 			// System-menu Close, Alt+F4 and the caption close button arrive as
 			// WM_SYSCOMMAND/SC_CLOSE. The command is swallowed with a sound while the window is
 			// busy or disabled, unless CanCloseBusy or CanCloseDisabled allows the close.
@@ -512,7 +512,7 @@ namespace UserWin
 				}
 				return IntPtr.Zero;
 			}
-			else if (IsBusy && FilterMainClientWMInputWhenBusy && UXWMInputHelpers.IsClientInputMessage(msg1) && msg1 != Win32.WM_MOUSEMOVE)
+			else if (IsBusy && FilterMainClientWMInputWhenBusy && UXWMInputHelpers.IsClientInputMessage(messageCode) && messageCode != Win32.WM_MOUSEMOVE)
 			{
 				handled = true;
 				return IntPtr.Zero;
@@ -735,10 +735,10 @@ namespace UserWin
 		{
 			HArgChecking.VerifyNotNull(window);
 			var windowHandle = GetHandle(window);
-			var SystemMenu = Win32.GetSystemMenu(windowHandle, false);
+			var systemMenu = Win32.GetSystemMenu(windowHandle, false);
 			// EnableMenuItem returns uint.MaxValue when the menu item does not exist, so that
 			// value counts as failure.
-			return SystemMenu != IntPtr.Zero && Win32.EnableMenuItem(SystemMenu, Win32.SC_CLOSE, Win32.MF_BYCOMMAND | (enable ? Win32.MF_ENABLED : Win32.MF_GRAYED)) != uint.MaxValue;
+			return systemMenu != IntPtr.Zero && Win32.EnableMenuItem(systemMenu, Win32.SC_CLOSE, Win32.MF_BYCOMMAND | (enable ? Win32.MF_ENABLED : Win32.MF_GRAYED)) != uint.MaxValue;
 		}
 
 		public static bool DisableSystemMenuCloseItem(Window window)

@@ -52,49 +52,49 @@ namespace UserWin
 
         public static bool TryExecute(
             RoutedCommand command,
-            object paramater)
+            object parameter)
         {
-            return TryExecute(false, command, paramater);
+            return TryExecute(false, command, parameter);
         }
 
         public static bool TryExecute(
             RoutedCommand command,
-            object paramater,
+            object parameter,
             IInputElement target)
         {
-            return TryExecute(false, command, paramater, target);
+            return TryExecute(false, command, parameter, target);
         }
 
         public static bool TryExecute(
-            bool soundSignalDisabled,
+            bool playDisabledSound,
             RoutedCommand command)
         {
-            return TryExecute(soundSignalDisabled, command, null);
+            return TryExecute(playDisabledSound, command, null);
         }
 
         public static bool TryExecute(
-            bool soundSignalDisabled,
+            bool playDisabledSound,
             RoutedCommand command,
-            object paramater)
+            object parameter)
         {
-            return TryExecute(soundSignalDisabled, command, paramater, null);
+            return TryExecute(playDisabledSound, command, parameter, null);
         }
 
         public static bool TryExecute(
-            bool soundSignalDisabled,
+            bool playDisabledSound,
             RoutedCommand command,
-            object paramater,
+            object parameter,
             IInputElement target)
         {
-            if (command.CanExecute(paramater, target))
+            if (command.CanExecute(parameter, target))
             {
-                command.Execute(paramater, target);
+                command.Execute(parameter, target);
                 return true;
             }
 
-            // The disabled sound plays only when the flag is true, despite its name; the command
-            // is not run in that case.
-            if (soundSignalDisabled)
+            // The disabled sound plays only when the flag is true; the command is not run in
+            // that case.
+            if (playDisabledSound)
                 CommonHelpers.HSound.PlayDisabled();
 
             return false;
@@ -1331,14 +1331,14 @@ namespace UserWin
                 return false;
 
             // The result looks like "Save (Ctrl+S)" with the gesture shown in bold.
-            var textBlock =
+            var span =
                 new Span(
                     new Run(text));
-            textBlock.Inlines.Add(" (");
-            textBlock.Inlines.Add(new Bold(new Run(gesture)));
-            textBlock.Inlines.Add(")");
+            span.Inlines.Add(" (");
+            span.Inlines.Add(new Bold(new Run(gesture)));
+            span.Inlines.Add(")");
 
-            element.ToolTip = new TextBlock(textBlock);
+            element.ToolTip = new TextBlock(span);
             return true;
         }
 

@@ -131,13 +131,13 @@ namespace LorvoZo
             String typeName = getMethod.DeclaringType.ToString();
             // The first dot separates the root namespace, e.g. "LorvoZo.XHCOMError" gives 7, and
             // the key prefix is "XHCOMError".
-            int sepColonPos = typeName.IndexOf('.');
+            int dotIndex = typeName.IndexOf('.');
             // Requires a dot that is neither first nor last and a root namespace of exactly
             // "LorvoZo"; types elsewhere have no resource entries.
             if (
-                !XHOps.IsExBetween(sepColonPos, 0, typeName.Length - 1)
+                !XHOps.IsExBetween(dotIndex, 0, typeName.Length - 1)
                 ||
-                 typeName.Substring(0, sepColonPos) != "LorvoZo"
+                 typeName.Substring(0, dotIndex) != "LorvoZo"
                 )
             {
                 DetailedPrintError("LorvoZo string resource access"
@@ -149,7 +149,7 @@ namespace LorvoZo
 
             // The key joins the namespace-stripped type name and property name with a single
             // colon, e.g. "XHCOMError:SomeProperty".
-            String key = $"{typeName.Substring(sepColonPos + 1)}:{XHPropertyInfo.ExtractNameByGetMethod(getMethod)}";
+            String key = $"{typeName.Substring(dotIndex + 1)}:{XHPropertyInfo.ExtractNameByGetMethod(getMethod)}";
 
             String value;
             try

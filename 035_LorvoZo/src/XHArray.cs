@@ -1419,11 +1419,11 @@ namespace LorvoZo
         public static bool GetMinAndMax<T>(T[] array, int? startIdx, int? count, out T min, out T max)
             where T : IComparable
         {
-            // productivity records whether any non-null element was seen. Until it is set, the
+            // found records whether any non-null element was seen. Until it is set, the
             // first non-null element becomes both minimum and maximum, so default(T) is never
             // compared against. Null elements are skipped. An all-null or empty range returns
             // false, leaving min and max at default(T).
-            bool productivity = false;
+            bool found = false;
             T minimum = default(T), maximum = default(T);
 
             ForEachEx(
@@ -1432,13 +1432,13 @@ namespace LorvoZo
                 {
                     if (element != null)
                     {
-                        if (!productivity || element.CompareTo(minimum) < 0)
+                        if (!found || element.CompareTo(minimum) < 0)
                             minimum = element;
 
-                        if (!productivity || element.CompareTo(maximum) > 0)
+                        if (!found || element.CompareTo(maximum) > 0)
                             maximum = element;
 
-                        productivity = true;
+                        found = true;
                     }
 
                     return true;
@@ -1451,7 +1451,7 @@ namespace LorvoZo
             max = maximum;
 
             return
-                productivity;
+                found;
         }
 
         /// <summary>

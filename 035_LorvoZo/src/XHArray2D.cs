@@ -613,23 +613,23 @@ namespace LorvoZo
         public static bool GetMinAndMax<T>(T[,] array, int dimension, int subarrayIdx, int? startIdx, int? count, out T min, out T max)
             where T : IComparable
         {
-            bool productivity = false; T minimum = default(T), maximum = default(T);
+            bool found = false; T minimum = default(T), maximum = default(T);
             ForEachEx(array, dimension, subarrayIdx, (element, idx) =>
             {
                 if (element is not null)
                 {
                     // On the first non-null element both conditions are true, so minimum and
                     // maximum start from it and never from the default value.
-                    if (!productivity || element.CompareTo(minimum) < 0) minimum = element;
-                    if (!productivity || element.CompareTo(maximum) > 0) maximum = element;
+                    if (!found || element.CompareTo(minimum) < 0) minimum = element;
+                    if (!found || element.CompareTo(maximum) > 0) maximum = element;
                     // Set only after both comparisons, so that the first element feeds both the
                     // minimum and the maximum.
-                    productivity = true;
+                    found = true;
                 }
                 return true;
             }, startIdx, count, false);
             min = minimum; max = maximum;
-            return productivity;
+            return found;
         }
 
         private static T MinOrMax<T>(T[,] array, int dimension, int subarrayIdx, XHMinOrMax minmax, int? startIdx, int? count)

@@ -121,9 +121,9 @@ namespace LorvoZo
                 UpdateWindowsBusy();
                 if (changed)
                 {
-                    var h = IsBusyChangedHandler;
-                    if (h != null)
-                        h();
+                    var handler = IsBusyChangedHandler;
+                    if (handler != null)
+                        handler();
                     // The false argument marks a real busy change rather than a suspension-only
                     // one.
                     BusyStateChanged_Handler(false);
@@ -198,9 +198,9 @@ namespace LorvoZo
             XHProgram.VerifyInMainThread();
             // The delegate is copied to a local first, so a subscriber leaving between the null
             // check and the call cannot cause a null invocation.
-            var bh = BusyStateChangedHandler;
-            if (bh != null)
-                bh(isSuspensionOnlyChange);
+            var handler = BusyStateChangedHandler;
+            if (handler != null)
+                handler(isSuspensionOnlyChange);
         }
 
         public static Window AnchorWindow
@@ -247,9 +247,9 @@ namespace LorvoZo
                 XHProgram.VerifyInMainThread();
                 // Returns the first window in Application.Current.Windows that is active, or null
                 // when no window of this application has focus.
-                foreach (Window i in Application.Current.Windows)
-                    if (i.IsActive)
-                        return i;
+                foreach (Window window in Application.Current.Windows)
+                    if (window.IsActive)
+                        return window;
                 return null;
             }
         }
@@ -284,9 +284,9 @@ namespace LorvoZo
             XHProgram.VerifyInMainThread();
             // Only windows whose SynchronizeIsBusyWithApplication flag is set follow the
             // application state; the rest keep their own IsBusy.
-            foreach (Window i in Application.Current.Windows)
-                if (XHWindow.GetSynchronizeIsBusyWithApplication(i))
-                    XHWindow.SetIsBusy(i, _IsBusy_);
+            foreach (Window window in Application.Current.Windows)
+                if (XHWindow.GetSynchronizeIsBusyWithApplication(window))
+                    XHWindow.SetIsBusy(window, _IsBusy_);
             // Makes WPF re-query CanExecute, so command-bound controls pick up the new busy state
             // without waiting for input.
             CommandManager.InvalidateRequerySuggested();
@@ -301,9 +301,9 @@ namespace LorvoZo
         {
             XHArgChecking.VerifyNotNull(window);
             XHProgram.VerifyInMainThread();
-            var wa = WindowActivated;
+            var handler = WindowActivated;
             // The local copy is only null-checked; the event field itself is what gets invoked.
-            if (wa != null)
+            if (handler != null)
                 WindowActivated(window);
         }
 

@@ -49,25 +49,25 @@ namespace LorvoZo
     ///   Executes the command only if command's <see cref="ICommand.CanExecute">CanExecute</see> method returns <b>true</b>.
     /// </summary>
     /// <param name="command">The command object.</param>
-    /// <param name="paramater">Event data corresponding to the command.</param>
+    /// <param name="parameter">Event data corresponding to the command.</param>
     ///
     public static bool
-    TryExecute(RoutedCommand command, object paramater)
+    TryExecute(RoutedCommand command, object parameter)
       {
-      return TryExecute(false, command, paramater);
+      return TryExecute(false, command, parameter);
       }
 
     /// <summary>
     ///   Executes the command only if command's <see cref="ICommand.CanExecute">CanExecute</see> method returns <b>true</b>.
     /// </summary>
     /// <param name="command">The command object.</param>
-    /// <param name="paramater">Event data corresponding to the command.</param>
+    /// <param name="parameter">Event data corresponding to the command.</param>
     /// <param name="target">Target element.</param>
     ///
     public static bool
-    TryExecute(RoutedCommand command, object paramater, IInputElement target)
+    TryExecute(RoutedCommand command, object parameter, IInputElement target)
       {
-      return TryExecute(false, command, paramater, target);
+      return TryExecute(false, command, parameter, target);
       }
 
     //
@@ -75,58 +75,58 @@ namespace LorvoZo
     /// <summary>
     ///   Executes the command only if command's <see cref="ICommand.CanExecute">CanExecute</see> method returns <b>true</b>.
     /// </summary>
-    /// <param name="soundSignalDisabled">
+    /// <param name="playDisabledSound">
     ///   Specifies whether a sound signal should be played in the case if
     ///   command cannot be executed.
     /// </param>
     /// <param name="command">The command object.</param>
     ///
     public static bool
-    TryExecute(bool soundSignalDisabled, RoutedCommand command)
+    TryExecute(bool playDisabledSound, RoutedCommand command)
       {
-      return TryExecute(soundSignalDisabled, command, null);
+      return TryExecute(playDisabledSound, command, null);
       }
 
     /// <summary>
     ///   Executes the command only if command's <see cref="ICommand.CanExecute">CanExecute</see> method returns <b>true</b>.
     /// </summary>
-    /// <param name="soundSignalDisabled">
+    /// <param name="playDisabledSound">
     ///   Specifies whether a sound signal should be played in the case if
     ///   command cannot be executed.
     /// </param>
     /// <param name="command">The command object.</param>
-    /// <param name="paramater">Event data corresponding to the command.</param>
+    /// <param name="parameter">Event data corresponding to the command.</param>
     ///
     public static bool
-    TryExecute(bool soundSignalDisabled, RoutedCommand command, object paramater)
+    TryExecute(bool playDisabledSound, RoutedCommand command, object parameter)
       {
-      return TryExecute(soundSignalDisabled, command, paramater, null);
+      return TryExecute(playDisabledSound, command, parameter, null);
       }
 
     /// <summary>
     ///   Executes the command only if command's <see cref="ICommand.CanExecute">CanExecute</see> method returns <b>true</b>.
     /// </summary>
-    /// <param name="soundSignalDisabled">
+    /// <param name="playDisabledSound">
     ///   Specifies whether a sound signal should be played in the case if
     ///   command cannot be executed.
     /// </param>
     /// <param name="command">The command object.</param>
-    /// <param name="paramater">Event data corresponding to the command.</param>
+    /// <param name="parameter">Event data corresponding to the command.</param>
     /// <param name="target">Target element.</param>
     ///
     public static bool
-    TryExecute(bool soundSignalDisabled, RoutedCommand command, object paramater, IInputElement target)
+    TryExecute(bool playDisabledSound, RoutedCommand command, object parameter, IInputElement target)
       {
       // CanExecute is checked first, so Execute is never called on a command that reports it
       // cannot run. When target is null, WPF routes from the focused element.
-      if (command.CanExecute(paramater, target))
+      if (command.CanExecute(parameter, target))
         {
-        command.Execute(paramater, target);
+        command.Execute(parameter, target);
         return true;
         }
 
-      // The sound plays only when the flag is true, despite the parameter name.
-      if (soundSignalDisabled)
+      // The sound plays only when the flag is true.
+      if (playDisabledSound)
         XHSound.PlayDisabled();
 
       return false;

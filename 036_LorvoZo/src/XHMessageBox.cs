@@ -2534,7 +2534,7 @@ public static class XHMessageBox
     // The caption rules are: a null caption becomes the application title, and the format string
     // is not applied to it. A non-null caption is passed through CaptionFormatString when one is
     // set. For example, the format "{0} - App" with the caption "Error" gives "Error - App".
-    var captionX
+    var title
         = caption != null
         ? captionFormatString != null
             ? string.Format(captionFormatString, caption)
@@ -2604,26 +2604,26 @@ public static class XHMessageBox
     XHCursor.Reset();
 
     // *Show*
-    var callbackX = ShowMessageBoxCallback;
+    var showMessageBoxCallback = ShowMessageBoxCallback;
 
     // A registered callback takes over the display completely. In that case the owner is passed as
     // given, which may be null, and no owner lookup happens. Without a callback, a null owner is
     // resolved first. The ownerless MessageBox.Show overload is used only when even that lookup
     // yields null.
     var result
-        = callbackX != null
-        ? callbackX(
+        = showMessageBoxCallback != null
+        ? showMessageBoxCallback(
             data, options, owner
-          , text, exception, captionX
+          , text, exception, title
           , button, icon
           , defaultResult
           )
 
         : (owner = GetAppropriateOwnerWindow(owner)) != null
 
-        ? MessageBox.Show(owner, text, captionX, button, icon, defaultResult, options)
+        ? MessageBox.Show(owner, text, title, button, icon, defaultResult, options)
 
-        : MessageBox.Show(text, captionX, button, icon, defaultResult, options);
+        : MessageBox.Show(text, title, button, icon, defaultResult, options);
 
     // Sound is stopped only if it was started, so a sound still playing is cut off when the box
     // closes.

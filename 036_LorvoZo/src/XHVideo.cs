@@ -25,13 +25,13 @@ namespace LorvoZo
       get
       {
         // SM_CXFULLSCREEN
-        int x = Win32.GetSystemMetrics(16);
-        if (x == 0)
+        int screenResX = Win32.GetSystemMetrics(16);
+        if (screenResX == 0)
           throw new XHOperationFailedException("Can not obtain horizontal screen resolution.");
 
         // Screen pixels divided by device-independent units. For example, 1920 px over 1536 units
         // times 96 gives 120 DPI.
-        return x/SystemParameters.FullPrimaryScreenWidth*StardardDpi;
+        return screenResX/SystemParameters.FullPrimaryScreenWidth*StardardDpi;
       }
     }
 
@@ -41,11 +41,11 @@ namespace LorvoZo
       get
       {
         // SM_CYFULLSCREEN
-        int x = Win32.GetSystemMetrics(17);
-        if (x == 0)
+        int screenResY = Win32.GetSystemMetrics(17);
+        if (screenResY == 0)
           throw new XHOperationFailedException("Can not obtain vertical screen resolution.");
 
-        return x/SystemParameters.FullPrimaryScreenHeight*StardardDpi;
+        return screenResY/SystemParameters.FullPrimaryScreenHeight*StardardDpi;
       }
     }
 
