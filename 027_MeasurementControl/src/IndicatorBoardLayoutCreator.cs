@@ -17,14 +17,12 @@ namespace MeasurementControl {
     public void AddParameters (params string [] names) {
       XHArgChecking.VerifyNotNull (names);
       List<MeasurementParameter> paramList;
-      {string [] list = names;
-        XHArgChecking.VerifyNotNulls (list);
-        paramList = new List<MeasurementParameter>();
-        foreach (string name in names) {
-          MeasurementParameter parameter = MeasurementSettings.GetParameter (name);
-          // Names that match no parameter with an assigned channel are silently skipped.
-          if (parameter != null) paramList.Add (parameter);
-          }
+      XHArgChecking.VerifyNotNulls (names);
+      paramList = new List<MeasurementParameter>();
+      foreach (string name in names) {
+        MeasurementParameter parameter = MeasurementSettings.GetParameter (name);
+        // Names that match no parameter with an assigned channel are silently skipped.
+        if (parameter != null) paramList.Add (parameter);
         }
       // A series in which no name matched adds no empty row or column.
       if (paramList.Count > 0) ListOfParameterSeries.Add (paramList.ToArray ());

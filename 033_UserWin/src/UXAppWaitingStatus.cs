@@ -35,8 +35,7 @@ public String Caption
 {
 	get
 	{
-		String _result = _Caption_;
-		return _result;
+		return _Caption_;
 	}
 }
 
@@ -44,8 +43,7 @@ public Object Data
 {
 	get
 	{
-		Object _result = _Data_;
-		return _result;
+		return _Data_;
 	}
 }
 
@@ -57,8 +55,7 @@ public bool IsSuspended
 {
 	get
 	{
-		bool _result = _IsSuspended_;
-		return _result;
+		return _IsSuspended_;
 	}
 }
 
@@ -73,8 +70,7 @@ internal bool _IsSuspended_;
 /// </summary>
 internal UXAppWaitingStatus Duplicate()
 {
-	UXAppWaitingStatus _result = (UXAppWaitingStatus)MemberwiseClone();
-	return _result;
+	return (UXAppWaitingStatus)MemberwiseClone();
 }
 
 static UXAppWaitingStatus()
@@ -111,13 +107,11 @@ public bool IsMovable
 {
 	get
 	{
-		bool _result = GetIsMovable(this);
-		return _result;
+		return GetIsMovable(this);
 	}
 	set
 	{
-		bool _value = value;
-		SetIsMovable(this, _value);
+		SetIsMovable(this, value);
 	}
 }
 
@@ -127,8 +121,7 @@ public static bool GetIsMovable
 )
 {
 	// Throws if element is null. The cast is safe because the property is registered as bool.
-	Boolean _result = (Boolean)element.GetValue(IsMovableProperty);
-	return _result;
+	return (Boolean)element.GetValue(IsMovableProperty);
 }
 
 public static void SetIsMovable
@@ -137,9 +130,7 @@ public static void SetIsMovable
 	bool             value
 )
 {
-	UXBusyOverlay _element = element;
-	bool _value = value;
-	_element.SetValue(IsMovableProperty, _value);
+	element.SetValue(IsMovableProperty, value);
 }
 
 protected override void OnInitialized
@@ -174,8 +165,7 @@ protected override void OnInitialized
 	}
 	else
 	{
-		System.Windows.Visibility _Common1 = System.Windows.Visibility.Collapsed;
-		Visibility = _Common1;
+		Visibility = System.Windows.Visibility.Collapsed;
 	}
 }
 
@@ -190,7 +180,6 @@ private void UpdateContentTemplate
 	bool instantAppearance
 )
 {
-	bool _instantAppearance = instantAppearance;
 	// The property-changed callback can run in the designer too, so this guard is repeated here.
 	if (DesignerProperties.GetIsInDesignMode(this))
 	{
@@ -200,10 +189,10 @@ private void UpdateContentTemplate
 	// Template choice: movable only when IsMovable is set and the waiting state is not suspended,
 	// otherwise the fixed layout. The instant and gradual forms of each come from separate
 	// resource keys.
-	object _moveableDT = (IsMovable && !UXAppWaiting.IsSuspended) ? ((_instantAppearance) ? UXResourceKeys.BusyOverlayInstantMovableDataTemplate : UXResourceKeys.BusyOverlayMovableDataTemplate) : ((_instantAppearance) ? UXResourceKeys.BusyOverlayInstantDataTemplate : UXResourceKeys.BusyOverlayDataTemplate);
+	object templateKey = (IsMovable && !UXAppWaiting.IsSuspended) ? ((instantAppearance) ? UXResourceKeys.BusyOverlayInstantMovableDataTemplate : UXResourceKeys.BusyOverlayMovableDataTemplate) : ((instantAppearance) ? UXResourceKeys.BusyOverlayInstantDataTemplate : UXResourceKeys.BusyOverlayDataTemplate);
 	// FindResource throws when the key is not found in the element's resource scope. Every overlay
 	// variant therefore needs its templates defined in reachable resources.
-	ContentTemplate = (System.Windows.DataTemplate)FindResource(_moveableDT);
+	ContentTemplate = (System.Windows.DataTemplate)FindResource(templateKey);
 }
 
 static UXBusyOverlay()
@@ -256,8 +245,7 @@ protected override void OnInitialized
 	}
 	else
 	{
-		System.Windows.Visibility _Common1 = System.Windows.Visibility.Collapsed;
-		Visibility = _Common1;
+		Visibility = System.Windows.Visibility.Collapsed;
 	}
 }
 
@@ -301,8 +289,7 @@ protected override void OnInitialized
 	}
 	else
 	{
-		System.Windows.Visibility _Common1 = System.Windows.Visibility.Collapsed;
-		Visibility = _Common1;
+		Visibility = System.Windows.Visibility.Collapsed;
 	}
 }
 
@@ -346,8 +333,7 @@ protected override void OnInitialized
 	}
 	else
 	{
-		System.Windows.Visibility _Common1 = System.Windows.Visibility.Collapsed;
-		Visibility = _Common1;
+		Visibility = System.Windows.Visibility.Collapsed;
 	}
 }
 
@@ -391,8 +377,7 @@ protected override void OnInitialized
 	}
 	else
 	{
-		System.Windows.Visibility _Common1 = System.Windows.Visibility.Collapsed;
-		Visibility = _Common1;
+		Visibility = System.Windows.Visibility.Collapsed;
 	}
 }
 

@@ -380,8 +380,7 @@ namespace WFX
             // the last line aligns with the bottom.
             if (_Height_ > clientHeight)
             {
-                int proposedResult = clientHeight % _LineHeight_;
-                heightCorrection = proposedResult % _LineHeight_;
+                heightCorrection = (clientHeight % _LineHeight_) % _LineHeight_;
             }
 
             Height = checked(_Height_ + heightCorrection);

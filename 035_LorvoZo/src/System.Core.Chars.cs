@@ -155,13 +155,11 @@ byte[] resBuffer = new byte[8];
 
 // The no-best-fit option stops look-alike substitution, so the default-char flag is set whenever
 // the char cannot be encoded exactly.
-bool result =
+return
    Win32.WideCharToMultiByte( Win32.CP_ACP, Win32.WC_NO_BEST_FIT_CHARS,
       ch.ToString(), -1, resBuffer, resBuffer.Length, IntPtr.Zero, out defaultCharFlag ) != 0 &&
 
    defaultCharFlag == 0;
-
-return result;
 } // IsInSystemACP() method
 
 #endregion

@@ -13,7 +13,7 @@ namespace LorvoZo
       )
     {
       // Both the format and the argument array must be non-null; an empty array is allowed.
-      XHArgChecking.VerifyNotNulls((Object?)messageFmt, parameters);
+      XHArgChecking.VerifyNotNulls(messageFmt, parameters);
 
       return new XHElementNotFoundException(
         String.Format(messageFmt, parameters));
@@ -21,7 +21,7 @@ namespace LorvoZo
 
     public static XHElementNotFoundException Create(Exception error)
     {
-      XHArgChecking.VerifyNotNulls((Object)error);
+      XHArgChecking.VerifyNotNulls(error);
 
       // Only the message is taken from the error; the original exception is not kept as an inner
       // exception.

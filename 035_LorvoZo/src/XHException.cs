@@ -118,7 +118,7 @@ namespace LorvoZo
       {
         // Links whose type is in the list are dropped, so a wrapper adds no line of its own and
         // only its inner exceptions are shown.
-        if (!XHType.IsValueOneOf((object) exception, packingExceptionTypes))
+        if (!XHType.IsValueOneOf(exception, packingExceptionTypes))
           exceptionList.Add(exception);
       }
       // If every link is a wrapper, the outermost exception's own message is used so the result is
@@ -147,7 +147,7 @@ namespace LorvoZo
     public static string ComposeMessage(Exception e, bool withStackTrace)
     {
       // E.g. "System.IO.IOException: Disk full", or just the type name when the message is blank.
-      string str = !string.IsNullOrWhiteSpace(e.Message) ? string.Format("{0}: {1}", (object) e.GetType(), (object) e.Message) : e.GetType().ToString();
+      string str = !string.IsNullOrWhiteSpace(e.Message) ? string.Format("{0}: {1}", e.GetType(), e.Message) : e.GetType().ToString();
       if (!withStackTrace)
         return str;
       // StackTrace is null for an exception that was never thrown, so nothing is appended then.
@@ -188,7 +188,7 @@ namespace LorvoZo
     {
       // Null is passed through so the base class supplies its default message.
       if (message == null)
-        return (string) null;
+        return null;
       return XHString.ConvertAsText(message);
     }
 
@@ -196,7 +196,7 @@ namespace LorvoZo
     {
       XHArgChecking.VerifyNotNull<Exception>(e);
       lock (XHException._StaticSyncRoot_)
-        return XHException._PackingExceptionTypeTable_[(object) e.GetType()] != null;
+        return XHException._PackingExceptionTypeTable_[e.GetType()] != null;
     }
 
     public static Exception SkipPackingExceptions(Exception e)
@@ -211,7 +211,7 @@ namespace LorvoZo
       XHException.VerifyExceptionArgTypes(packingExceptionTypes);
       for (Exception exception = e; exception != null; exception = exception.InnerException)
       {
-        if (!XHType.IsValueOneOf((object) exception, packingExceptionTypes))
+        if (!XHType.IsValueOneOf(exception, packingExceptionTypes))
           return exception;
       }
       // When every link is a wrapper, the original exception is returned rather than null.
@@ -226,9 +226,9 @@ namespace LorvoZo
         // or unregister.
         Type[] typeArray = new Type[XHException._PackingExceptionTypeTable_.Keys.Count];
         int num = 0;
-        foreach (object index in XHException._PackingExceptionTypeTable_.Keys)
+        foreach (Type exceptionType in XHException._PackingExceptionTypeTable_.Keys)
         {
-          typeArray[num] = (Type) index;
+          typeArray[num] = exceptionType;
           num = checked (num + 1);
         }
         return typeArray;
@@ -241,7 +241,7 @@ namespace LorvoZo
       lock (XHException._StaticSyncRoot_)
       {
         // Indexer assignment makes registering the same type twice harmless.
-        XHException._PackingExceptionTypeTable_[(object) exceptionType] = XHException._PackingExceptionTypeMarker_;
+        XHException._PackingExceptionTypeTable_[exceptionType] = XHException._PackingExceptionTypeMarker_;
       }
     }
 
@@ -260,7 +260,7 @@ namespace LorvoZo
       lock (XHException._StaticSyncRoot_)
       {
         // Removing a type that was never registered does nothing.
-        XHException._PackingExceptionTypeTable_.Remove((object) exceptionType);
+        XHException._PackingExceptionTypeTable_.Remove(exceptionType);
       }
     }
 

@@ -52,7 +52,7 @@ namespace LorvoZo
     {
       // Unlike the other creators, this formats through XHString.FormatAsText rather than
       // String.Format.
-      XHArgChecking.VerifyNotNulls((Object?)messageFmt, parameters);
+      XHArgChecking.VerifyNotNulls(messageFmt, parameters);
 
       return new InvalidOperationException(
         XHString.FormatAsText(messageFmt, parameters));

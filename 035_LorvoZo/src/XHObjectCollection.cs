@@ -31,7 +31,7 @@ namespace LorvoZo
             {
                 // Non-generic IEnumerator does not derive from IDisposable, so disposal is decided
                 // at run time, the way foreach does it.
-                if ((object)e is IDisposable) ((IDisposable)(object)e).Dispose();
+                if (e is IDisposable) ((IDisposable)e).Dispose();
             }
         }
 
@@ -49,7 +49,7 @@ namespace LorvoZo
             }
             finally
             {
-                if ((object)e is IDisposable) ((IDisposable)(object)e).Dispose();
+                if (e is IDisposable) ((IDisposable)e).Dispose();
             }
         }
 

@@ -14,7 +14,7 @@ namespace LorvoZo
       )
     {
       // Both the format and the argument array must be non-null.
-      XHArgChecking.VerifyNotNulls((Object?)messageFmt, parameters);
+      XHArgChecking.VerifyNotNulls(messageFmt, parameters);
 
       return new XHOperationFailedException(
         String.Format(messageFmt, parameters));
@@ -22,7 +22,7 @@ namespace LorvoZo
 
     public static XHOperationFailedException Create(Exception error)
     {
-      XHArgChecking.VerifyNotNulls((Object)error);
+      XHArgChecking.VerifyNotNulls(error);
 
       // Only the message of the error is copied into the new exception.
       return new XHOperationFailedException(XHException.GetErrorMessage(error));
