@@ -49,22 +49,22 @@ namespace CommonHelpers
     }
 
     /// <summary>
-    /// Writes nothing when the category is None, because printPrefix is false and every write is
+    /// Writes nothing when the category is None, because doPrint is false and every write is
     /// guarded by it.
     /// </summary>
     public void Print(HTraceMessageCategory messageCategory, string message)
     {
-      bool printPrefix = messageCategory != HTraceMessageCategory.None;
+      bool doPrint = messageCategory != HTraceMessageCategory.None;
 
       lock (_StaticSyncRoot_)
       {
-        bool win32 = !HCompilationCH.IsWin32;
+        bool isWASM = !HCompilationCH.IsWin32;
 
         // Saves the indent, which is reset to zero for the write and restored in finally, even if
         // the write throws.
-        int indentWas = win32 ? Trace.IndentLevel : 0;
+        int indentWas = isWASM ? Trace.IndentLevel : 0;
 
-        if (printPrefix && win32)
+        if (doPrint && isWASM)
           if (_Debug_)
             Debug.IndentLevel = 0;
           else
@@ -81,8 +81,8 @@ namespace CommonHelpers
             , GetMessageCategotyChar(messageCategory)
             , message);
 
-          if (printPrefix)
-            if (win32)
+          if (doPrint)
+            if (isWASM)
               if (_Debug_)
               {
                 Debug.WriteLine(text);
@@ -99,8 +99,8 @@ namespace CommonHelpers
         }
         finally
         {
-          if (printPrefix)
-            if (win32)
+          if (doPrint)
+            if (isWASM)
               if (_Debug_)
                 Debug.IndentLevel = indentWas;
               else

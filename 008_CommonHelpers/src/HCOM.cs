@@ -27,7 +27,7 @@ namespace CommonHelpers
 
             bool result = false;
             // The loop keeps going after a success so every entry is freed.
-            foreach (nint i in taskMemoryPointers) if (FreeTaskMemory(i)) result = true;
+            foreach (nint ptrTaskMemory in taskMemoryPointers) if (FreeTaskMemory(ptrTaskMemory)) result = true;
             return result;
         }
     }

@@ -612,14 +612,14 @@ internal class LnkProperties {
 
     /// <summary>Проверяет задание необходимых свойств в объекте ярлыка.</summary>
     ///
-    /// <param name="shlp">Объект свойств ярлыка, требующий проверки.</param>
+    /// <param name="shellLinkProperties">Объект свойств ярлыка, требующий проверки.</param>
     /// <param name="filePath">Путь к файлу ярлыка, для которого выполняется проверка.</param>
     /// <param name="savingAttempt">Значение <see langword="true"/>, если происходит попытка сохранить файл ярлыка; значение <see langword="false"/>, если происходит операция получения свойств.</param>
     ///
     /// <exception cref="HOperationFailedException">Не указаны ни свойство ярлыка Path, ни свойство ярлыка DisplayName.</exception>
-    private void CheckRequiredProperties(HShellLinkProperties shlp, string filePath, bool savingAttempt = false) {
+    private void CheckRequiredProperties(HShellLinkProperties shellLinkProperties, string filePath, bool savingAttempt = false) {
         // White-space-only values count as missing.
-        if (string.IsNullOrWhiteSpace(shlp.Path) && string.IsNullOrWhiteSpace(shlp.DisplayName)) 
+        if (string.IsNullOrWhiteSpace(shellLinkProperties.Path) && string.IsNullOrWhiteSpace(shellLinkProperties.DisplayName)) 
             throw HOpFailedExceptionCreator.Create(HLnkConverter.Verbose.PRESENCE_OF_AT_LEAST_ONE_OF_SHORTCUT_PROPERTIES_IS_REQUIRED_PATH_DISPLAYNAME__0_1,
                 savingAttempt ? HLnkConverter.Verbose.AttemptToSaveInFile : HLnkConverter.Verbose.File,
                 GetFilePathForErrorInfo(filePath)

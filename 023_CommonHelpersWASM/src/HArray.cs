@@ -994,14 +994,14 @@ namespace CommonHelpers.WASM
             array.ValidateArgumentIsNotNull();
 
             T minimum = default, maximum = default;
-            bool productivity = false;
+            bool found = false;
 
             ForEachEx( array, ( element, idx ) =>
             {
-                if (!productivity)
+                if (!found)
                 {
                     minimum = maximum = element;
-                    productivity = true;
+                    found = true;
                 }
                 else if (element.CompareTo( minimum ) < 0)
                     minimum = element;
@@ -1014,7 +1014,7 @@ namespace CommonHelpers.WASM
             min = minimum;
             max = maximum;
 
-            return productivity;
+            return found;
         }
 
         public static T StrictMin<T>( T[] array ) where T : IComparable

@@ -336,14 +336,14 @@ namespace CommonHelpers.WASM
             collection.ValidateIsNotNull();
 
             min = max = default;
-            bool productivity = false;
+            bool found = false;
 
             foreach (var element in collection)
             {
-                if (!productivity)
+                if (!found)
                 {
                     min = max = element;
-                    productivity = true;
+                    found = true;
                 }
                 else if (element.CompareTo( min ) < 0)
                     min = element;
@@ -351,7 +351,7 @@ namespace CommonHelpers.WASM
                     max = element;
             }
 
-            return productivity;
+            return found;
         }
 
         /// <summary>

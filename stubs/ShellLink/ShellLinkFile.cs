@@ -329,7 +329,7 @@ namespace CommonHelpers
 		{
 			const int headerSize = 0x24;
 			var body = new MemoryStream();
-			var w = new BinaryWriter(body);
+			var bodyWriter = new BinaryWriter(body);
 			uint flags;
 			int volumeIdOffset = 0, localBasePathOffset = 0, networkLinkOffset = 0, localBasePathOffsetUnicode = 0;
 			string suffix = "";
@@ -354,52 +354,52 @@ namespace CommonHelpers
 				networkLinkOffset = headerSize;
 				byte[] netNameAnsi = AnsiZ(netName), netNameUnicode = UnicodeZ(netName);
 				const int networkHeaderSize = 0x1C;
-				w.Write(networkHeaderSize + netNameAnsi.Length + netNameUnicode.Length);
-				w.Write(0u);                    // no device name, no provider type
-				w.Write(networkHeaderSize);     // net name offset
-				w.Write(0);                     // device name offset
-				w.Write(0u);                    // provider type
-				w.Write(networkHeaderSize + netNameAnsi.Length); // net name offset (Unicode)
-				w.Write(0);                     // device name offset (Unicode)
-				w.Write(netNameAnsi);
-				w.Write(netNameUnicode);
+				bodyWriter.Write(networkHeaderSize + netNameAnsi.Length + netNameUnicode.Length);
+				bodyWriter.Write(0u);                    // no device name, no provider type
+				bodyWriter.Write(networkHeaderSize);     // net name offset
+				bodyWriter.Write(0);                     // device name offset
+				bodyWriter.Write(0u);                    // provider type
+				bodyWriter.Write(networkHeaderSize + netNameAnsi.Length); // net name offset (Unicode)
+				bodyWriter.Write(0);                     // device name offset (Unicode)
+				bodyWriter.Write(netNameAnsi);
+				bodyWriter.Write(netNameUnicode);
 			}
 			else
 			{
 				flags = VolumeIDAndLocalBasePath;
 				volumeIdOffset = headerSize;
-				w.Write(0x11);  // volume ID size
-				w.Write(0u);    // drive type: unknown
-				w.Write(0u);    // serial number
-				w.Write(0x10);  // volume label offset
-				w.Write((byte)0);
+				bodyWriter.Write(0x11);  // volume ID size
+				bodyWriter.Write(0u);    // drive type: unknown
+				bodyWriter.Write(0u);    // serial number
+				bodyWriter.Write(0x10);  // volume label offset
+				bodyWriter.Write((byte)0);
 				localBasePathOffset = headerSize + (int)body.Length;
-				w.Write(AnsiZ(path));
+				bodyWriter.Write(AnsiZ(path));
 			}
 			int suffixOffset = headerSize + (int)body.Length;
-			w.Write(AnsiZ(suffix));
+			bodyWriter.Write(AnsiZ(suffix));
 			if (flags == VolumeIDAndLocalBasePath)
 			{
 				localBasePathOffsetUnicode = headerSize + (int)body.Length;
-				w.Write(UnicodeZ(path));
+				bodyWriter.Write(UnicodeZ(path));
 			}
 			int suffixOffsetUnicode = headerSize + (int)body.Length;
-			w.Write(UnicodeZ(suffix));
-			w.Flush();
+			bodyWriter.Write(UnicodeZ(suffix));
+			bodyWriter.Flush();
 
 			var result = new MemoryStream();
-			var r = new BinaryWriter(result);
-			r.Write(headerSize + (int)body.Length);
-			r.Write(headerSize);
-			r.Write(flags);
-			r.Write(volumeIdOffset);
-			r.Write(localBasePathOffset);
-			r.Write(networkLinkOffset);
-			r.Write(suffixOffset);
-			r.Write(localBasePathOffsetUnicode);
-			r.Write(suffixOffsetUnicode);
-			r.Write(body.ToArray());
-			r.Flush();
+			var resultWriter = new BinaryWriter(result);
+			resultWriter.Write(headerSize + (int)body.Length);
+			resultWriter.Write(headerSize);
+			resultWriter.Write(flags);
+			resultWriter.Write(volumeIdOffset);
+			resultWriter.Write(localBasePathOffset);
+			resultWriter.Write(networkLinkOffset);
+			resultWriter.Write(suffixOffset);
+			resultWriter.Write(localBasePathOffsetUnicode);
+			resultWriter.Write(suffixOffsetUnicode);
+			resultWriter.Write(body.ToArray());
+			resultWriter.Flush();
 			return result.ToArray();
 		}
 
