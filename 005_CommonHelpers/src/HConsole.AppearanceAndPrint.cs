@@ -150,13 +150,13 @@ public int NormalWidth  {
   set {
     // Values below 10 are refused, so code that lays out text by this width can rely on at least
     // 10 columns.
-    if (value < 10)  throw new ArgumentOutOfRangeException();
+    if (value < MinNormalWidth)  throw new ArgumentOutOfRangeException();
     lock (_InstanceSyncRoot_) { _NormalWidth_ = value; } } }
 public int NormalHeight  {
   get { lock (_InstanceSyncRoot_) { return _NormalHeight_; } }
   set {
     // Values below 10 are refused, so the height is never below 10 lines.
-    if (value < 10)  throw new ArgumentOutOfRangeException();
+    if (value < MinNormalHeight)  throw new ArgumentOutOfRangeException();
     lock (_InstanceSyncRoot_) { _NormalHeight_ = value; } } }
 public int LongDashLength  {
   get { lock (_InstanceSyncRoot_) { return _LongDashLength_; } }

@@ -127,7 +127,7 @@ public partial class HConsole
 		if ( hSysMenu == System.IntPtr.Zero )
 			return ( false );
 
-		if ( !Win32_Console.DeleteMenu( hSysMenu, uPosition: 61536u/*SC_CLOSE*/, uFlags: 0/*MF_BYCOMMAND*/ ) ) {
+		if ( !Win32_Console.DeleteMenu( hSysMenu, uPosition: Win32_Console.SC_CLOSE, uFlags: Win32_Console.MF_BYCOMMAND ) ) {
 
 			// DeleteMenu failing with no last error is treated as "nothing removed" rather than an
 			// exception.
@@ -153,9 +153,9 @@ public partial class HConsole
 	private int	_CancellationBeepFrequency_ = 880;
 	private int	_CancellationBeepDuration_ = 500;
 
-	private bool	_ExactDisplaying_ = false;
-	private bool	_UsePendingNewLine_ = false;
-	private bool	_AutoFlushTextWriter_ = true;
+	private bool	_ExactDisplaying_ = _ExactDisplayingDefault_;
+	private bool	_UsePendingNewLine_ = _UsePendingNewLineDefault_;
+	private bool	_AutoFlushTextWriter_ = _AutoFlushTextWriterDefault_;
 
 	private char	_BulletChar_ = '*';
 	private char	_DashChar_ = '─';
@@ -458,20 +458,20 @@ public partial class HConsole
 
 		// True when the zero action sits at index 0, which shifts every regular action's key slot
 		// by one.
-		bool _isRealFirst = ( zeroAction != null && !placeZeroActionDown ) ;
+		bool isZeroActionFirst = ( zeroAction != null && !placeZeroActionDown ) ;
 
 		System.ConsoleKey [] actual_keys = new System.ConsoleKey [nActualActions] ;
 
 		if ( zeroAction != null ) {
 			// Prefix/Append give a new array one longer; the zero action's text is written into
 			// its slot below so the key and label line up.
-			actions = _isRealFirst ?
+			actions = isZeroActionFirst ?
 				HArray.Prefix( actions, zeroAction ) :
 				HArray.Append( actions, zeroAction ) ;
 
 			// Zero action index: 0 when placed first, last index otherwise. Example: 3 actions
 			// plus zero action down gives nActualActions 4 and index 3.
-			int iZeroKey = _isRealFirst ? 0 : checked(nActualActions-1);
+			int iZeroKey = isZeroActionFirst ? 0 : checked(nActualActions-1);
 
 			actual_keys[iZeroKey] = System.ConsoleKey.D0 ;
 			actions[iZeroKey] = zeroAction;
@@ -480,7 +480,7 @@ public partial class HConsole
 		// Regular actions get D1, D2, ... in order. x runs alongside i so the key stays D1+i
 		// whatever offset the zero action adds.
 		for ( int i=0, x=0 ; i < nActionsCountWithoutZeroAction ; ++i, ++x )
-			checked { actual_keys[i+(_isRealFirst?1:0)] = System.ConsoleKey.D1 + x ; }
+			checked { actual_keys[i+(isZeroActionFirst?1:0)] = System.ConsoleKey.D1 + x ; }
 
 		int nDialogResult = PerformDialog(
 			insertBlankLine, caption, actions, enablings, actual_keys, cancelAction, cancelKey, cancelModifiers ) ;
@@ -494,7 +494,7 @@ public partial class HConsole
 		else if ( placeZeroActionDown )
 			return ( nDialogResult < checked(nActualActions-1) ? checked(nDialogResult+1) : 0 );
 		else
-			return ( _isRealFirst ? nDialogResult : checked(nDialogResult+1) );
+			return ( isZeroActionFirst ? nDialogResult : checked(nDialogResult+1) );
 	}
 
 	//	---

@@ -18,9 +18,7 @@ namespace CommonHelpers
 		{
 			{
 				var validConsoleHandle = false;
-				// GetStdHandle takes a uint, so -11 has to be cast in an unchecked context to get
-				// the value it expects.
-				var stdoutHandle = Win32_Console.GetStdHandle(unchecked((uint) -11)); // STD_OUTPUT_HANDLE
+				var stdoutHandle = Win32_Console.GetStdHandle(Win32_Console.STD_OUTPUT_HANDLE);
 				if (stdoutHandle == Win32_Console.INVALID_HANDLE_VALUE)
 					throw HWin32Error.CreateExceptionFromLastError();
 
@@ -30,7 +28,7 @@ namespace CommonHelpers
 				// out of native visual mode instead of throwing. Any other failure is raised.
 				if (Win32_Console.GetConsoleScreenBufferInfo(stdoutHandle, out bufferInfo))
 					validConsoleHandle = true;
-				else if (HWin32Error.LastErrorCode != 6u) // ERROR_INVALID_HANDLE
+				else if (HWin32Error.LastErrorCode != Win32_Console.ERROR_INVALID_HANDLE)
 					throw HWin32Error.CreateExceptionFromLastError();
 
 				lock (_InstanceSyncRoot_) {
@@ -109,7 +107,7 @@ namespace CommonHelpers
 			// A lossy OEM round trip is tolerated when the console output encoding is one of the
 			// Unicode encodings listed. The OEM codes 0x07, 0x08, 0x09, 0x0A and 0x0D (bell,
 			// backspace, tab, LF, CR) are always rejected.
-			if (charBuffer[0] != ch && IsOnStdOutput && !HOps.IsOneOf(Console.OutputEncoding, new Encoding[] {Encoding.Unicode, Encoding.UTF32, Encoding.UTF7, Encoding.UTF8}) || HOps.IsOneOf(oemCode, new int[] {0x07, 0x08, 0x09, 0x0A, 0x0D}))
+			if (charBuffer[0] != ch && IsOnStdOutput && !HOps.IsOneOf(Console.OutputEncoding, new Encoding[] {Encoding.Unicode, Encoding.UTF32, Encoding.UTF7, Encoding.UTF8}) || HOps.IsOneOf(oemCode, new int[] {HAscii.BEL, HAscii.BS, HAscii.HT, HAscii.LF, HAscii.CR}))
 				return false;
 			if (allowSpecial) {
 				return true;
