@@ -162,8 +162,7 @@ namespace CommonHelpers
 		private static
 		void DoInitialize( object initializationFlags )
 		{
-			CommonHelpersInitFlags initFlags = (CommonHelpersInitFlags) (
-					initializationFlags == null ? 0 : (CommonHelpersInitFlags)initializationFlags );
+			CommonHelpersInitFlags initFlags = initializationFlags == null ? 0 : (CommonHelpersInitFlags)initializationFlags;
 
 			bool isInSpecifyMainThread       = ( initFlags & CommonHelpersInitFlags.SpecifyMainThread                    ) != 0;
 			bool isInIsProcessOwner          = ( initFlags & CommonHelpersInitFlags.IsProcessOwner                       ) != 0;

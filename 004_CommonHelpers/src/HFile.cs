@@ -771,11 +771,9 @@ public static class HFile
 		
 		// Picks the wording by kind: null gives the generic "file object", true gives folder,
 		// false gives file. The original message then takes placeholder {1} on a new line.
-		string text1 = directory == null ? Verbose.CAN_NOT_CHECK_IF_FILE_OBJECT_EXISTS_0 : directory.Value ? Verbose.CAN_NOT_CHECK_IF_FOLDER_EXISTS_0 : Verbose.CAN_NOT_CHECK_IF_FILE_EXISTS_0;
-		string text2 = "\n{1}";
-		string text = text1 + text2;
+		string messageFmt = (directory == null ? Verbose.CAN_NOT_CHECK_IF_FILE_OBJECT_EXISTS_0 : directory.Value ? Verbose.CAN_NOT_CHECK_IF_FOLDER_EXISTS_0 : Verbose.CAN_NOT_CHECK_IF_FILE_EXISTS_0) + "\n{1}";
 
-		return HOpFailedExceptionCreator.Create (text, HPath.GetFullPathIfPossible (path), error.Message);
+		return HOpFailedExceptionCreator.Create (messageFmt, HPath.GetFullPathIfPossible (path), error.Message);
 	}
 	
 	/// <summary>

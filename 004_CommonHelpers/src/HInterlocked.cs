@@ -15,15 +15,13 @@ namespace CommonHelpers
         {
             // Returns the previous value; a second caller gets null, which makes the take-once
             // pattern work.
-            T result = Interlocked.Exchange(ref operand, null);
-            return result;
+            return Interlocked.Exchange(ref operand, null);
         }
 
         public static T DefaultExchange<T>([HInterlockedAccess] ref T operand)
             where T : class
         {
-            T result = Interlocked.Exchange(ref operand, null);
-            return result;
+            return Interlocked.Exchange(ref operand, null);
         }
 
         public static T Read<T>([HInterlockedAccess] ref T location)
@@ -31,16 +29,14 @@ namespace CommonHelpers
         {
             // Не самый удачный способ, но работает.
 
-            T result = Interlocked.CompareExchange(ref location, null, null);
-            return result;
+            return Interlocked.CompareExchange(ref location, null, null);
         }
 
         public static Int32 Read([HInterlockedAccess] ref Int32 location)
         {
             // Не самый удачный способ, но работает.
 
-            Int32 result = Interlocked.CompareExchange(ref location, 0, 0);
-            return result;
+            return Interlocked.CompareExchange(ref location, 0, 0);
         }
 
         public static T SubstituteIfNull<T>([HInterlockedAccess] ref T operand, T subst)

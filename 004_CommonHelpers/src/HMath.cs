@@ -117,8 +117,7 @@ namespace CommonHelpers
 			if(double.IsNaN(value))
 				return double.NaN;
 
-			double wholePart = Math.Truncate(value);
-			return wholePart;
+			return Math.Truncate(value);
 		}
 
 		public static decimal RoundUp(decimal value)
@@ -141,8 +140,7 @@ namespace CommonHelpers
 
 		public static decimal RoundToZero(decimal value)
 		{
-			decimal wholePart = Math.Truncate(value);
-			return wholePart;
+			return Math.Truncate(value);
 		}
 
 		public static double Sum(params double[] values)

@@ -106,15 +106,13 @@ namespace CommonHelpers
 		[CLSCompliant(false)]
 		public static uint NullAsZero(uint? value)
 		{
-			// The conditional yields the uint itself or the int 0, and the cast brings the whole
-			// expression back to uint.
-			return (uint) ((value != null) ? value.Value : 0);
+			return (value != null) ? value.Value : 0;
 		}
 
 		[CLSCompliant(false)]
 		public static ulong NullAsZero(ulong? value)
 		{
-			return (ulong) ((value != null) ? value.Value : 0);
+			return (value != null) ? value.Value : 0;
 		}
 
 		[CLSCompliant(false)]

@@ -46,7 +46,7 @@ static class Win32_Console
   /// <summary>
   /// GetStdHandle returns this value on failure.
   /// </summary>
-  public static readonly IntPtr INVALID_HANDLE_VALUE = new IntPtr( (int)-1 );
+  public static readonly IntPtr INVALID_HANDLE_VALUE = new IntPtr( -1 );
 
   public const uint ERROR_INVALID_HANDLE = 0x00000006;
 

@@ -35,7 +35,7 @@ namespace CommonHelpers
 
 		public unsafe void* ClearMemoryBlock(void* pDestinationBlock, UIntPtr length)
 		{
-			NativeMemory.Clear(pDestinationBlock, (nuint)length);
+			NativeMemory.Clear(pDestinationBlock, length);
 			return pDestinationBlock;
 		}
 

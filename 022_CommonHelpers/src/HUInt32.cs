@@ -79,7 +79,7 @@ namespace CommonHelpers
     /// C# masks a uint shift count to its low five bits, so bitNo 32 yields 1 rather than 0 and
     /// bitNo 33 yields 2.
     /// </summary>
-    public static uint Flag(int bitNo) => (uint)(1U << bitNo);
+    public static uint Flag(int bitNo) => 1U << bitNo;
 
     /// <summary>
     /// General form of the two padded writers: padChar is inserted norm times, so

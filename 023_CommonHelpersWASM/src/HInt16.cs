@@ -305,7 +305,7 @@ namespace CommonHelpers.WASM
                 return def;
 
             short dst;
-            bool succ = TryParse(src, styles, provider, def, out dst);
+            TryParse(src, styles, provider, def, out dst);
             return dst;
         }
 

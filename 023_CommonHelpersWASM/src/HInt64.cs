@@ -278,7 +278,7 @@ namespace CommonHelpers.WASM
                 return def;
 
             long dst;
-            bool succ = TryParse(src, styles, provider, def, out dst);
+            TryParse(src, styles, provider, def, out dst);
             return dst;
         }
 

@@ -281,7 +281,7 @@ namespace CommonHelpers.WASM
                 return def;
 
             sbyte dst;
-            bool succ = TryParse(src, styles, provider, def, out dst);
+            TryParse(src, styles, provider, def, out dst);
             return dst;
         }
 

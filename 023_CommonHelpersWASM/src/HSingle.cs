@@ -95,7 +95,7 @@ namespace CommonHelpers.WASM
                 return def;
 
             float dst;
-            bool succ = TryParse(src, styles, provider, def, out dst);
+            TryParse(src, styles, provider, def, out dst);
             return dst;
         }
 
