@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace CommonHelpers
 {
-    // Added for BookRegistry.Server (015 DB/*_SP.cs): the result classes run a stored procedure
+    // Used by BookRegistry.Server's stored-procedure classes (DB/*_SP.cs): the result classes run a stored procedure
     // themselves. Each call opens an HSP scope (connection from HQueryExecContextBase.ConnectionStringAccessor),
     // adds the result parameters (return value, @Status, @Message), reads the result sets and
     // builds the result after the reader has closed (OUT values arrive then).

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace CommonHelpers.Sql
 {
-    // Added for BookRegistry.Server (015 DB/*_SP.cs): runs a stored procedure command that the caller
+    // Used by BookRegistry.Server's stored-procedure classes (DB/*_SP.cs): runs a stored procedure command that the caller
     // has filled with its own parameters. The connection comes from an HSP scope
     // (HQueryExecContextBase.ConnectionStringAccessor); the result parameters (return value, @Status,
     // @Message) are added here, so every procedure declares them.
