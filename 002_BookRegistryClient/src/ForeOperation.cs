@@ -255,12 +255,12 @@ namespace BookRegistry.Client
     /// <summary>
     /// Assigns to application foreground operation failure message with "Unexpected ..." value.
     /// </summary>
-    public static string SetOpFailure_UnexpectedResponse_A() => SetOpFailure_UnexpectedResponse_A(null);
+    public static string SetOpFailure_UnexpectedResponse() => SetOpFailure_UnexpectedResponse(null);
     /// <summary>
     /// Assigns to application foreground operation failure message with "Unexpected ..." value
     /// with attached optional additional message.
     /// </summary>
-    public static string SetOpFailure_UnexpectedResponse_A(string additionalMessage = null) => SetOperationFailure(MessageBox.UnexpectedDataOrResult_Msg(additionalMessage));
+    public static string SetOpFailure_UnexpectedResponse(string additionalMessage = null) => SetOperationFailure(MessageBox.UnexpectedDataOrResult_Msg(additionalMessage));
 
 
     /// <summary>

@@ -103,14 +103,14 @@ namespace BookRegistry.Client
                // with Status_SessionExpired is returned.
                if( nowUtc >= refreshToken.ExpirationUtc )
                {
-                  GeneralApiResponse grsp = new GeneralApiResponse( HLocal.TEXT
+                  GeneralApiResponse expiredResponse = new GeneralApiResponse( HLocal.TEXT
                   (
                      "User session is expired.\nReopen your session manually in order to renew interaction with the back-end.",
                      "Пользовательская сессия истекла.\nПереоткройте Вашу сессию вручную, чтобы возобновить взаимодействие с бэкенд-ом."
                   ),
                   Status_SessionExpired );
 
-                  R response = (R)ctorInfo.Invoke( new object[] { grsp } );
+                  R response = (R)ctorInfo.Invoke( new object[] { expiredResponse } );
                   return new ServiceInvocationResult<R>( response );
                }
 

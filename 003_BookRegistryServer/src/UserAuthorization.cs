@@ -133,14 +133,14 @@ internal class UserAuthorization
                                                                     Error( HString.FormatAsText(messageFmt, parameters) );
 
 
-    private static UserAuthorization  ErrorWithLogName ( string loginName, string message ) => new UserAuthorization()
+    private static UserAuthorization  ErrorWithLoginName ( string loginName, string message ) => new UserAuthorization()
             { ErrorMessage = HString.FormatAsText( HLocal.TEXT( "{0}\n(Login name: \"{1}\".)", "{0}\n(Имя входа: \"{1}\".)" ), message, loginName ) };
-    private static UserAuthorization  ErrorWithLogNameFmt ( string loginName, string messageFmt, params object[] parameters ) =>
-                                                        ErrorWithLogName( loginName, HString.FormatAsText(messageFmt, parameters) );
+    private static UserAuthorization  ErrorWithLoginNameFmt ( string loginName, string messageFmt, params object[] parameters ) =>
+                                                        ErrorWithLoginName( loginName, HString.FormatAsText(messageFmt, parameters) );
 
     private static UserAuthorization  AuthorizationFailure_Error ( string loginName, string techMessage = null )
     {
-        var  response = ErrorWithLogNameFmt( loginName, HLocal.TEXT( "Authorization has failed.{0}", "Авторизация потерпела неудачу.{0}" ),
+        var  response = ErrorWithLoginNameFmt( loginName, HLocal.TEXT( "Authorization has failed.{0}", "Авторизация потерпела неудачу.{0}" ),
                         Program.DevelopmentBehaviour && techMessage != null ? "\n" + techMessage : "" );
         response.TechMessage = techMessage;
         return  response;

@@ -186,12 +186,12 @@ namespace BookRegistry.Server
     [HAsyncStatic, HThreadStatic]
     public static void ApplyQueryArgsToContext (ApiArgumentsBase queryArgs)
       {
-      var queryParameters = queryArgs.NN().query_Language;
+      var language = queryArgs.NN().query_Language;
 
-      if (queryParameters is not null)
+      if (language is not null)
         QueryContext.Assign (new QueryContext ()
           {
-          Language = queryParameters
+          Language = language
           });
       }
 

@@ -51,7 +51,7 @@ namespace BookRegistry.Client
       /// </summary>
       public static async Task<string> ESC_SetOpFailureShowError_UnexpectedResponse_A( string additionalMessage = null )
       {
-         string message = ForeOperation.SetOpFailure_UnexpectedResponse_A( additionalMessage );
+         string message = ForeOperation.SetOpFailure_UnexpectedResponse( additionalMessage );
 
          await ESC_ShowServerError_A( message );
 
@@ -275,12 +275,12 @@ namespace BookRegistry.Client
 
       public static Task ESC_ShowRequestError_Unexpected_A()
       {
-         return ESC_ShowServerError_A( ForeOperation.SetOpFailure_UnexpectedResponse_A() );
+         return ESC_ShowServerError_A( ForeOperation.SetOpFailure_UnexpectedResponse() );
       }
 
       public static Task ESC_ShowRequestError_Unexpected_A( string additionalMessage )
       {
-         return ESC_ShowServerError_A( ForeOperation.SetOpFailure_UnexpectedResponse_A( additionalMessage ) );
+         return ESC_ShowServerError_A( ForeOperation.SetOpFailure_UnexpectedResponse( additionalMessage ) );
       }
 
       public static Task<bool> ESC_ConfirmationDialog_A( string text, bool confirmationFocusing = true )

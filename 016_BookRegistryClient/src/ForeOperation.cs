@@ -130,16 +130,16 @@ namespace BookRegistry.Client
       public static string ResetOperationFailure() => OperationFailure( resetBusyState: true, errorMessage: null! );
 
       /// <summary>Use a return statement for readability; when method returns, dispose ForeOperation.\n The method assumes that exclusion is ensured/not an issue, so it resets the busystate and clears foreground operation.</summary>
-      public static string SetOpFailure_UnexpectedResponse_A()
+      public static string SetOpFailure_UnexpectedResponse()
       {
          return OperationFailure( resetBusyState: true, "Communication Error", "Server did not provide a valid/expected response." );
       }
 
       /// <summary>Use a return statement for readability; when method returns, dispose ForeOperation.\n The method assumes that exclusion is ensured/not an issue, so it resets the busystate and clears foreground operation.</summary>
-      public static string SetOpFailure_UnexpectedResponse_A( string? additionalMessage = null )
+      public static string SetOpFailure_UnexpectedResponse( string? additionalMessage = null )
       {
          if ( additionalMessage == null )
-            return SetOpFailure_UnexpectedResponse_A();
+            return SetOpFailure_UnexpectedResponse();
          else
             return OperationFailure( resetBusyState: true, "Communication Error", "Server did not provide a valid/expected response.\n\n" + additionalMessage );
       }

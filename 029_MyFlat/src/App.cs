@@ -84,8 +84,8 @@ namespace MyFlat {
         }
 
         public void VerifyUserSessionOpen() {
-            InvalidOperationException errx = SessionAccessError;
-            if(errx!=null) throw errx;
+            InvalidOperationException error = SessionAccessError;
+            if(error!=null) throw error;
         }
 
         public void CreateUserSession(Guid accountId, Int64 accountCode, MyFlat.DB.AccountInfo_Item accountProps, AuthorizationInfo ai) {

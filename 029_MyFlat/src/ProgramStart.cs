@@ -26,28 +26,28 @@ namespace MyFlat {
             }
             // Switches the console to Unicode for both directions, or leaves both unchanged; a
             // half switch is rolled back.
-            Boolean flag = OperatingSystem.IsWindows(); // elsewhere the console stays UTF-8: Encoding.Unicode there would write UTF-16 bytes
+            Boolean encodingEstablished = OperatingSystem.IsWindows(); // elsewhere the console stays UTF-8: Encoding.Unicode there would write UTF-16 bytes
             Action restoreEncoding = null;
             Encoding inputEncoding = Console.InputEncoding;
             Encoding outputEncoding = Console.OutputEncoding;
-            if(flag) try {
+            if(encodingEstablished) try {
                 Console.OutputEncoding = Encoding.Unicode;
             }
             catch {
-                flag = false;
+                encodingEstablished = false;
             }
-            if(flag) {
+            if(encodingEstablished) {
                 try {
                     Console.InputEncoding = Encoding.Unicode;
                 }
                 catch {
-                    flag = false;
+                    encodingEstablished = false;
                     // Input encoding failed, so output is put back to keep the two encodings
                     // matched.
                     Console.OutputEncoding = outputEncoding;
                 }
             }
-            if(flag) {
+            if(encodingEstablished) {
                 restoreEncoding = delegate {
                     Console.InputEncoding = inputEncoding;
                     Console.OutputEncoding = outputEncoding;

@@ -139,13 +139,13 @@ namespace BookRegistry.Client.Pages
       /// </summary>
       private bool AggregateInputError_EnableSubmission ()
       {
-         var mess_L = new List <string> ();
-         var message = UserNameEdit.ErrorMessage;              if (message != null)  mess_L.Add (message);
-             message = PasswordEdit.ErrorMessage;              if (message != null)  mess_L.Add (message);
+         var errorMessages = new List <string> ();
+         var message = UserNameEdit.ErrorMessage;              if (message != null)  errorMessages.Add (message);
+             message = PasswordEdit.ErrorMessage;              if (message != null)  errorMessages.Add (message);
 
          EnableSubmission ();
 
-         return ErrorList.SetErrorMessages (mess_L);           /* Show aggregated error message list */
+         return ErrorList.SetErrorMessages (errorMessages);    /* Show aggregated error message list */
       }
 
       private bool EnableSubmission ()

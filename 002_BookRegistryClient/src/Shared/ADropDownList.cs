@@ -211,15 +211,15 @@ namespace BookRegistry.Client.Shared
          // hidden placeholder option, and item 0 maps to 1. For example, with three items, index 2
          // becomes option 2+1 = 3. Values outside -1..ItemCount-1 throw before the element is
          // touched.
-         int newValue = ToSelectItemIndex(index);
-        JS.Invoke("ADropDownList_SetSelectedIndex", SelectElement, newValue);
+         int selectIdx = ToSelectItemIndex(index);
+        JS.Invoke("ADropDownList_SetSelectedIndex", SelectElement, selectIdx);
        //
-        int prevIndexBased = newValue - 1;
+        int newIndex = selectIdx - 1;
         // The change is measured against the stored value, not the element. The element is always
         // written first, so re-setting the same index still syncs the DOM but raises no validation
         // and no notification.
-        bool indexChanged = prevIndexBased != _SelectedIndex_;
-        _SelectedIndex_ = prevIndexBased;
+        bool indexChanged = newIndex != _SelectedIndex_;
+        _SelectedIndex_ = newIndex;
         // Both operands are bool, so the non-short-circuit & gives the same result as &&.
         if (indexChanged & validateInputIfChanged)
             ValidateInput();

@@ -309,7 +309,7 @@ public class ADropDownList_IdName : AComponent
           // when one of the two reset kinds below applies.
           if (e.IsPureKey("Delete","Del"))
              { bool cancelDelete = AllowResetFromKeyboard == false;
-               bool cancel2Delete = AllowResetFromKeyboard ?? false;
+               bool forceReset = AllowResetFromKeyboard ?? false;
                ResetControlType? resetControl = null;
                if ((ResetPresence == ElementPresence.Available && ResetControlType == ResetControlType.Reset)
                    || OuterResetControl?.Enabled == true) resetControl = ResetControlType.Reset;
@@ -317,7 +317,7 @@ public class ADropDownList_IdName : AComponent
                // hold.
                if ((ResetPresence == ElementPresence.Available && ResetControlType == ResetControlType.UpReset)
                    || OuterUpResetControl?.Enabled == true) resetControl = ResetControlType.UpReset;
-               if ((resetControl != null && !cancelDelete) || cancel2Delete == true)
+               if ((resetControl != null && !cancelDelete) || forceReset)
                   { switch (resetControl)
                        { case ResetControlType.Reset:   ResetManually();   break;
                          case ResetControlType.UpReset: UpResetManually(); break;

@@ -175,9 +175,9 @@ namespace BookRegistry.Client.Shared
     /// </summary>
     public bool SetText(string text, bool validateInputOnChange = true)
       {
-      var P0 = GetText();
+      var previousText = GetText();
       DoSetText(text);
-      if(validateInputOnChange && P0 != GetText())
+      if(validateInputOnChange && previousText != GetText())
         ValidateInput();
       OnSetText_Invoke();
       return HasText;
@@ -194,10 +194,9 @@ namespace BookRegistry.Client.Shared
     /// </summary>
     public bool ValidateInput()
       {
-      var P0 = InputValidationCallback?.Invoke(Text);
-      var P1 = P0;
-      ErrorMessage = P0;
-      return P1 == null;
+      var errorMessage = InputValidationCallback?.Invoke(Text);
+      ErrorMessage = errorMessage;
+      return errorMessage == null;
       }
 
 
@@ -309,9 +308,9 @@ namespace BookRegistry.Client.Shared
       // Validation is repeated only if an error was showing.
       if(_Text_.EndsWithWhiteSpace())
         {
-        var P0 = HasError;
+        var hadError = HasError;
         DoSetText(Text);
-        if(P0)
+        if(hadError)
           HandleInputChanged();
         }
       OnBlur_Invoke();
@@ -321,7 +320,7 @@ namespace BookRegistry.Client.Shared
 
     private void HandleInputChanged()
       {
-      var P0 = Text;
+      _ = Text;
       OnSetText_Invoke();
       ValidateInput();
       }
@@ -333,9 +332,9 @@ namespace BookRegistry.Client.Shared
     /// </summary>
     private void ResetManually()
       {
-      var P0 = GetText();
+      var previousText = GetText();
       Clear();
-      if(P0 != _Text_)
+      if(previousText != _Text_)
         OnInput_Invoke();
       }
     /// <summary>

@@ -35,12 +35,12 @@ namespace BookRegistry.Server.DB
             {
                 // 1 / 0.5556 is about 1.8, the Celsius-to-Fahrenheit factor. The literals are
                 // floats, so the result has float precision.
-                const double K1 = 1f / 0.5556f;
-                const int K2 = 32;
+                const double FahrenheitPerCelsius = 1f / 0.5556f;
+                const int FahrenheitOffset = 32;
 
                 // The cast truncates toward zero. For example, 20 °C gives about 67.99, which
                 // becomes 67, not 68; and -10 °C gives about 14.0 after the offset.
-                return (int)(K1 * TemperatureC + K2);
+                return (int)(FahrenheitPerCelsius * TemperatureC + FahrenheitOffset);
             }
         }
 
