@@ -53,7 +53,7 @@ namespace TELRENEX
       {
         // Mode 2 (interception) is refused for synchronous calls, so only 0, 1 and -1 can pass
         // this point.
-        if(exclusive.IsOneOf(2)) throw new ArgumentException(HString.FormatAsText("Wrong value was specified for synchronous exclusive incocation mode: {0}.\nPermitted synchronous values are: 0 (non-exclusive), 1 (gen.exclusive), -1 (master).", exclusive), nameof(exclusive));
+        if(exclusive.IsOneOf(ExclusiveMode.Interception)) throw new ArgumentException(HString.FormatAsText("Wrong value was specified for synchronous exclusive incocation mode: {0}.\nPermitted synchronous values are: 0 (non-exclusive), 1 (gen.exclusive), -1 (master).", exclusive), nameof(exclusive));
         HArgChecking.VerifyNotNulls(type, body);
         methodNameOrSignature = HArgChecking.NN(methodNameOrSignature);
       }
@@ -292,7 +292,7 @@ namespace TELRENEX
     {
       // A null value from ReturnVal_A is mapped to -2147483647, the same code BaseDo uses for a
       // failed body.
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         // When input is already blocked, the call returns 0 without entering blocking or exclusive
         // mode.
@@ -307,11 +307,11 @@ namespace TELRENEX
           return await BaseDo_A(ExclusiveMode.GenericExclusive, component.GetType(), component, methodNameOrSignature, extraParams, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
     public static async Task<int> DoBlocking_A(this ComponentBase component, UCircuitExtraParams extraParams, Func<bool> preliminary, Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(component, methodNameOrSignature)) return 0;
         
@@ -320,11 +320,11 @@ namespace TELRENEX
           return await BaseDo_A(ExclusiveMode.GenericExclusive, component.GetType(), component, methodNameOrSignature, extraParams, preliminary, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
     public static async Task<int> DoBlocking_A(this ComponentBase component, bool useWaitingCursor, UCircuitExtraParams extraParams, Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(component, methodNameOrSignature)) return 0;
         
@@ -333,11 +333,11 @@ namespace TELRENEX
           return await BaseDo_A(ExclusiveMode.GenericExclusive, component.GetType(), component, methodNameOrSignature, extraParams, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
     public static async Task<int> DoBlocking_A(this ComponentBase component, bool useWaitingCursor, UCircuitExtraParams extraParams, Func<bool> preliminary, Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(component, methodNameOrSignature)) return 0;
         
@@ -346,7 +346,7 @@ namespace TELRENEX
           return await BaseDo_A(ExclusiveMode.GenericExclusive, component.GetType(), component, methodNameOrSignature, extraParams, preliminary, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
 
     //-- [DoIfNotBlocked]
@@ -354,13 +354,13 @@ namespace TELRENEX
       => DoIfNotBlocked(component, exclusive, default(UCircuitExtraParams), body, methodNameOrSignature);
     public static int DoIfNotBlocked(this ComponentBase component, int exclusive, UCircuitExtraParams extraParams, Action body, [CallerMemberName] string methodNameOrSignature = null)
     {
-      int? nline = UBreakdown.ReturnVal<int>(() =>
+      int? result = UBreakdown.ReturnVal<int>(() =>
       {
         // The blocking check comes before BaseDo, so a blocked call returns 0, the same code as an
         // exclusive rejection.
         return CheckBlocking(component, methodNameOrSignature) ? BaseDo(exclusive, component.GetType(), component, methodNameOrSignature, extraParams, body) : 0;
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // DoIfNotBlocked
 
     //-- [DoStatic] / [DoStatic_A]
@@ -390,7 +390,7 @@ namespace TELRENEX
 
     public static async Task<int> DoStaticBlocking_A([HRequired] MethodBase method, UCircuitExtraParams extraParams, Func<Task> bodyA)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(method)) return 0;
         
@@ -399,11 +399,11 @@ namespace TELRENEX
           return await DoStatic_A(ExclusiveMode.GenericExclusive, method, extraParams, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
     public static async Task<int> DoStaticBlocking_A([HRequired] MethodBase method, UCircuitExtraParams extraParams, Func<bool> preliminary, Func<Task> bodyA)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(method)) return 0;
         
@@ -412,11 +412,11 @@ namespace TELRENEX
           return await DoStatic_A(ExclusiveMode.GenericExclusive, method, extraParams, preliminary, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
     public static async Task<int> DoStaticBlocking_A(bool useWaitingCursor, [HRequired] MethodBase method, UCircuitExtraParams extraParams, Func<Task> bodyA)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(method)) return 0;
         
@@ -425,11 +425,11 @@ namespace TELRENEX
           return await DoStatic_A(ExclusiveMode.GenericExclusive, method, extraParams, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
     public static async Task<int> DoStaticBlocking_A(bool useWaitingCursor, [HRequired] MethodBase method, UCircuitExtraParams extraParams, Func<bool> preliminary, Func<Task> bodyA)
     {
-      int? nline = await UBreakdown.ReturnVal_A<int>(async () =>
+      int? result = await UBreakdown.ReturnVal_A<int>(async () =>
       {
         if(!CheckBlocking(method)) return 0;
         
@@ -438,7 +438,7 @@ namespace TELRENEX
           return await DoStatic_A(ExclusiveMode.GenericExclusive, method, extraParams, preliminary, bodyA);
         }
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // TAsyncMethod
 
     //-- [DoStaticIfNotBlocked]
@@ -446,11 +446,11 @@ namespace TELRENEX
       => DoStaticIfNotBlocked(exclusive, method, default(UCircuitExtraParams), body);
     public static int DoStaticIfNotBlocked(int exclusive, [HRequired] MethodBase method, UCircuitExtraParams extraParams, Action body)
     {
-      int? nline = UBreakdown.ReturnVal<int>(() =>
+      int? result = UBreakdown.ReturnVal<int>(() =>
       {
         return CheckBlocking(method) ? DoStatic(exclusive, method, extraParams, body) : 0;
       });
-      return nline.HasValue ? nline.GetValueOrDefault() : -2147483647;
+      return result.HasValue ? result.GetValueOrDefault() : -2147483647;
     } // DoStaticIfNotBlocked
     
   #endregion
@@ -660,7 +660,7 @@ namespace TELRENEX
     {
       // An interception call may replace an active context, so only the other modes repeat the
       // not-active check here.
-      if(exclusive != 2 /*Interception*/) VerifyExclusiveNotActiveAt(level); // <- Checked in advamce in: CheckExclusiveRejection.
+      if(exclusive != ExclusiveMode.Interception) VerifyExclusiveNotActiveAt(level); // <- Checked in advamce in: CheckExclusiveRejection.
 
       ExclusiveOpLevelData levelData = GetExclusiveLevelData(level);
       // A context being replaced is kept as LastContext for the level.

@@ -126,7 +126,7 @@ namespace TELRENEX
       /// <summary>
       /// Polls every 100 ms; never completes if nothing clears IsBlocked.
       /// </summary>
-      public static async Task WaitUnblocked_A() { while (IsBlocked) await Task.Delay(100); }
+      public static async Task WaitUnblocked_A() { while (IsBlocked) await Task.Delay(UCircuit.PollInterval); }
       /// <summary>
       /// Sometimes we should neutralize a blocking when we know that it will no allow processing when
       /// normally it would.

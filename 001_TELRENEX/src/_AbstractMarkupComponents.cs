@@ -23,14 +23,14 @@ namespace TELRENEX
         /// UCircuitExtraParams.At; AT_NT uses NoTraceAt for the same level.
         /// </summary>
         public int AT(int level, Action body, [CallerMemberName] string methodNameOrSignature = null)
-                               => Do(1, WithTraceAt(level), body, methodNameOrSignature);
+                               => Do(ExclusiveMode.GenericExclusive, WithTraceAt(level), body, methodNameOrSignature);
 
         public Task<int> AT(int level, Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
-                               => Do_A(1, WithTraceAt(level), bodyA, methodNameOrSignature);
+                               => Do_A(ExclusiveMode.GenericExclusive, WithTraceAt(level), bodyA, methodNameOrSignature);
 
         public Task<int> AT(int level, Func<bool> preliminary, Func<Task> bodyA,
                            [CallerMemberName] string methodNameOrSignature = null)
-                                => Do_A(1, WithTraceAt(level), preliminary, bodyA, methodNameOrSignature);
+                                => Do_A(ExclusiveMode.GenericExclusive, WithTraceAt(level), preliminary, bodyA, methodNameOrSignature);
 
         /// <summary>
         /// A new parameter object is built on every call; nothing is cached between calls.
@@ -38,14 +38,14 @@ namespace TELRENEX
         static UCircuitExtraParams WithTraceAt(int level) => UCircuitExtraParams.At(level);
 
         public int AT_NT(int level, Action body, [CallerMemberName] string methodNameOrSignature = null)
-                                => Do(1, WithoutTraceAt(level), body, methodNameOrSignature);
+                                => Do(ExclusiveMode.GenericExclusive, WithoutTraceAt(level), body, methodNameOrSignature);
 
         public Task<int> AT_NT(int level, Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
-                                => Do_A(1, WithoutTraceAt(level), bodyA, methodNameOrSignature);
+                                => Do_A(ExclusiveMode.GenericExclusive, WithoutTraceAt(level), bodyA, methodNameOrSignature);
 
         public Task<int> AT_NT(int level, Func<bool> preliminary, Func<Task> bodyA,
                            [CallerMemberName] string methodNameOrSignature = null)
-                                => Do_A(1, WithoutTraceAt(level), preliminary, bodyA, methodNameOrSignature);
+                                => Do_A(ExclusiveMode.GenericExclusive, WithoutTraceAt(level), preliminary, bodyA, methodNameOrSignature);
 
         static UCircuitExtraParams WithoutTraceAt(int level) => UCircuitExtraParams.NoTraceAt(level);
 
@@ -54,22 +54,22 @@ namespace TELRENEX
         /// explicitly to identify the caller.
         /// </summary>
         public static int AT_STATIC(int level, [HRequired] MethodBase method, Action body)
-                                => UCircuit.DoStatic(1, method, WithTraceAt(level), body);
+                                => UCircuit.DoStatic(ExclusiveMode.GenericExclusive, method, WithTraceAt(level), body);
 
         public static Task<int> AT_STATIC(int level, [HRequired] MethodBase method, Func<Task> bodyA)
-                                => UCircuit.DoStatic_A(1, method, WithTraceAt(level), bodyA);
+                                => UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, WithTraceAt(level), bodyA);
 
         public static Task<int> AT_STATIC(int level, [HRequired] MethodBase method, Func<bool> preliminary, Func<Task> bodyA)
-                                => UCircuit.DoStatic_A(1, method, WithTraceAt(level), preliminary, bodyA);
+                                => UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, WithTraceAt(level), preliminary, bodyA);
 
         public static int AT_STATIC_NT(int level, [HRequired] MethodBase method, Action body)
-                                => UCircuit.DoStatic(1, method, WithoutTraceAt(level), body);
+                                => UCircuit.DoStatic(ExclusiveMode.GenericExclusive, method, WithoutTraceAt(level), body);
 
         public static Task<int> AT_STATIC_NT(int level, [HRequired] MethodBase method, Func<Task> bodyA)
-                                => UCircuit.DoStatic_A(1, method, WithoutTraceAt(level), bodyA);
+                                => UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, WithoutTraceAt(level), bodyA);
 
         public static Task<int> AT_STATIC_NT(int level, [HRequired] MethodBase method, Func<bool> preliminary, Func<Task> bodyA)
-                                => UCircuit.DoStatic_A(1, method, WithoutTraceAt(level), preliminary, bodyA);
+                                => UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, WithoutTraceAt(level), preliminary, bodyA);
 
 #pragma warning restore CA1707 // Identifiers should not contain underscores
 
@@ -325,18 +325,18 @@ namespace TELRENEX
         /// </summary>
         public int go(Action body, [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do(0, body, methodNameOrSignature);
+            return Do(ExclusiveMode.NonExclusive, body, methodNameOrSignature);
         }
 
         public Task<int> go(Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(0, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.NonExclusive, bodyA, methodNameOrSignature);
         }
 
         public Task<int> go(Func<bool> preliminary, Func<Task> bodyA,
                            [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(0, preliminary, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.NonExclusive, preliminary, bodyA, methodNameOrSignature);
         }
 
 
@@ -344,19 +344,19 @@ namespace TELRENEX
         public int go(UCircuitExtraParams extraParams, Action body,
               [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do(0, extraParams, body, methodNameOrSignature);
+            return Do(ExclusiveMode.NonExclusive, extraParams, body, methodNameOrSignature);
         }
 
         public Task<int> go(UCircuitExtraParams extraParams, Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(0, extraParams, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.NonExclusive, extraParams, bodyA, methodNameOrSignature);
         }
 
         public Task<int> go(UCircuitExtraParams extraParams, Func<bool> preliminary, Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(0, extraParams, preliminary, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.NonExclusive, extraParams, preliminary, bodyA, methodNameOrSignature);
         }
 
 
@@ -366,36 +366,36 @@ namespace TELRENEX
 
         public int GO(Action body, [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do(1, body, methodNameOrSignature);
+            return Do(ExclusiveMode.GenericExclusive, body, methodNameOrSignature);
         }
 
         public Task<int> GO(Func<Task> bodyA, [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(1, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.GenericExclusive, bodyA, methodNameOrSignature);
         }
 
         public Task<int> GO(Func<bool> preliminary, Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(1, preliminary, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.GenericExclusive, preliminary, bodyA, methodNameOrSignature);
         }
 
         public int GO(UCircuitExtraParams extraParams, Action body,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do(1, extraParams, body, methodNameOrSignature);
+            return Do(ExclusiveMode.GenericExclusive, extraParams, body, methodNameOrSignature);
         }
 
         public Task<int> GO(UCircuitExtraParams extraParams, Func<Task> bodyA,
                    [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(1, extraParams, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.GenericExclusive, extraParams, bodyA, methodNameOrSignature);
         }
 
         public Task<int> GO(UCircuitExtraParams extraParams, Func<bool> preliminary, Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(1, extraParams, preliminary, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.GenericExclusive, extraParams, preliminary, bodyA, methodNameOrSignature);
         }
 
 
@@ -409,19 +409,19 @@ namespace TELRENEX
         public int go_nt(Action body,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do(0, UFuncTraceOptions.NoTrace, body, methodNameOrSignature);
+            return Do(ExclusiveMode.NonExclusive, UFuncTraceOptions.NoTrace, body, methodNameOrSignature);
         }
 
         public Task<int> go_nt(Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(0, UFuncTraceOptions.NoTrace, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.NonExclusive, UFuncTraceOptions.NoTrace, bodyA, methodNameOrSignature);
         }
 
         public Task<int> go_nt(Func<bool> preliminary, Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(0, UFuncTraceOptions.NoTrace, preliminary, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.NonExclusive, UFuncTraceOptions.NoTrace, preliminary, bodyA, methodNameOrSignature);
         }
 
 
@@ -434,19 +434,19 @@ namespace TELRENEX
         public int GO_NT(Action body,
                            [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do(1, UFuncTraceOptions.NoTrace, body, methodNameOrSignature);
+            return Do(ExclusiveMode.GenericExclusive, UFuncTraceOptions.NoTrace, body, methodNameOrSignature);
         }
 
         public Task<int> GO_NT(Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(1, UFuncTraceOptions.NoTrace, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.GenericExclusive, UFuncTraceOptions.NoTrace, bodyA, methodNameOrSignature);
         }
 
         public Task<int> GO_NT(Func<bool> preliminary, Func<Task> bodyA,
                             [CallerMemberName] string methodNameOrSignature = null)
         {
-            return Do_A(1, UFuncTraceOptions.NoTrace, preliminary, bodyA, methodNameOrSignature);
+            return Do_A(ExclusiveMode.GenericExclusive, UFuncTraceOptions.NoTrace, preliminary, bodyA, methodNameOrSignature);
         }
         #endregion
 
@@ -460,17 +460,17 @@ namespace TELRENEX
         /// </summary>
         public static int go_static([HRequired] MethodBase method, Action body)
         {
-            return UCircuit.DoStatic(0, method, body);
+            return UCircuit.DoStatic(ExclusiveMode.NonExclusive, method, body);
         }
 
         public static Task<int> go_static([HRequired] MethodBase method, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(0, method, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.NonExclusive, method, bodyA);
         }
 
         public static Task<int> go_static([HRequired] MethodBase method, Func<bool> preliminary, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(0, method, preliminary, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.NonExclusive, method, preliminary, bodyA);
         }
 
 
@@ -480,17 +480,17 @@ namespace TELRENEX
 
         public static int GO_STATIC([HRequired] MethodBase method, Action body)
         {
-            return UCircuit.DoStatic(1, method, body);
+            return UCircuit.DoStatic(ExclusiveMode.GenericExclusive, method, body);
         }
 
         public static Task<int> GO_STATIC([HRequired] MethodBase method, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(1, method, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, bodyA);
         }
 
         public static Task<int> GO_STATIC([HRequired] MethodBase method, Func<bool> preliminary, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(1, method, preliminary, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, preliminary, bodyA);
         }
 
 
@@ -499,17 +499,17 @@ namespace TELRENEX
 
         public static int go_static_nt([HRequired] MethodBase method, Action body)
         {
-            return UCircuit.DoStatic(0, method, UFuncTraceOptions.NoTrace, body);
+            return UCircuit.DoStatic(ExclusiveMode.NonExclusive, method, UFuncTraceOptions.NoTrace, body);
         }
 
         public static Task<int> go_static_nt([HRequired] MethodBase method, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(0, method, UFuncTraceOptions.NoTrace, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.NonExclusive, method, UFuncTraceOptions.NoTrace, bodyA);
         }
 
         public static Task<int> go_static_nt([HRequired] MethodBase method, Func<bool> preliminary, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(0, method, UFuncTraceOptions.NoTrace, preliminary, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.NonExclusive, method, UFuncTraceOptions.NoTrace, preliminary, bodyA);
         }
 
 
@@ -519,17 +519,17 @@ namespace TELRENEX
 
         public static int GO_STATIC_NT([HRequired] MethodBase method, Action body)
         {
-            return UCircuit.DoStatic(1, method, UFuncTraceOptions.NoTrace, body);
+            return UCircuit.DoStatic(ExclusiveMode.GenericExclusive, method, UFuncTraceOptions.NoTrace, body);
         }
 
         public static Task<int> GO_STATIC_NT([HRequired] MethodBase method, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(1, method, UFuncTraceOptions.NoTrace, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, UFuncTraceOptions.NoTrace, bodyA);
         }
 
         public static Task<int> GO_STATIC_NT([HRequired] MethodBase method, Func<bool> preliminary, Func<Task> bodyA)
         {
-            return UCircuit.DoStatic_A(1, method, UFuncTraceOptions.NoTrace, preliminary, bodyA);
+            return UCircuit.DoStatic_A(ExclusiveMode.GenericExclusive, method, UFuncTraceOptions.NoTrace, preliminary, bodyA);
         }
 
         #endregion

@@ -25,7 +25,7 @@ namespace BookRegistry.Client
 		/// </summary>
 		protected const string General_Role = "General";
 		protected const string Admin_Role = "Administrator";
-		protected const string Authorization_Roles = "Administrator,"+ General_Role;
+		protected const string Authorization_Roles = Admin_Role + "," + General_Role;
 
         public AComponent() { }
 		/// <summary>
@@ -64,7 +64,7 @@ namespace BookRegistry.Client
         {
             // The message comes from ForeOperation and is returned to the caller. The box below
             // receives only additionalMessage, not this string.
-            string message = ForeOperation.SetOpFailure_UnexpectedResponse_A(additionalMessage);
+            string message = ForeOperation.SetOpFailure_UnexpectedResponse(additionalMessage);
             await ESC_ShowRequestError_Unexpected_A(additionalMessage);
             return message;
         }

@@ -11,7 +11,7 @@ namespace BookRegistry.Client
 	{
         protected const string General_Role = "General";
         protected const string Admin_Role = "Administrator";
-        protected const string Authorization_Roles = "Administrator," + General_Role;
+        protected const string Authorization_Roles = Admin_Role + "," + General_Role;
 
         public static bool WasAbandoned_Notify_Deactivate(SimpleSIR simpleResult) => ForeOperation.WasAbandoned_Notify_Deactivate(simpleResult);
         protected ALayoutComponent() {  }

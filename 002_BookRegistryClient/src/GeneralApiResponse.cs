@@ -20,7 +20,7 @@ namespace BookRegistry.Client
     /// default order. Members of the base type with a still lower order come before it. The field
     /// is private but gets written by deserialization through this attribute.
     /// </summary>
-    [JsonProperty(PropertyName = "response_Items", Order = -2147483644)]
+    [JsonProperty(PropertyName = "response_Items", Order = int.MinValue + 4)]
     private List<TItem> _Items_;
     /// <summary>
     /// ЕСТЬ коллекция элементов. Не используйте свойство <seealso cref="Items"/>, если выставлено в false - даст исключение.

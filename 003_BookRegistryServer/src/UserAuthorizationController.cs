@@ -25,18 +25,18 @@ public class UserAuthorizationController : GeneralApiResponseController
             if ( loginName == "" )
                 return  new  GeneralApiResponse( HLocal.TEXT( "Login name was not specified.", "Имя входа не задано." ) );
 
-            UserAuthorization  ua  =  await UserAuthorization.AuthorizeUser_A ( loginName, password );
+            UserAuthorization  authorization  =  await UserAuthorization.AuthorizeUser_A ( loginName, password );
 
-            DB.ServiceUser_Info  userInfo  =  ua.UserInfo;
+            DB.ServiceUser_Info  userInfo  =  authorization.UserInfo;
 
-            if ( userInfo == null || ua.ErrorMessage != null )
-                CON.PrintError( ua.ErrorMessage );
+            if ( userInfo == null || authorization.ErrorMessage != null )
+                CON.PrintError( authorization.ErrorMessage );
 
-            if ( ua.TechMessage != null )
-                CON.PrintWarning( ua.TechMessage );
+            if ( authorization.TechMessage != null )
+                CON.PrintWarning( authorization.TechMessage );
 
             if ( userInfo == null )
-                return  ua.ErrorMessage != null ? new GeneralApiResponse( ua.ErrorMessage, ua.Status ) :  GeneralApiResponse.GENERAL_FAILURE;
+                return  authorization.ErrorMessage != null ? new GeneralApiResponse( authorization.ErrorMessage, authorization.Status ) :  GeneralApiResponse.GENERAL_FAILURE;
 
             var  rsp =  new  AuthorizeUser_Response( userInfo );
 
@@ -47,7 +47,7 @@ public class UserAuthorizationController : GeneralApiResponseController
         }, nameof(AuthorizeUser) );
 
     [HttpPost("[action]")]
-    [Authorize(Roles="General")]
+    [Authorize(Roles=General_Role)]
     public object  RefreshTokens_General ( RefreshTokens_Args args )
         => Do( args, () =>
         {
@@ -56,7 +56,7 @@ public class UserAuthorizationController : GeneralApiResponseController
         }, nameof(RefreshTokens_General) );
 
     [HttpPost("[action]")]
-    [Authorize(Roles="Administrator")]
+    [Authorize(Roles=Admin_Role)]
     public object  RefreshTokens_Admin ( RefreshTokens_Args args )
         => Do( args, () =>
         {

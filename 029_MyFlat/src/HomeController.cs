@@ -73,7 +73,7 @@ namespace MyFlat
                 errorMessages.Add(TEXT("Account code must not start with space(s).",
                                           "Лицевой счёт не должен начинаться с пробела(ов)."));
             else
-            {   bool isSuitableAccCode = accountCodeStr.Length == 10;
+            {   bool isSuitableAccCode = accountCodeStr.Length == DBConstants.AccountCodeDigits;
                 // The loop stops at the first non-digit, since one bad character is enough to
                 // reject the code.
                 foreach (char ch in accountCodeStr)
@@ -90,7 +90,7 @@ namespace MyFlat
             // Ten digits always fit in a long, so this parse repeats the check above; it only
             // leaves the all-zero code "0000000000" to reject.
             if (errorMessages.Count == 0)
-            {   if ( !(accountCodeStr.Length == 10 && long.TryParse(accountCodeStr, out accountCode)) || accountCode < 0 )
+            {   if ( !(accountCodeStr.Length == DBConstants.AccountCodeDigits && long.TryParse(accountCodeStr, out accountCode)) || accountCode < 0 )
                     errorMessages.Add(TEXT("Incorrect account code. (Exactly 10 digits were expected.)",
                                               "Некоректный идентификатор Л/С. (Ожидалось ровно 10 цифр.)"));
                 else if (accountCode == 0) //лицевой счёт
@@ -126,33 +126,33 @@ namespace MyFlat
             }    
             // On success both lists are read at index 0, so each must hold at least one row.
             var auth = spr.List_1[0];
-            var acc = spr.List_2[0];
+            var accountInfo = spr.List_2[0];
 
-            AuthorizationInfo ai = new AuthorizationInfo( accountCodeStr, acc.Initials, false, auth.RegistrationDate ); 
+            AuthorizationInfo authorizationInfo = new AuthorizationInfo( accountCodeStr, accountInfo.Initials, false, auth.RegistrationDate ); 
             string message = null;
-            var r2 = GetServiceList_SP.InvalidResult;
+            var serviceListResult = GetServiceList_SP.InvalidResult;
             // A non-null message from the service-list call is only logged as a warning and does
             // not stop the login.
-            err = await Attempt_A( async() => { (r2, message) = await GetServiceList_SP.EXEC_A(); } );
+            err = await Attempt_A( async() => { (serviceListResult, message) = await GetServiceList_SP.EXEC_A(); } );
             if (err != null) return View( WithInputPreserved(HomePageModel.ServerError(this, err)) );
-            if (r2.Success == false) return ErrorView( r2.ErrorMessage );
-            var r3 = GetFinTermInfo_SP.InvalidResult;
-            // Unlike the two earlier calls, r3.Success is not checked; only an exception stops the
+            if (serviceListResult.Success == false) return ErrorView( serviceListResult.ErrorMessage );
+            var finTermResult = GetFinTermInfo_SP.InvalidResult;
+            // Unlike the two earlier calls, finTermResult.Success is not checked; only an exception stops the
             // login here.
-            err = await Attempt_A( async() => r3 = await GetFinTermInfo_SP.EXEC_A() );
+            err = await Attempt_A( async() => finTermResult = await GetFinTermInfo_SP.EXEC_A() );
             if (err != null) return View( WithInputPreserved(HomePageModel.ServerError(this, err)) );
             
             // The session is created only after all three database calls have finished, so a
             // failing call leaves no half-open session.
-            app.CreateUserSession( auth.AccountId, auth.AccountCode, acc, ai );
-            FinTermInfo_Output fintermInfo = r3.Output;
+            app.CreateUserSession( auth.AccountId, auth.AccountCode, accountInfo, authorizationInfo );
+            FinTermInfo_Output fintermInfo = finTermResult.Output;
             
             CON.PrintExclamation( TEXT("Acc.code: {0}", "Код Л/С: {0}"), input.AccountCode );
-            CON.PrintIntensive(acc.Initials);
-            CON.PrintIntensive(acc.Address);
+            CON.PrintIntensive(accountInfo.Initials);
+            CON.PrintIntensive(accountInfo.Address);
             CON.PrintExpressive( fintermInfo.Name );
             if (message != null) CON.PrintWarning(message);
-            else CON.Print(TEXT("Service count: {0} (all possible)", "Число услуг: {0} (все возможные)"), r2.List.Count);
+            else CON.Print(TEXT("Service count: {0} (all possible)", "Число услуг: {0} (все возможные)"), serviceListResult.List.Count);
             
             return View( new HomePageModel( this ) );
         }   //--------------- //OpenUserSession_A()

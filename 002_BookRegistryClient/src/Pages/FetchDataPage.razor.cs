@@ -69,7 +69,7 @@ namespace BookRegistry.Client.Pages
 
              // Passing -1 marks this call as the load-time fetch, which is handled differently in
              // ObtainData_A.
-             await ObtainData_A(-1);
+             await ObtainData_A(ExclusiveMode.ExclusiveMaster);
 
        }, nameof(On_AfterLoad_A));
       ///-----------------------------------------------------------------------------------------------------------
@@ -96,7 +96,7 @@ namespace BookRegistry.Client.Pages
 
          }, nameof(Window_OnKeyDown));
       //-----------------------------------------------------------------------------------------------------------
-      private Task ObtainData_A( int exclusive= 1) => Do_A(exclusive, async ()=> {
+      private Task ObtainData_A( int exclusive= ExclusiveMode.GenericExclusive) => Do_A(exclusive, async ()=> {
 
         // The focus is saved before the request and restored on dispose, so the button keeps the
         // focus after a fetch started by the button, F9 or a checkbox.
@@ -104,7 +104,7 @@ namespace BookRegistry.Client.Pages
 
             // On the first load the exclusive value is -1, and here the page-load lock is released
             // explicitly, because UnlockOnLoad is set to false in OnInitialized.
-            if(exclusive == -1) CompletePageLoadingUnlock(); // <<== In case of approaching here right after UPage.Load.
+            if(exclusive == ExclusiveMode.ExclusiveMaster) CompletePageLoadingUnlock(); // <<== In case of approaching here right after UPage.Load.
 
             var args = new GetWeatherForecast_Args{
 

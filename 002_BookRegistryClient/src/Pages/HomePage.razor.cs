@@ -123,27 +123,27 @@ public partial class HomePage: APageComponent {
          }
          default: {
             var        bookList = BookListNN;
-            var         thatBook = CurrentBookNN;
-            var         thisBook = CurrentListBookNN;
+            var         editedBook = CurrentBookNN;
+            var         listedBook = CurrentListBookNN;
             // The search compares references, so it only finds the exact item passed to
             // SwitchToBookInfoSubpage; a reloaded or replaced list makes it fail.
-            var thisBookListIndex = bookList.FindIndex(item => item == thisBook);
-            if (thisBookListIndex < 0) {
+            var listedBookIndex = bookList.FindIndex(item => item == listedBook);
+            if (listedBookIndex < 0) {
                throw FAIL("The book is not found in the list.");
             }/*if not found*/
 
             switch (correction) {
                case BookListCorrection.ApplyEditChange: {
-                  thatBook.corrected = true;
+                  editedBook.corrected = true;
                   // The edited copy takes the original's slot, so the list keeps its order and the
                   // corrected flag marks the row.
-                  bookList[thisBookListIndex] = thatBook; /*Replace*/
+                  bookList[listedBookIndex] = editedBook; /*Replace*/
                   break;
                }
                case BookListCorrection.ApplyRemoval: {
                   // Removal only flags the listed item; the row stays in place rather than being
                   // taken out of the list.
-                  bookList[thisBookListIndex].deleted = true;
+                  bookList[listedBookIndex].deleted = true;
                   break;
                }
                default: {
@@ -173,7 +173,7 @@ public partial class HomePage: APageComponent {
       SwitchToSubpage(SubpageType.BookInfo,
          (CurrentListBook = currentListBook).SelectBooks_DuplicateItem());
 
-   SubpageType _LastSubpageType_ = 0;
+   SubpageType _LastSubpageType_ = SubpageType.MainContent;
 
    void SwitchToSubpage(SubpageType subpageType, SelectBooks_Item currentBook) {
       // Exchange returns the previous subpage, so scrolling is saved only when leaving
@@ -226,7 +226,7 @@ public partial class HomePage: APageComponent {
    /// false and every input is disabled.
    /// </summary>
    protected override Task On_AfterLoad_A() =>
-      Do_A(-1, async delegate {
+      Do_A(ExclusiveMode.ExclusiveMaster, async delegate {
          using (new ForeOperation(true)) {
             CompletePageLoadingUnlock();
 
