@@ -10,7 +10,7 @@ namespace BookRegistry.Server
     [HThreadStatic]
     public static void UpdateCulture()
       {
-      var QueryLanguage = QueryContext.HasCurrentInstance ? QueryContext.GetLanguage() : null;   // at startup no query is current
+      _ = QueryContext.HasCurrentInstance ? QueryContext.GetLanguage() : null;   // at startup no query is current
       }
 
 

@@ -53,6 +53,6 @@ namespace BookRegistry.Server
 
 
     public static string GetLanguage() => Current.Language;
-    public static string DBLanguageOrDefault() => (string)Current.Language;
+    public static string DBLanguageOrDefault() => Current.Language;
     }
   }

@@ -10,7 +10,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using BookRegistry.Client.DB;
 using BookInfo = BookRegistry.Client.DB.SelectBooks_Item;
-using BookNameList = System.Collections.Generic.IReadOnlyList<BookRegistry.Client.IIdNameItemView>;
 
 
 namespace BookRegistry.Client.Components
@@ -163,11 +162,11 @@ namespace BookRegistry.Client.Components
     {
         var all = BookSelectionCollections;
 
-        AuthorDDL   .SetItems( (BookNameList)all.Authors   , false );
-        CategoryDDL .SetItems( (BookNameList)all.Categories, false );
-        GenreDDL    .SetItems( (BookNameList)all.Genres    , false );
-        PublisherDDL.SetItems( (BookNameList)all.Publishers, false );
-        SeriesDDL   .SetItems( (BookNameList)all.Series    , false );
+        AuthorDDL   .SetItems( all.Authors   , false );
+        CategoryDDL .SetItems( all.Categories, false );
+        GenreDDL    .SetItems( all.Genres    , false );
+        PublisherDDL.SetItems( all.Publishers, false );
+        SeriesDDL   .SetItems( all.Series    , false );
 
 
         if ( IsInEditMode )
@@ -317,9 +316,7 @@ namespace BookRegistry.Client.Components
                // server returned an error, the form stays open so the user can fix the input.
                if ( WasAbandoned_Notify_Deactivate( sir ) ) return;
 
-               bool hasError = await ESC_HasRequestError_ShowError_A( sir );
-
-               if ( hasError ) return;
+               if ( await ESC_HasRequestError_ShowError_A( sir ) ) return;
 
                // After a successful update, the in-memory book row is updated to the saved values
                // so the list shows them without reloading. An added book has no row of its own, so

@@ -420,7 +420,7 @@ namespace BookRegistry.Client.Shared
     /// </summary>
     private void HandleInputChanged()
     {
-      var old = Value;
+      _ = Value;
       OnSetValue_Invoke();
     }
     /// <summary>

@@ -50,11 +50,9 @@ namespace BookRegistry.Server.DB
 
             // The factory creates one empty ForecastSummary_Item per row, and simulateError is
             // passed straight through.
-            var Result = await SP.EXEC_SELECT_A(sqlCMD, () => new ForecastSummary_Item(), simulateError);
-
             // The tuple from SP.EXEC_SELECT_A is returned unchanged, including its nullable error
             // text.
-            return Result;
+            return await SP.EXEC_SELECT_A(sqlCMD, () => new ForecastSummary_Item(), simulateError);
         }
 
         #endregion

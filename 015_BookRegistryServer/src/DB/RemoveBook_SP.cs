@@ -52,8 +52,7 @@ namespace BookRegistry.Server.DB
             // than text.
             sqlCMD.Parameters.Add(new SqlParameter("@ID", id));
 
-            // The name is repeated here as a literal, so renaming Name does not change this call.
-            var SP_Result = await SP.EXEC("BKRG::RemoveBook", sqlCMD);
+            var SP_Result = await SP.EXEC(Name, sqlCMD);
 
             // An unknown integer status is checked first, so it is reported even if a GUID status
             // was also set.

@@ -68,9 +68,7 @@ namespace BookRegistry.Server.DB
 
             // The result is passed through without any status mapping, unlike the update and
             // remove procedures.
-            var Result = await SP.EXEC_SELECT_A(sqlCMD, () => new SelectBooks_Item());
-
-            return Result;
+            return await SP.EXEC_SELECT_A(sqlCMD, () => new SelectBooks_Item());
         }
 
         #endregion
