@@ -4,7 +4,7 @@ using BookRegistry.Server.DB;
 
 namespace BookRegistry.Server
 {
-    // The server's copies of the responses that the client (002 Client-EdgeServerAPI-00.cs, -02.cs)
+    // The server's copies of the responses that the client (002 Client-EdgeServerAPI-Books.cs, -WeatherForecast.cs)
     // receives from HomeController and WeatherForecastController: the same names and shapes, made
     // from the stored procedures' results.
 
