@@ -176,14 +176,14 @@ internal static class Program {
 
 			CON.OutputArrowAlignedInputPrompt(_PressOperationKey_Message_, _MaxInputCaptionLength_, CON.ArrowedCaptionDashChar);
 			
-			int operationKeyIndex1;
-			bool operationDefinedToAlter = false,
-				 backspaceAllowed = false;
+			int pressedKeyIndex;
+			bool repeatRequested = false,
+				 stepBackRequested = false;
 
 			for(;;) {
-				operationKeyIndex1 = AcceptOperationKey();
+				pressedKeyIndex = AcceptOperationKey();
 
-				if(operationKeyIndex1 < 0) {
+				if(pressedKeyIndex < 0) {
 					CON.Print();
 
 					if(CON.PerformDialog(true,
@@ -202,34 +202,34 @@ internal static class Program {
 				// CalculationOperation values in the key arrays.
 				int alterActionIndex = Enum.GetValues(typeof(CalculationOperation)).Length;
 
-				operationDefinedToAlter = (operationKeyIndex1 == alterActionIndex);
-				backspaceAllowed = (operationKeyIndex1 == (alterActionIndex+1));
+				repeatRequested = (pressedKeyIndex == alterActionIndex);
+				stepBackRequested = (pressedKeyIndex == (alterActionIndex+1));
 
 				// Repeat is refused until some operation has been chosen, and Backspace is refused
 				// while only the primary operand is stored; either case beeps and waits for
 				// another key.
-				if((!operationDefinedToAlter || operationKeyIndex >= 0) &&
-					!(backspaceAllowed && (resultList.Count <= 1)))
+				if((!repeatRequested || operationKeyIndex >= 0) &&
+					!(stepBackRequested && (resultList.Count <= 1)))
 					break;
 
 				HSound.PlayDisabled();
 			}
 
-			if(operationKeyIndex1 < 0)
+			if(pressedKeyIndex < 0)
 				continue;
 
-			if(backspaceAllowed)
-				CON.PrintExpressive(_OperationCaptions_[operationKeyIndex1]);
+			if(stepBackRequested)
+				CON.PrintExpressive(_OperationCaptions_[pressedKeyIndex]);
 			else {
 				// On repeat the previous operation index is kept and operand2 still holds the last
 				// second operand, so the same step is applied to the new result.
-				if(!operationDefinedToAlter) operationKeyIndex = operationKeyIndex1;
+				if(!repeatRequested) operationKeyIndex = pressedKeyIndex;
 				CON.PrintExpressive(_OperationCaptions_[operationKeyIndex]);
 
 				bool acceptSecondOperand = (operationKeyIndex != (int)CalculationOperation.Negate);
 				bool operationCancelled = false;
 
-				if(acceptSecondOperand && operationDefinedToAlter) {
+				if(acceptSecondOperand && repeatRequested) {
 					CON.OutputArrowAlignedInputPrompt(_InputOperand_Message_, _MaxInputCaptionLength_, '-');
 					CON.Print(operand2.ToString("G", NumberFormatInfo.InvariantInfo));
 				}
@@ -237,7 +237,7 @@ internal static class Program {
 				for(;;) {
 					// Cancelling the operand input drops the selected operation, so a later repeat
 					// is refused until a new one is picked.
-					if(acceptSecondOperand && !operationDefinedToAlter && !InputOperand(_InputOperand_Message_, ref operandString, out operand2)) {
+					if(acceptSecondOperand && !repeatRequested && !InputOperand(_InputOperand_Message_, ref operandString, out operand2)) {
 						PrintRedefineLastOperation();
 						operationKeyIndex = -1;
 						operationCancelled = true;
@@ -266,7 +266,7 @@ internal static class Program {
 
 						// With a freshly entered operand only the operand is asked again; on a
 						// repeat there is nothing to re-enter, so the operation itself is dropped.
-						if(acceptSecondOperand && !operationDefinedToAlter) {
+						if(acceptSecondOperand && !repeatRequested) {
 							ReportErrorRedefineOperand(message);
 							continue;
 						}
@@ -282,7 +282,7 @@ internal static class Program {
 					continue;
 			}
 
-			if(backspaceAllowed) {
+			if(stepBackRequested) {
 				// The list always keeps the primary operand at index 0, and Backspace is only
 				// accepted with two or more entries, so the list never becomes empty here.
 				resultList.RemoveAt(resultList.Count-1);
@@ -314,7 +314,7 @@ internal static class Program {
 					ConsoleColor.DarkGray);
 			CON.PrintExclamation(operand1);
 
-			if(backspaceAllowed && resultList.Count == 1) CON.PrintSplitter(true);
+			if(stepBackRequested && resultList.Count == 1) CON.PrintSplitter(true);
 			CON.Print();
 		}
 	}

@@ -294,7 +294,7 @@ public static class HDB
 		                bool                      closeReader = false
 		)   where  RSet_Item: HIFromDataReaderItem,    new()     ///  СИНХРОННО
 		{
-			  List<RSet_Item> l_rset = null;
+			  List<RSet_Item> rset = null;
 
 			try 
 			      {                    
@@ -302,7 +302,7 @@ public static class HDB
 				// null, whereas a result set with zero rows gives an empty list.
 				if ( dataReader.FieldCount  >  0 )
 				{
-					l_rset = new List<RSet_Item>();
+					rset = new List<RSet_Item>();
 					while (  dataReader.Read()   )
 					{
 						#region Create item code
@@ -312,7 +312,7 @@ public static class HDB
 						// reader is on that row and before the next Read.
 						item.AssignProperties( dataReader );
 						
-						l_rset.Add( item );
+						rset.Add( item );
 						#endregion
 					}
 				}
@@ -321,16 +321,16 @@ public static class HDB
 			{ 
 				// On failure the reader is still closed when requested, but a failure while
 				// closing is not allowed to replace the original exception, which is rethrown.
-				bratalio.ops.Try( eb ); 
+				bratalio.ops.Try( closeReaderIfRequested ); 
 				throw;  
 			}
 			// The reader is closed only when closeReader is true; otherwise it stays open and
 			// positioned past the last row for the caller.
-			eb();
+			closeReaderIfRequested();
 			
-			return  l_rset ;
+			return  rset ;
 			      
-			   void eb()  { if ( closeReader )
+			   void closeReaderIfRequested()  { if ( closeReader )
                             {
                                  dataReader .Close ();
                                  dataReader .Dispose ();
@@ -342,7 +342,7 @@ public static class HDB
 		                bool                      closeReader = false
 		)   where  RSet_Item: HIFromDataReaderItem,    new()      ///  АСИНХРОННО
 		{
-			  List<RSet_Item> l_rset = null;
+			  List<RSet_Item> rset = null;
 
 			try 
 			      {
@@ -350,7 +350,7 @@ public static class HDB
 				// reader closed only when closeReader is true.
 				if ( dataReader.FieldCount  >  0 )
 				{
-					l_rset = new List<RSet_Item>();
+					rset = new List<RSet_Item>();
 					// ConfigureAwait(false) keeps the row loop off any captured synchronisation
 					// context.
 					while (  await dataReader.ReadAsync().ConfigureAwait(false)   )///│ АСИНХРОННО!
@@ -360,17 +360,17 @@ public static class HDB
 						RSet_Item    item = new RSet_Item();
 						item.AssignProperties( dataReader );
 						
-						l_rset.Add( item );
+						rset.Add( item );
 						#endregion
 					}
 				}
 			} 
-			catch   { bratalio.ops.Try( ec );  throw;  }
-			ec();
+			catch   { bratalio.ops.Try( closeReaderIfRequested );  throw;  }
+			closeReaderIfRequested();
 			
-			return  l_rset;
+			return  rset;
 			
-			    void ec()   {  if ( closeReader )
+			    void closeReaderIfRequested()   {  if ( closeReader )
                                { 
                                     dataReader .Close ();
                                     dataReader .Dispose ();

@@ -57,8 +57,7 @@ namespace DataHelpers.SQL {
 		public static async Task<List<RSet_Item>> DoReaderCommand_A<RSet_Item>(string commandText)
 			where RSet_Item : new() {
 			using (var command = new SqlCommand(commandText)) {
-				var res = await DoReaderCommand_A<RSet_Item>(command);
-				return res;
+				return await DoReaderCommand_A<RSet_Item>(command);
 			}
 		}
 
@@ -238,13 +237,13 @@ namespace DataHelpers.SQL {
 		}
 
 		[async_local]
-		public static (HSPResultParameters rd, SqlCommand command) PrepareCommand() {
+		public static (HSPResultParameters resultParameters, SqlCommand command) PrepareCommand() {
 			var command = new SqlCommand(ProcedureName) { CommandType = CommandType.StoredProcedure };
 			return (new HSPResultParameters(command), command);
 		}
 
 		[async_local]
-		public static (HSPResultParameters rd, SqlCommand command) PrepareCommand(params SqlParameter[] sqlParams) {
+		public static (HSPResultParameters resultParameters, SqlCommand command) PrepareCommand(params SqlParameter[] sqlParams) {
 			var command = new SqlCommand(ProcedureName) { CommandType = CommandType.StoredProcedure };
 			command.Parameters.AddRange(sqlParams);
 			return (new HSPResultParameters(command), command);

@@ -97,9 +97,9 @@ namespace SqlCatPP
         {
             foreach (object key in Environment.GetEnvironmentVariables().Keys)
             {
-                string substr = key as string;
-                if (!string.IsNullOrEmpty(substr) && substr.StartsWith(NamePrefix, StringComparison.InvariantCultureIgnoreCase))
-                    VerifyNameSupported(substr);
+                string varName = key as string;
+                if (!string.IsNullOrEmpty(varName) && varName.StartsWith(NamePrefix, StringComparison.InvariantCultureIgnoreCase))
+                    VerifyNameSupported(varName);
             }
         }
 
@@ -113,11 +113,11 @@ namespace SqlCatPP
             // The message shows the full prefixed name, the one the user actually set.
             return OpFailedExceptionCreator.Create("Incorrect value of additional parameter (environment variable): \"{0}\" (look syntax).", ComposeName(name));
         }
-        private static void VerifyNameSupported(string substr)
+        private static void VerifyNameSupported(string varName)
         {
             // The remainder after the prefix is matched ignoring case, so "sqlcatpp.outputasansi"
             // passes.
-            string name = substr.Substring(NamePrefix.Length); //-V3101
+            string name = varName.Substring(NamePrefix.Length); //-V3101
             if (!Array.Exists(_SupportedParameters_, (string nm) => HString.Equals(nm, name, true)))
                 throw OpFailedExceptionCreator.Create("Unknown/unsupported additional parameter (environment variable): \"{0}\" (look syntax).", ComposeName(name));
         }

@@ -47,19 +47,19 @@ internal partial class Scripter
 
         OpFailedExceptionCreator.Do(() => { outputFilePath = IOPath.Combine(outputFolderPath, outputFileName); });
 
-        bool pathExists;
+        bool folderMissing;
 
         try
         {
             // This is true when the folder does not exist yet.
-            pathExists = !IODirectory.Exists(outputFolderPath);
+            folderMissing = !IODirectory.Exists(outputFolderPath);
         }
         catch (Exception exc)
         {
             throw OpFailedExceptionCreator.Create("Can not check existence of explicit output-file folder: \"{0}\".\n{1}",
                 outputFolderPath, exc.Message);
         }
-        if (pathExists) OpFailedExceptionCreator.Do(() => IODirectory.CreateDirectory(outputFolderPath));
+        if (folderMissing) OpFailedExceptionCreator.Do(() => IODirectory.CreateDirectory(outputFolderPath));
 
         OpFailedExceptionCreator.Do(() => HFile.DeleteReadonly(outputFilePath, true));
 
@@ -104,15 +104,15 @@ internal partial class Scripter
             string[] fileFullPaths = null!;
             OpFailedExceptionCreator.Do(() =>
             {
-                var ext = _InputFileName_!;
+                var inputNameTail = _InputFileName_!;
 
                 // One leading '.' or '!' is dropped, matching the naming rule used when ordered
                 // targets are built.
-                if (ext.StartsWith(".") ||
-                    ext.StartsWith("!"))
-                    ext = ext.Remove(0, 1);
+                if (inputNameTail.StartsWith(".") ||
+                    inputNameTail.StartsWith("!"))
+                    inputNameTail = inputNameTail.Remove(0, 1);
 
-                fileFullPaths = IODirectory.GetFiles(GenFolderPath!, $"*.{ext}");
+                fileFullPaths = IODirectory.GetFiles(GenFolderPath!, $"*.{inputNameTail}");
             });
             System.Array.Sort(fileFullPaths, CaseInsensitiveComparerStr.Instance);
 
@@ -380,7 +380,7 @@ internal partial class Scripter
 
         var cleanAll = CleanAllSQL();
         string path;
-        bool SHC = default;
+        bool isSameHeadingChar = default;
 
         try
         {
@@ -389,7 +389,7 @@ internal partial class Scripter
                 path = _GenFileTable_![name].Path;
                 // Files are removed when all SQL is cleaned, when they lack an order prefix, or
                 // when their first char is the order heading char.
-                if ((cleanAll || !HasOrderPrefix(name, out SHC)) | SHC)
+                if ((cleanAll || !HasOrderPrefix(name, out isSameHeadingChar)) | isSameHeadingChar)
                     HFile.DeleteReadonly(path, true);
             }
         }
@@ -411,7 +411,7 @@ internal partial class Scripter
                 var path = genData.Path;
                 // The | binds tighter than &&. A file not regenerated this run is removed if it
                 // lacks an order prefix or starts with the heading char.
-                if (!genData.Generated && !HasOrderPrefix(name, out var SHC) | SHC)
+                if (!genData.Generated && !HasOrderPrefix(name, out var isSameHeadingChar) | isSameHeadingChar)
                     HFile.DeleteReadonly(path, true);
             }
         }
@@ -898,7 +898,7 @@ internal partial class Scripter
 
         if (len == 0) goto LError;
 
-        var isWrapped = false;
+        var isUnquoted = false;
 
         // A quoted path is taken literally, while an unquoted one has its $(name) references
         // expanded.
@@ -907,10 +907,10 @@ internal partial class Scripter
             str = str.Substring(1, len - 2);
             if (str.IndexOf('"') >= 0) goto LError;
         }
-        else isWrapped = true;
+        else isUnquoted = true;
 
         if (!Program.ProcessDirectives) return true;
-        var inputFilePath = isWrapped ? UnfoldRDirectiveBody(str) : str;
+        var inputFilePath = isUnquoted ? UnfoldRDirectiveBody(str) : str;
         // With directive processing, an :r in an included script is rejected, so inclusion is only
         // one level deep.
         if (Program.ProcessDirectives && HasParent)
@@ -958,7 +958,7 @@ internal partial class Scripter
         if (str.IndexOf('"') >= 0) throw IncorrectRDirective_Error();
 
         var builder = new StringBuilder(str);
-        var startPos = -1;
+        var replacingEnd = -1;
         var c = '\0';
 
         for (var i = 0; i < builder.Length; i += 1)
@@ -968,9 +968,9 @@ internal partial class Scripter
 
             // Text just inserted is skipped until its last index, so values are not expanded
             // again.
-            if (startPos >= 0 && i > startPos) startPos = -1;
+            if (replacingEnd >= 0 && i > replacingEnd) replacingEnd = -1;
 
-            if (startPos < 0 && c == '$' && i + 1 < builder.Length && builder[i + 1] == '(')
+            if (replacingEnd < 0 && c == '$' && i + 1 < builder.Length && builder[i + 1] == '(')
             {
                 int endIdx = -1;
                 var sb = new StringBuilder();
@@ -998,7 +998,7 @@ internal partial class Scripter
 
                 builder.Remove(i, endIdx - i + 1);
                 builder.Insert(i, value);
-                startPos = i + value.Length - 1;
+                replacingEnd = i + value.Length - 1;
             }
         }
 

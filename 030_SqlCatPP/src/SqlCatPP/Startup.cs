@@ -33,8 +33,8 @@ namespace SqlCatPP
                 result = (ex is CommonHelpers.HAppFailureException) ? 1 : -1;
                 // An expected failure with an empty message prints nothing, since EmptyAsNull
                 // turns it into null.
-                string th = (ex is CommonHelpers.HAppFailureException) ? CommonHelpers.HString.EmptyAsNull(ex.Message) : CommonHelpers.HException.ComposeChainedMessage(ex, true);
-                if (th != null) CommonHelpers.HConsole.StdConIO.PrintError(th);
+                string message = (ex is CommonHelpers.HAppFailureException) ? CommonHelpers.HString.EmptyAsNull(ex.Message) : CommonHelpers.HException.ComposeChainedMessage(ex, true);
+                if (message != null) CommonHelpers.HConsole.StdConIO.PrintError(message);
             }
             return result;
         }

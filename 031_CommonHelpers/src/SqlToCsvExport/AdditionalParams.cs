@@ -44,9 +44,9 @@ internal static class AdditionalParams
   /// </summary>
   public static void ObtainStr(string name, ref string value)
   {
-    string nnstr = EnvironmentVariableValue(name);
-    if (!string.IsNullOrEmpty(nnstr))
-      value = nnstr;
+    string str = EnvironmentVariableValue(name);
+    if (!string.IsNullOrEmpty(str))
+      value = str;
   }
 
 
@@ -56,10 +56,10 @@ internal static class AdditionalParams
   /// </summary>
   public static void ObtainChar(string name, ref char value)
   {
-    string nnstr = EnvironmentVariableValue(name);
-    if (!string.IsNullOrEmpty(nnstr))
-      if (nnstr.Length == 1)
-        value = nnstr[0];
+    string str = EnvironmentVariableValue(name);
+    if (!string.IsNullOrEmpty(str))
+      if (str.Length == 1)
+        value = str[0];
       else
         throw AdditionalParamObtainmentError(name);
   }
@@ -70,11 +70,11 @@ internal static class AdditionalParams
   /// </summary>
   public static void ObtainFlag(string name, ref bool value)
   {
-    string nnstr = EnvironmentVariableValue(name);
-    if (!string.IsNullOrEmpty(nnstr))
-      if (nnstr == "1")
+    string str = EnvironmentVariableValue(name);
+    if (!string.IsNullOrEmpty(str))
+      if (str == "1")
         value = true;
-      else if (nnstr == "0")
+      else if (str == "0")
         value = false;
       else
         throw AdditionalParamObtainmentError(name);
@@ -114,10 +114,10 @@ internal static class AdditionalParams
     { return OpFailedExceptionCreator.Create(HLocal.TEXT("Incorrect value of additional parameter (environment variable): \"{0}\" (look syntax).", "Некорректное значение доп.параметра (переменная среды): \"{0}\" (см.синтаксис)."), ComposeName(name)); }
 
 
-  private static void VerifyNameSupported(string substr)
+  private static void VerifyNameSupported(string varName)
   {
     // The remainder keeps its original case; the lookup below ignores case.
-    string name = substr.Substring(NamePrefix.Length);  // NOTE: after prefix removing.
+    string name = varName.Substring(NamePrefix.Length);  // NOTE: after prefix removing.
     if (Array.Exists(_SupportedParameters_, nm => HString.Equals(nm, name, ignoreCase: true)))
       return;
 

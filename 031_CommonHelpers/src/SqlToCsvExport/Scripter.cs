@@ -49,7 +49,7 @@ namespace SqlToCsvExport {
                         if(envVarInsertionStart < 0)
                             { if(context.pos + 1 < len && str[context.pos + 1] == '(') envVarInsertionStart = context.pos; }
                         else
-                            throw ThrowError(HLocal.TEXT("Unexpected character \"$\" "
+                            throw CreateError(HLocal.TEXT("Unexpected character \"$\" "
                                 + "of environment variable insertion", "Неожиданный символ \"$\" "
                                 + "вставки переменной стреды"), ref context);
                         break;
@@ -58,18 +58,18 @@ namespace SqlToCsvExport {
                         // "$(A(" are rejected.
                         if(envVarInsertionStart < 0);
                         else if(context.pos > envVarInsertionStart + 1)
-                            throw ThrowError(HLocal.TEXT("Unexpected character \"(\" "
+                            throw CreateError(HLocal.TEXT("Unexpected character \"(\" "
                                 + "in environment variable insertion", "Неожиданный символ \"(\" "
                                 + "во вставке переменной стреды"), ref context);
                         break;
                     case ')':
                         if(envVarInsertionStart < 0);
                         else if(context.pos == envVarInsertionStart + 1)
-                            throw ThrowError(HLocal.TEXT("Unexpected character \")\" "
+                            throw CreateError(HLocal.TEXT("Unexpected character \")\" "
                                 + "in opening of environment variable insertion", "Неожиданный символ \")\" "
                                 + "при открытии вставки переменной стреды"), ref context);
                         else if(context.pos == envVarInsertionStart + 2)
-                            throw ThrowError(HLocal.TEXT("Attempt of insertion of environment variable "
+                            throw CreateError(HLocal.TEXT("Attempt of insertion of environment variable "
                                 + "with empty name", "Попытка вставки переменной среды с пустым именем"), 
                                 envVarInsertionStart, ref context);
                         else
@@ -111,7 +111,7 @@ namespace SqlToCsvExport {
                         break;
                     default: 
                         if(envVarInsertionStart >= 0 && context.pos == envVarInsertionStart + 1)
-                            throw ThrowError(HLocal.TEXT("Character \"(\" was expected, as continuation of "
+                            throw CreateError(HLocal.TEXT("Character \"(\" was expected, as continuation of "
                                 + "environment variable insertion", "Ожидался символ \"(\" продолжения "
                                 + "открытия вставки переменной стреды"), ref context);
                         break;
@@ -122,7 +122,7 @@ namespace SqlToCsvExport {
             }
             // An insertion cannot span lines: "$(" without ")" on the same line is an error.
             if(envVarInsertionStart >= 0)
-                throw ThrowError(HLocal.TEXT("Unclosed insertion of environment variable",
+                throw CreateError(HLocal.TEXT("Unclosed insertion of environment variable",
                     "Незакрытая вставка переменной стреды"), ref context);
             return strBuild.ToString();
         }
@@ -194,15 +194,15 @@ namespace SqlToCsvExport {
             return -1;
         }
 
-        private static OperationFailedException ThrowError(string baseText, ref ScanState context)
+        private static OperationFailedException CreateError(string baseText, ref ScanState context)
         {
-            return ThrowError(baseText, context.pos, ref context);
+            return CreateError(baseText, context.pos, ref context);
         }
 
         /// <summary>
         /// Takes a zero-based position and reports it one-based.
         /// </summary>
-        private static OperationFailedException ThrowError(string baseText, int position, ref ScanState context)
+        private static OperationFailedException CreateError(string baseText, int position, ref ScanState context)
         {
             return OpFailedExceptionCreator.Create(HLocal.TEXT("{0}; line: {1} (position: {2}).",
                 "{0}; в строке {1} (позиция {2})."), baseText, context.strNo, position + 1);
