@@ -150,7 +150,7 @@ public static void PrintLogoInformationHeader()
 {
 CON.PrintTitleHeader("{0} ({1}):", LnkConverter_Info.LTitle.ToUpper(), LnkConverter_Info.LCopyrightCON.ToUpper());
 
-if (!ReducedStartInfo) CON.PrintFeaturedInscription(true, Local.TEXT("Version: {0}", "Версия: {0}"), "2021.01.18.0 (x64) — Debug");
+if (!ReducedStartInfo) CON.PrintFeaturedInscription(true, Local.TEXT("Version: {0}", "Версия: {0}"), LnkConverter_Info.VersionStringEx);
 }
 
 public static void PrintCompletionStatusFooter(bool? success)
@@ -952,12 +952,12 @@ if (fileExtension.ToLower() == ".txt")
 {
 // "App.lnk.txt" becomes "App.lnk" here. A ".txt" whose inner extension is not ".lnk" falls through
 // and is copied unchanged.
-string fileName1 = Path.GetFileNameWithoutExtension(fileName);
-if (Path.GetExtension(fileName1).ToLower() == ".lnk")
+string lnkFileName = Path.GetFileNameWithoutExtension(fileName);
+if (Path.GetExtension(lnkFileName).ToLower() == ".lnk")
 {
 // Success or failure is already counted and logged inside ProcessFile; a failed ".lnk.txt" leaves
 // no file in the target tree.
-ProcessFile(virtualPath, Path.Combine(targetDir, fileName1));
+ProcessFile(virtualPath, Path.Combine(targetDir, lnkFileName));
 continue;
 }
 }
@@ -965,8 +965,8 @@ else if (fileExtension.ToLower() == ".unsuccess")
 {
 // "App.lnk.unsuccess" left by an earlier run is copied back as "App.lnk", which restores the
 // original shortcut on a round trip.
-string fileName1 = Path.GetFileNameWithoutExtension(fileName);
-if (Path.GetExtension(fileName1).ToLower() == ".lnk") fileName = fileName1;
+string lnkFileName = Path.GetFileNameWithoutExtension(fileName);
+if (Path.GetExtension(lnkFileName).ToLower() == ".lnk") fileName = lnkFileName;
 }
 break;
 default: throw HAssertionFailure.DEAD_BRANCH();

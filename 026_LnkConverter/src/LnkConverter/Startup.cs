@@ -13,7 +13,7 @@ namespace LnkConverter
   {
     //*************************************************************************
 
-    private const CommonHelpersInitFlags CHInitializationBaseFlags = (CommonHelpersInitFlags)0x100007;
+    private const CommonHelpersInitFlags CHInitializationBaseFlags = CommonHelpersInitFlags.Standard | CommonHelpersInitFlags.InteractsWithDesktop;
     /// <summary>
     /// Stays null unless this is the entry assembly, so RestoreTitle leaves a host's title alone.
     /// </summary>
@@ -52,7 +52,7 @@ namespace LnkConverter
       // returned without running the program.
       try
       {
-        CommonHelpersLibrary.Initialize(CHInitializationBaseFlags | (CommonHelpersInitFlags)0x1508);
+        CommonHelpersLibrary.Initialize(CHInitializationBaseFlags | CommonHelpersInitFlags.InitConsole | CommonHelpersInitFlags.SystemAssemblyUsage | CommonHelpersInitFlags.FullFunctionalMode);
       }
       catch (Exception ex)
       {
@@ -118,7 +118,7 @@ namespace LnkConverter
 
     private static int Main(string[] args)
     {
-      bool success = true;
+      bool useUnicodeConsole = true;
 
       try
       {
@@ -126,7 +126,7 @@ namespace LnkConverter
 
         // Setting this variable to "1" skips switching the console to Unicode.
         if (Environment.GetEnvironmentVariable("LnkConverter.SuppressUnicodeOutput") == "1")
-          success = false;
+          useUnicodeConsole = false;
       }
       catch (Exception ex)
       {
@@ -143,7 +143,7 @@ namespace LnkConverter
       }
 
       Action restoreEncoding = null;
-      if (success)
+      if (useUnicodeConsole)
       {
         var inputEncoding = Console.InputEncoding;
         var outputEncoding = Console.OutputEncoding;
@@ -155,9 +155,9 @@ namespace LnkConverter
         }
         catch
         {
-          success = false;
+          useUnicodeConsole = false;
         }
-        if (success)
+        if (useUnicodeConsole)
         {
           try
           {
@@ -165,13 +165,13 @@ namespace LnkConverter
           }
           catch
           {
-            success = false;
+            useUnicodeConsole = false;
             // Output encoding was already changed, so it is put back to keep input and output
             // consistent.
             Console.OutputEncoding = outputEncoding;
           }
         }
-        if (success)
+        if (useUnicodeConsole)
         {
           restoreEncoding = () =>
           {

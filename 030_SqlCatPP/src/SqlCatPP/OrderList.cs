@@ -15,7 +15,7 @@ namespace SqlCatPP
         {
             if (subfolderPath != null)
                 FileNameHlp.VerifyFolderExists(subfolderPath);
-            OrderFilePath = (subfolderPath != null) ? Path.Combine(subfolderPath, "$sql_order.list") : "$sql_order.list";
+            OrderFilePath = (subfolderPath != null) ? Path.Combine(subfolderPath, Program.OrderListFileName) : Program.OrderListFileName;
             SubfolderPathOrNull = subfolderPath;
         }
 

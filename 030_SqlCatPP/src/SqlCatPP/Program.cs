@@ -508,7 +508,7 @@ namespace SqlCatPP
 				{
 					if (!orderHeadingChar.IsBetween('0', '9') && !orderHeadingChar.IsBetween('A', 'Z'))
 						throw OpFailedExceptionCreator.Create(/*Message*/
-							"Incorrect value for \"{0}\"-parameter (english capital letter or decimal digit was expected).", /*Literal*/"SqlCatPP.Generated.OrderHeadingChar");
+							"Incorrect value for \"{0}\"-parameter (english capital letter or decimal digit was expected).", /*Literal*/GenParamFullNames.OrderHeadingChar);
 					_GeneratedParams_._OrderHeadingChar_ = orderHeadingChar;
 				}
 				AdditionalParams.ObtainFlag("Generated.EmbedFileNamesToOrder", ref _GeneratedParams_._EmbedFileNamesToOrder_);
@@ -584,7 +584,7 @@ namespace SqlCatPP
 			if (sourcePatr != null && Path.GetFileName(sourcePatr).StartsWith(/*Literal*/";"))
 				throw HAppFailureExceptionCreator.Create(
 "Forbidden explicit specification of \";\"-prefixed (semicolon) file(s): \"{0}\",\n{2} in <ScriptSourcePattern>-parameter ({1}).",
-					sourcePatr, ArgumentNumDisplay(ParamIdx_ScriptSourcePattern), /*Style*/'─');
+					sourcePatr, ArgumentNumDisplay(ParamIdx_ScriptSourcePattern), /*Style*/DashChar);
 			if (_OuputScriptPath_ == null)
 				throw CreateParameterError(ParamIdx_OuputScriptFile, /*Message*/
 					"<OutputScriptFile>-parameter is required.");
