@@ -279,9 +279,9 @@ namespace DataHelpers.SQL
 		{
 			// Reads the column as nullable so that a NULL column returns null rather than
 			// throwing.
-			var iou = VAL_N<DateTime>(fieldName);
+			var value = VAL_N<DateTime>(fieldName);
 			// Only a non-null value is converted to UTC; null passes through unchanged.
-			return iou != null ? (DateTime?)(iou.Value.ToUniversalTime()) : null;
+			return value != null ? value.Value.ToUniversalTime() : null;
 		}
 
 		/// <summary>

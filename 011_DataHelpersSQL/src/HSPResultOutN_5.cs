@@ -83,7 +83,7 @@ namespace DataHelpers.SQL
 		/// null instead of throwing.
 		/// </summary>
 		public HSPResultOutN_5(HSPResultOut_5<TOutData, TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item> result)
-				: base((HSPCommandResultOut<TOutData>)result)
+				: base(result)
 		{
 			_list_1 = result.GetList_1();
 			_list_2 = result.GetList_2();

@@ -80,7 +80,7 @@ namespace DataHelpers.SQL
 		/// invalid source throws.
 		/// </summary>
 		public HSPResultOutRVN_4(HSPResultOutRV_4<TOutData, TList1_Item, TList2_Item, TList3_Item, TList4_Item> result)
-				: base((HSPCommandResultOutRV<TOutData>)result)
+				: base(result)
 		{
 			_list_1 = result.GetList_1();
 			_list_2 = result.GetList_2();

@@ -78,7 +78,7 @@ namespace DataHelpers.SQL
 		/// nullable getters.
 		/// </summary>
 		public HSPResultOutRVN_5(HSPResultOutRV_5<TOutData, TList1_Item, TList2_Item, TList3_Item, TList4_Item, TList5_Item> result)
-				: base((HSPCommandResultOutRV<TOutData>)result)
+				: base(result)
 		{
 			_list_1 = result.GetList_1();
 			_list_2 = result.GetList_2();

@@ -32,7 +32,7 @@ namespace DataHelpers.SQL {
 	/// The cast picks the base constructor that takes the output-carrying result, so status,
 	/// message and output come from the source. Only the list is copied here.
 	/// </summary>
-	public HSPResultOutN(HSPResultOut<TOutData, TListItem> result):base((HSPCommandResultOut<TOutData>)result) => _list=result.GetList();
+	public HSPResultOutN(HSPResultOut<TOutData, TListItem> result):base(result) => _list=result.GetList();
     }
     /// <summary>
     /// Same as HSPResultOutN but built on the return-value output base.
@@ -59,7 +59,7 @@ namespace DataHelpers.SQL {
 	/// The cast to HSPCommandResultOutRV selects the base conversion that keeps the return value
 	/// along with the output.
 	/// </summary>
-	public HSPResultOutRVN(HSPResultOutRV<TOutData, TListItem> result):base((HSPCommandResultOutRV<TOutData>)result) => _list=result.GetList();
+	public HSPResultOutRVN(HSPResultOutRV<TOutData, TListItem> result):base(result) => _list=result.GetList();
     }
     /// <summary>
     /// Output data plus two lists. Each list is null when it was not returned and is only readable
@@ -90,7 +90,7 @@ namespace DataHelpers.SQL {
 	/// Output and status come through the cast to the base type; the two lists are taken by
 	/// reference from the source.
 	/// </summary>
-	public HSPResultOutN_2(HSPResultOut_2<TOutData,TList1_Item,TList2_Item> result):base((HSPCommandResultOut<TOutData>)result) {
+	public HSPResultOutN_2(HSPResultOut_2<TOutData,TList1_Item,TList2_Item> result):base(result) {
 		_list_1 = result.GetList_1();
 		_list_2 = result.GetList_2();
 	}
@@ -126,7 +126,7 @@ namespace DataHelpers.SQL {
 		_list_1 = list_1;
 		_list_2 = list_2;
 	}
-	public HSPResultOutRVN_2(HSPResultOutRV_2<TOutData,TList1_Item,TList2_Item> result):base((HSPCommandResultOutRV<TOutData>)result) {
+	public HSPResultOutRVN_2(HSPResultOutRV_2<TOutData,TList1_Item,TList2_Item> result):base(result) {
 		_list_1 = result.GetList_1();
 		_list_2 = result.GetList_2();
 	}
@@ -166,7 +166,7 @@ namespace DataHelpers.SQL {
 		_list_2 = list_2;
 		_list_3 = list_3;
 	}
-	public HSPResultOutN_3(HSPResultOut_3<TOutData,TList1_Item,TList2_Item,TList3_Item> result):base((HSPCommandResultOut<TOutData>)result) {
+	public HSPResultOutN_3(HSPResultOut_3<TOutData,TList1_Item,TList2_Item,TList3_Item> result):base(result) {
 		_list_1 = result.GetList_1();
 		_list_2 = result.GetList_2();
 		_list_3 = result.GetList_3();
@@ -207,7 +207,7 @@ namespace DataHelpers.SQL {
 		_list_2 = list_2;
 		_list_3 = list_3;
 	}
-	public HSPResultOutRVN_3(HSPResultOutRV_3<TOutData,TList1_Item,TList2_Item,TList3_Item> result):base((HSPCommandResultOutRV<TOutData>)result) {
+	public HSPResultOutRVN_3(HSPResultOutRV_3<TOutData,TList1_Item,TList2_Item,TList3_Item> result):base(result) {
 		_list_1 = result.GetList_1();
 		_list_2 = result.GetList_2();
 		_list_3 = result.GetList_3();
@@ -257,7 +257,7 @@ namespace DataHelpers.SQL {
 	/// Copies the four list references in order; a missing source list leaves the matching
 	/// HasList_N false.
 	/// </summary>
-	public HSPResultOutN_4(HSPResultOut_4<TOutData,TList1_Item,TList2_Item,TList3_Item,TList4_Item> result):base((HSPCommandResultOut<TOutData>)result) {
+	public HSPResultOutN_4(HSPResultOut_4<TOutData,TList1_Item,TList2_Item,TList3_Item,TList4_Item> result):base(result) {
 		_list_1 = result.GetList_1();
 		_list_2 = result.GetList_2();
 		_list_3 = result.GetList_3();

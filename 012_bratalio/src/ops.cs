@@ -437,10 +437,8 @@ public static class ops
 
   public static R Try<R>(Func<R> function)
   {
-    R result = default(R);
     try {
-      result = function();
-      return result;
+      return function();
     } catch {
       return default(R);
     }
@@ -448,11 +446,9 @@ public static class ops
   
   public static R Try<R>(out Exception error, Func<R> function)
   {
-    R result = default(R);
     error = null;
     try {
-      result = function();
-      return result;
+      return function();
     } catch(Exception ex) { 
       error = ex;
       return default(R);
@@ -461,10 +457,8 @@ public static class ops
   
   public static R TryAgain<R>(ref Exception error, Func<R> function)
   {
-    R result = default(R);
     try {
-      result = function();
-      return result;
+      return function();
     } catch(Exception ex) { 
       if(error == null) error = ex;
       return default(R);
@@ -487,10 +481,8 @@ public static class ops
   
   public static async Task<R> Try_A<R>(Func<Task<R>> functionA)
   {
-    R result = default(R);
     try {
-      result = await functionA();
-      return result;
+      return await functionA();
     } catch {
       return default(R);
     }

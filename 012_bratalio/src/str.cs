@@ -232,8 +232,7 @@ namespace bratalio {
 	    // Characters outside Latin-1 are replaced during encoding and come back as '?', so the
 	    // result has the same length but may lose characters.
 	    var encoding=Encoding.Latin1;
-	    var str1=encoding.GetString(encoding.GetBytes(str));
-	    return str1;
+	    return encoding.GetString(encoding.GetBytes(str));
 		}
 
 		// string utils

@@ -19,13 +19,9 @@ namespace Test
         public static nint NZ(this nint sourcePtr) =>
             VxSource.throwIf_null_ptr(sourcePtr, sourcePtr.xn());
 
-        /// <summary>
-        /// The explicit cast to T suggests throwIf_absent returns a type other than T, so changing
-        /// that return type affects this line.
-        /// </summary>
         [MethodImpl(VxCompilerHints.METHOD_OPTS)][return: strict_result]
         public static T V<T>(this Nullable<T> sourceNullableValue) where T : struct =>
-            (T) VxSource.throwIf_absent(sourceNullableValue, sourceNullableValue.xn());
+            VxSource.throwIf_absent(sourceNullableValue, sourceNullableValue.xn());
 
         /// <summary>
         /// throwOnNull defaults to true, so callers must pass false to get a result for a null
@@ -36,23 +32,19 @@ namespace Test
 
         public static string TXT(this string multilineStr)
         {
-            string txt = Misc.Extensions.TXT(multilineStr);
-            return txt;
+            return Misc.Extensions.TXT(multilineStr);
         }
         public static string TXT_N(this string multilineStr)
         {
-            string txt = Misc.Extensions.TXT_N(multilineStr);
-            return txt;
+            return Misc.Extensions.TXT_N(multilineStr);
         }
         public static string TXT_E(this string multilineStr)
         {
-            string txt = Misc.Extensions.TXT_E(multilineStr);
-            return txt;
+            return Misc.Extensions.TXT_E(multilineStr);
         }
         public static string FMT(this string messageFmt, params object?[] args)
         {
-            string msgFormatted = Misc.Extensions.FMT(messageFmt, args);
-            return msgFormatted;
+            return Misc.Extensions.FMT(messageFmt, args);
         }
 
         public static string EM(this Exception e) =>

@@ -47,8 +47,7 @@ namespace bratalio
       effectiveLength -= suffix;
 
       // Only one trailing break is removed; an empty trace stays empty.
-      return (result =
-        effectiveLength < length ? result.Remove( effectiveLength ) : result).TXT();
+      return (effectiveLength < length ? result.Remove( effectiveLength ) : result).TXT();
     }
   }
 

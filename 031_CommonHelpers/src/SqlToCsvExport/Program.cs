@@ -145,7 +145,6 @@ namespace SqlToCsvExport
 		static string NormalizeCSVField(string value, CSVNormalizationFlags flags = CSVNormalizationFlags.None)
 		{
 			bool headerRow = (flags & CSVNormalizationFlags.IsHeaderRow) != 0;
-			bool strText = (flags & CSVNormalizationFlags.IsStringFieldData) != 0;
 			// Header cells lose spaces on both sides; data cells only lose trailing whitespace, so
 			// leading spaces in data are kept. TrimEnd with an empty array trims all whitespace,
 			// the same as TrimEnd().
@@ -299,7 +298,7 @@ namespace SqlToCsvExport
 				HCo.PrintOperation(HL.TEXT("Saving data to file: \"{0}\"", "Сохранение данных в файле: \"{0}\""), filePath);
 
 				writer = new StreamWriter(filePath, false,
-					ExportInUTF8 ? (Encoding)(new UTF8Encoding(true)) : AnsiCodePage.Encoding);
+					ExportInUTF8 ? new UTF8Encoding(true) : AnsiCodePage.Encoding);
 
 				// Rows are built under the invariant culture, so default-formatted numbers and
 				// decimals in ToString do not depend on the machine's regional settings.
@@ -422,9 +421,8 @@ namespace SqlToCsvExport
 				{
 					if (theException == null) // first-come exception
 					{
-						SqlException exc0 = exc;
-						theException = exc0;
-						throw HAppFailureExceptionCreator.Create(exc0);
+						theException = exc;
+						throw HAppFailureExceptionCreator.Create(exc);
 					}
 				}
 			}
@@ -518,12 +516,12 @@ namespace SqlToCsvExport
 
 				if (InvolveScriptFile)
 				{
-					string xlBookFilePathWithoutExt = null;
+					string scriptPathWithoutExt = null;
 					try
 					{
 						// With no fourth argument, the default CSV path is the script path with
 						// its extension replaced by .csv.
-						xlBookFilePathWithoutExt = Path.Combine(Path.GetDirectoryName(ScriptSource), Path.GetFileNameWithoutExtension(ScriptSource));
+						scriptPathWithoutExt = Path.Combine(Path.GetDirectoryName(ScriptSource), Path.GetFileNameWithoutExtension(ScriptSource));
 					}
 					catch (Exception exc)
 					{
@@ -553,7 +551,7 @@ namespace SqlToCsvExport
 					}
 					else
 					{
-						_ResultFile_ = xlBookFilePathWithoutExt + ".csv";
+						_ResultFile_ = scriptPathWithoutExt + ".csv";
 					}
 				}
 				UseAdditionalParams();
