@@ -24,30 +24,9 @@ namespace bratalio
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Do(string blockName, __ block)
 		{
-			// The name goes through valueOrDefault before it is used in the Start and Finish
-			// lines.
-			blockName = blockName.valueOrDefault();
-
-			var currAssembly = Assembly.GetExecutingAssembly();
-			var currThread = currentThread();
-			var currThreadId = currThread.resolveId();
 			// GetCallingAssembly has to be read in this frame. If it moved into a helper, it would
 			// report this library instead of the caller.
-			var callerAssembly = Assembly.GetCallingAssembly();
-			var callerPresentation = callerAssembly.CallerPresentation();
-
-			currAssembly.DetailedPrintOperation(currThreadId, $"Start {blockName}", callerPresentation);
-			try {
-				block();
-			} catch( Exception e ) {
-				currAssembly.DetailedPrintError(currThreadId, e);
-				// A bare throw keeps the block's original stack trace.
-				throw;
-			} finally {
-				// Finish is printed even after an error, so every Start line has a matching Finish
-				// line.
-				currAssembly.DetailedPrintOperation(currThreadId, $"Finish {blockName}", callerPresentation);
-			}
+			DoFrom(Assembly.GetCallingAssembly(), blockName, block);
 		}
 
 		/// <summary>
@@ -57,54 +36,13 @@ namespace bratalio
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Do([req] MethodBase method, __ block)
 		{
-			// method must be non-null because its signature is read below.
-			contract.require(method != null, () => method);
-
-			var blockName = $"{method.MethodShortSignature()}";
-
-			var currAssembly = Assembly.GetExecutingAssembly();
-			var currThread = currentThread();
-			var currThreadId = currThread.resolveId();
-			var callerAssembly = Assembly.GetCallingAssembly();
-			var callerPresentation = callerAssembly.CallerPresentation();
-
-			method.TracePrintBegin(currAssembly, currThreadId, callerPresentation, blockName);
-			try {
-				block();
-			} catch( Exception e ) {
-				method.TracePrintError(currAssembly, currThreadId, e);
-				throw;
-			} finally {
-				method.TracePrintEnd(currAssembly, currThreadId, callerPresentation);
-			}
+			DoFrom(Assembly.GetCallingAssembly(), method, false, block);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Do([req] MethodBase method, bool expanded, __ block)
 		{
-			contract.require(method != null, () => method);
-
-			// expanded chooses the full signature over the short one.
-			var blockName = expanded
-				? $"{method.MethodFullSignature()}"
-				: $"{method.MethodShortSignature()}"
-				;
-
-			var currAssembly = Assembly.GetExecutingAssembly();
-			var currThread = currentThread();
-			var currThreadId = currThread.resolveId();
-			var callerAssembly = Assembly.GetCallingAssembly();
-			var callerPresentation = callerAssembly.CallerPresentation();
-
-			method.TracePrintBegin(currAssembly, currThreadId, callerPresentation, blockName);
-			try {
-				block();
-			} catch( Exception e ) {
-				method.TracePrintError(currAssembly, currThreadId, e);
-				throw;
-			} finally {
-				method.TracePrintEnd(currAssembly, currThreadId, callerPresentation);
-			}
+			DoFrom(Assembly.GetCallingAssembly(), method, expanded, block);
 		}
 
 		/// <summary>
