@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace bratalio
 {
     public static partial class sound
@@ -14,14 +12,11 @@ namespace bratalio
             if (sound_ids.IsNoneId(soundId) || !ignoreMute && IsMute)
                 return false;
 
-            try
-            {
-                playback = sound_ids.GetPlayback(soundId);
-            }
-            catch (KeyNotFoundException)
-            {
+            // An unregistered id plays nothing.
+            if (!sound_ids.IsRegisteredId(soundId))
                 return false;
-            }
+
+            playback = sound_ids.GetPlayback(soundId);
             // A custom player takes priority; if it is missing or returns non-true, beep playback
             // is tried.
             if (PlaySoundFN?.Invoke(soundId, playback, synchronously) == true)
