@@ -9,7 +9,6 @@ namespace CommonHelpers
     /// </summary>
     public class HTypifiedEnumerable<T> : IEnumerable<T>
     {
-        private HTypifiedEnumerator<T> _Enumerator_;
         private IEnumerable _Enumerable_;
 
         /* ####################################################################*/

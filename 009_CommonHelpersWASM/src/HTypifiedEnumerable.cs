@@ -6,8 +6,6 @@ namespace CommonHelpers.WASM
 
     public class HTypifiedEnumerable<T> : IEnumerable<T>
     {
-        private HTypifiedEnumerator<T> _Enumerator_;
-
         private readonly IEnumerable _Enumerable_;
 
 
@@ -21,10 +19,9 @@ namespace CommonHelpers.WASM
 
         public HTypifiedEnumerable(IEnumerable enumerable)
         {
-            // Rejects a null collection before its enumerator is taken.
+            // Rejects a null collection before it is kept.
             HArgChecking.VerifyNotNull(enumerable);
             _Enumerable_ = enumerable;
-            _Enumerator_ = new HTypifiedEnumerator<T>(enumerable.GetEnumerator());
         }
 
         /// <summary>

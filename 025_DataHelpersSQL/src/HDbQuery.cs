@@ -219,11 +219,6 @@ public class HDbQuery : HQueryExecContextBase
             }
         }
 
-    private
-    static int CurIf = 0;
-    private
-    static string? CurName = null;
-
     [async_local]
     [opt_result]
     static public
