@@ -52,9 +52,10 @@ public class HSP : HQueryExecContextBase
     }
 
     /// <summary>
-    /// Verify variants run the result-parameter check through the callback, then require a result
-    /// set; a null list throws even when the return value was 0. With null resultParameters only
-    /// the result-set check applies.
+    /// Verify variants run the result-parameter check once the rows are read and the reader is
+    /// closed (output and return values arrive only then), then require a result set; a null list
+    /// throws even when the return value was 0. With null resultParameters only the result-set
+    /// check applies.
     /// </summary>
     [HAsyncStatic]
     [HStrictResult]
@@ -63,9 +64,9 @@ public class HSP : HQueryExecContextBase
     SqlCommand command)
     where RSet_Item : new()
     {
-        return VerifyRSet(await NakedDoReaderCommandX_A<RSet_Item>(
-            () => { VerifyResultParamsIfNotNull(resultParameters); },
-            command).ConfigureAwait(false));
+        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, command).ConfigureAwait(false);
+        VerifyResultParamsIfNotNull(resultParameters);
+        return VerifyRSet(list);
     }
 
     [HAsyncStatic]
@@ -75,9 +76,9 @@ public class HSP : HQueryExecContextBase
     string commandText)
     where RSet_Item : new()
     {
-        return VerifyRSet(await NakedDoReaderCommandX_A<RSet_Item>(
-            () => { VerifyResultParamsIfNotNull(resultParameters); },
-            commandText).ConfigureAwait(false));
+        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, commandText).ConfigureAwait(false);
+        VerifyResultParamsIfNotNull(resultParameters);
+        return VerifyRSet(list);
     }
 
     [HAsyncStatic]
@@ -88,10 +89,11 @@ public class HSP : HQueryExecContextBase
     params SqlParameter[] sqlParams)
     where RSet_Item : new()
     {
-        return VerifyRSet(await NakedDoReaderCommandX_A<RSet_Item>(
-            () => { VerifyResultParamsIfNotNull(resultParameters); },
+        var list = await NakedDoReaderCommandX_A<RSet_Item>(null,
             commandText,
-            sqlParams).ConfigureAwait(false));
+            sqlParams).ConfigureAwait(false);
+        VerifyResultParamsIfNotNull(resultParameters);
+        return VerifyRSet(list);
     }
 
     [HAsyncStatic]
@@ -102,10 +104,11 @@ public class HSP : HQueryExecContextBase
     params object[] parameters)
     where RSet_Item : new()
     {
-        return VerifyRSet(await NakedDoReaderCommandFmtX_A<RSet_Item>(
-            () => { VerifyResultParamsIfNotNull(resultParameters); },
+        var list = await NakedDoReaderCommandFmtX_A<RSet_Item>(null,
             commandTextFmt,
-            parameters).ConfigureAwait(false));
+            parameters).ConfigureAwait(false);
+        VerifyResultParamsIfNotNull(resultParameters);
+        return VerifyRSet(list);
     }
 
     /// <summary>
@@ -114,48 +117,56 @@ public class HSP : HQueryExecContextBase
     /// </summary>
     [HAsyncStatic]
     [HOptionalResult]
-    public static Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(
+    public static async Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(
     HSPResultParameters resultParameters,
     SqlCommand command)
     where RSet_Item : new()
     {
-        return NakedDoReaderCommandX_A<RSet_Item>(() => { VerifyResultParameters(resultParameters); }, command);
+        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, command).ConfigureAwait(false);
+        VerifyResultParameters(resultParameters);
+        return list;
     }
 
     [HAsyncStatic]
     [HOptionalResult]
-    public static Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(
+    public static async Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(
     HSPResultParameters resultParameters,
     string commandText)
     where RSet_Item : new()
     {
-        return NakedDoReaderCommandX_A<RSet_Item>(() => { VerifyResultParameters(resultParameters); }, commandText);
+        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, commandText).ConfigureAwait(false);
+        VerifyResultParameters(resultParameters);
+        return list;
     }
 
     [HAsyncStatic]
     [HOptionalResult]
-    public static Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(
+    public static async Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(
     HSPResultParameters resultParameters,
     string commandText,
     params SqlParameter[] sqlParams)
     where RSet_Item : new()
     {
-        return NakedDoReaderCommandX_A<RSet_Item>(() => { VerifyResultParameters(resultParameters); },
+        var list = await NakedDoReaderCommandX_A<RSet_Item>(null,
             commandText,
-            sqlParams);
+            sqlParams).ConfigureAwait(false);
+        VerifyResultParameters(resultParameters);
+        return list;
     }
 
     [HAsyncStatic]
     [HOptionalResult]
-    public static Task<List<RSet_Item>> DoReaderCommandVerifyFmtN_A<RSet_Item>(
+    public static async Task<List<RSet_Item>> DoReaderCommandVerifyFmtN_A<RSet_Item>(
     HSPResultParameters resultParameters,
     string commandTextFmt,
     params object[] parameters)
     where RSet_Item : new()
     {
-        return NakedDoReaderCommandFmtX_A<RSet_Item>(() => { VerifyResultParameters(resultParameters); },
+        var list = await NakedDoReaderCommandFmtX_A<RSet_Item>(null,
             commandTextFmt,
-            parameters);
+            parameters).ConfigureAwait(false);
+        VerifyResultParameters(resultParameters);
+        return list;
     }
 
     public HSP(string procedureName) : base(NN(procedureName))

@@ -62,7 +62,7 @@ namespace CommonHelpers
         }
         // 6.
         public int ExecuteNonQueryFmt([HOptional] SqlTransaction transaction, string commandText, params object[] parameters) =>
-            ExecuteNonQuery(transaction, HString.FormatAsText(commandText, parameters));
+            ExecuteNonQuery(transaction, FmtText(commandText, parameters, out var sqlParams), sqlParams);
         // 11.
         public SqlDataReader ExecuteReader(string commandText) => ExecuteReader(null, CommandBehavior.Default, commandText);
         // 12.
@@ -103,7 +103,7 @@ namespace CommonHelpers
         }
         // 22.
         public SqlDataReader ExecuteReaderFmt([HOptional] SqlTransaction transaction, [HOptional] CommandBehavior behaviour, string commandTextFmt, params object[] parameters) =>
-            ExecuteReader(transaction, behaviour, HString.FormatAsText(commandTextFmt, parameters));
+            ExecuteReader(transaction, behaviour, FmtText(commandTextFmt, parameters, out var sqlParams), sqlParams);
 
         public SqlCommand PrepareCommand(string commandText) => PrepareCommand(null, commandText);
         public SqlCommand PrepareCommand(string commandText, params SqlParameter[] sqlParams) => PrepareCommand(null, commandText, sqlParams);
@@ -126,7 +126,19 @@ namespace CommonHelpers
             return cmd;
         }
         public SqlCommand PrepareCommandFmt([HOptional] SqlTransaction transaction, string commandTextFmt, params object[] parameters) =>
-            PrepareCommand(transaction, HString.FormatAsText(commandTextFmt, parameters));
+            PrepareCommand(transaction, FmtText(commandTextFmt, parameters, out var sqlParams), sqlParams);
+        /// <summary>
+        /// Command text of the Fmt methods: each placeholder {i} becomes the parameter @p{i}, which
+        /// carries parameters[i] (null as DBNull), so the values are sent as parameters, never as SQL text.
+        /// </summary>
+        static string FmtText(string commandTextFmt, object[] parameters, out SqlParameter[] sqlParams)
+        {
+            var names = new object[parameters.Length];
+            sqlParams = new SqlParameter[parameters.Length];
+            for (int i = 0; i < parameters.Length; i++)
+                sqlParams[i] = HSqlParam.NullableIn((string)(names[i] = "@p" + i), parameters[i]);
+            return HString.FormatAsText(commandTextFmt, names);
+        }
         #region Async Functions
         // 1.
         public Task<int> ExecuteNonQuery_A(string commandText) => ExecuteNonQuery_A(null, commandText);
@@ -161,7 +173,7 @@ namespace CommonHelpers
         }
         // 6.
         public Task<int> ExecuteNonQueryFmt_A([HOptional] SqlTransaction transaction, string commandTextFmt, params object[] parameters) =>
-            ExecuteNonQuery_A(transaction, HString.FormatAsText(commandTextFmt, parameters));
+            ExecuteNonQuery_A(transaction, FmtText(commandTextFmt, parameters, out var sqlParams), sqlParams);
         // 11.
         public Task<SqlDataReader> ExecuteReader_A(string commandText) => ExecuteReader_A(null, CommandBehavior.Default, commandText);
         // 12.
@@ -202,7 +214,7 @@ namespace CommonHelpers
         }
         // 22.
         public Task<SqlDataReader> ExecuteReaderFmt_A([HOptional] SqlTransaction transaction, [HOptional] CommandBehavior behaviour, string commandTextFmt, params object[] parameters) =>
-            ExecuteReader_A(transaction, behaviour, HString.FormatAsText(commandTextFmt, parameters));
+            ExecuteReader_A(transaction, behaviour, FmtText(commandTextFmt, parameters, out var sqlParams), sqlParams);
         #endregion
     }
 }

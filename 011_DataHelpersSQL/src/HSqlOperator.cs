@@ -104,13 +104,13 @@ public class HSqlOperator
   /// Execute Non-Query command on formatted string with parameters on current connection
   /// </summary>
   /// <see cref="SqlCommand"/>
-  /// <see cref="Extensions.FMT" />
+  /// <see cref="FmtText" />
   public int ExecuteNonQueryFmt(
                   SqlTransaction transaction,
                   string commandText,
                   params object?[] args
                   )
-      => ExecuteNonQuery( transaction, Extensions.FMT( commandText, args ) );
+      => ExecuteNonQuery( transaction, FmtText( commandText, args, out var sqlParams ), sqlParams );
 
   /// <summary>
   /// Execute a command on the current connection. The command 
@@ -242,7 +242,7 @@ public class HSqlOperator
                   string commandTextFmt,
                   params object?[] args
               )
-      => ExecuteReader( transaction, behaviour, Extensions.FMT( commandTextFmt, args ) );
+      => ExecuteReader( transaction, behaviour, FmtText( commandTextFmt, args, out var sqlParams ), sqlParams );
 
   /// <summary>
   /// Make a Sql command on the current connection. 
@@ -317,7 +317,19 @@ public class HSqlOperator
                   string commandTextFmt,
                   params object?[] args
                   )
-      => PrepareCommand( transaction, Extensions.FMT( commandTextFmt, args ) );
+      => PrepareCommand( transaction, FmtText( commandTextFmt, args, out var sqlParams ), sqlParams );
+  /// <summary>
+  /// Command text of the Fmt methods: each placeholder {i} becomes the parameter @p{i}, which
+  /// carries args[i] (null as DBNull), so the values are sent as parameters, never as SQL text.
+  /// </summary>
+  internal static string FmtText( string commandTextFmt, object?[] args, out SqlParameter[] sqlParams )
+  {
+    var names = new object[ args.Length ];
+    sqlParams = new SqlParameter[ args.Length ];
+    for( int i = 0; i < args.Length; i++ )
+      sqlParams[ i ] = HSqlParam.NullableIn( (string)( names[ i ] = "@p" + i ), args[ i ] );
+    return Extensions.FMT( commandTextFmt, names );
+  }
 
   /// <summary>
   /// Execute Non-Query command on current connection
@@ -375,13 +387,13 @@ public class HSqlOperator
   /// Execute Non-Query command on formatted string with parameters on current connection
   /// </summary>
   /// <see cref="SqlCommand"/>
-  /// <see cref="Extensions.FMT" />
+  /// <see cref="FmtText" />
   public Task<int> ExecuteNonQueryFmt_A(
               SqlTransaction transaction,
               string commandTextFmt,
               params object?[] args
               )
-      => ExecuteNonQuery_A( transaction, Extensions.FMT( commandTextFmt, args ) );
+      => ExecuteNonQuery_A( transaction, FmtText( commandTextFmt, args, out var sqlParams ), sqlParams );
 
   /// <summary>
   /// Execute a command on the current connection. The command 
@@ -510,5 +522,5 @@ public class HSqlOperator
               string commandTextFmt,
               params object?[] args
               )
-              => ExecuteReader_A( transaction, behaviour, Extensions.FMT( commandTextFmt, args ) );
+              => ExecuteReader_A( transaction, behaviour, FmtText( commandTextFmt, args, out var sqlParams ), sqlParams );
 }

@@ -17,7 +17,7 @@ namespace CommonHelpers
         public static string MessageParameterName => mMessageParameterName;
 
         [HAsyncStatic, HNotNull]
-        public static string ProcedureName => mProcedureName;
+        public static string ProcedureName => ((HSP)Current).mProcedureName;
 
         /// <summary>
         /// These two defaults are the output parameter names that the status and message checks
@@ -28,10 +28,11 @@ namespace CommonHelpers
         static string mMessageParameterName = "outMessage";
 
         /// <summary>
-        /// The name is stored in a static field, so each new instance replaces the procedure name
-        /// used by every static member, including PrepareCommand calls that are already under way
-        /// on other threads.
+        /// Each instance keeps its own procedure name; the static members read it from the current
+        /// instance of the calling flow, so instances made on other threads do not replace it.
         /// </summary>
+        readonly string mProcedureName;
+
         public HSP(string procedureName)
         {
             mProcedureName = procedureName;
@@ -142,14 +143,13 @@ namespace CommonHelpers
             => HSPResult.GetOutputParameterValue<T>(parameter, treatNullAsDefaultValue);
 
         /// <summary>
-        /// The command is built for the procedure name most recently given to any HSP constructor,
-        /// not one tied to this instance.
+        /// The command is built for the procedure name of the current HSP instance of this flow.
         /// </summary>
         [HAsyncStatic]
-        public static (HSPResultParameters resultParameters, SqlCommand command) PrepareCommand() => HQueryExecContextBase.PrepareCommand(mProcedureName);
+        public static (HSPResultParameters resultParameters, SqlCommand command) PrepareCommand() => HQueryExecContextBase.PrepareCommand(ProcedureName);
 
         [HAsyncStatic]
-        public static (HSPResultParameters resultParameters, SqlCommand command) PrepareCommand(params SqlParameter[] sqlParams) => HQueryExecContextBase.PrepareCommand(mProcedureName, sqlParams);
+        public static (HSPResultParameters resultParameters, SqlCommand command) PrepareCommand(params SqlParameter[] sqlParams) => HQueryExecContextBase.PrepareCommand(ProcedureName, sqlParams);
 
         /// <summary>
         /// These parameters must be added before the command runs, because RetValue, Status and

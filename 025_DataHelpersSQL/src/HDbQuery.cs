@@ -568,10 +568,19 @@ public class HDbQuery : HQueryExecContextBase
             )
             where RSet_Item : new()
         {
-        string commandText = string.Format(commandTextFmt, args);
+        // Each placeholder {i} becomes the parameter @p{i}, which carries args[i]: the values are sent
+        // as SQL parameters and never become command text.
+        object[] paramNames = new object[args.Length];
+        SqlParameter[] sqlParams = new SqlParameter[args.Length];
+        for (int i = 0; i < args.Length; ++i)
+            {
+            paramNames[i] = "@p" + i;
+            sqlParams[i] = new SqlParameter("@p" + i, args[i] ?? DBNull.Value);
+            }
+        string commandText = string.Format(commandTextFmt, paramNames);
 
         using (
-                  var scope = new async_scope(commandText)
+                  var scope = new async_scope(commandText, sqlParams)
               )
             {
             List<RSet_Item>? resultList
@@ -580,7 +589,7 @@ public class HDbQuery : HQueryExecContextBase
                     (
                     async()=>
                         {
-                        List<RSet_Item>? retList = AsyncTaskCSharp.SqlReader_ToNewListN<RSet_Item>(string.Format(commandTextFmt, args));
+                        List<RSet_Item>? retList = AsyncTaskCSharp.SqlReader_ToNewListN<RSet_Item>(commandText, sqlParams);
 
                         return retList;
                         }

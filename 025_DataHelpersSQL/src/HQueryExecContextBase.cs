@@ -106,7 +106,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommand<RSet_Item>([req] ref SqlCommand command) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             List<RSet_Item> _rsList_;
 
@@ -130,7 +130,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommand<RSet_Item>(string commandText) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             // The command object is created here and passed by ref, so the overload that runs it
             // sees this instance.
@@ -145,7 +145,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommand<RSet_Item>(string commandText, params SqlParameter[] sqlParams) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText, sqlParams);
@@ -158,7 +158,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommandFmt<RSet_Item>(string commandTextFmt, params object[] args) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommandFmt(commandTextFmt, args);
@@ -171,7 +171,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommandX<RSet_Item>(Action? beforeScan, [req] ref SqlCommand command) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             List<RSet_Item> _rsList_;
 
@@ -195,7 +195,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommandX<RSet_Item>(Action? beforeScan, string commandText) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText);
@@ -208,7 +208,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommandX<RSet_Item>(Action? beforeScan, string commandText, params SqlParameter[] sqlParams) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText, sqlParams);
@@ -221,7 +221,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static List<RSet_Item> NakedDoReaderCommandFmtX<RSet_Item>(Action? beforeScan, string commandTextFmt, params object[] args) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommandFmt(commandTextFmt, args);
@@ -340,7 +340,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static async Task<List<RSet_Item>> NakedDoReaderCommand_A<RSet_Item>(SqlCommand command) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             List<RSet_Item> _rsList_;
 
@@ -362,7 +362,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static Task<List<RSet_Item>> NakedDoReaderCommand_A<RSet_Item>(string commandText) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText);
@@ -375,7 +375,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static Task<List<RSet_Item>> NakedDoReaderCommand_A<RSet_Item>(string commandText, params SqlParameter[] sqlParams) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText, sqlParams);
@@ -388,7 +388,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static Task<List<RSet_Item>> NakedDoReaderCommandFmt_A<RSet_Item>(string commandTextFmt, params object[] args) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommandFmt(commandTextFmt, args);
@@ -401,7 +401,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static async Task<List<RSet_Item>> NakedDoReaderCommandX_A<RSet_Item>(Action? beforeScan, SqlCommand command) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             List<RSet_Item> _rsList_;
 
@@ -424,7 +424,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static async Task<List<RSet_Item>> NakedDoReaderCommandX_A<RSet_Item>(Action? beforeScan, string commandText) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText);
@@ -437,7 +437,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static async Task<List<RSet_Item>> NakedDoReaderCommandX_A<RSet_Item>(Action? beforeScan, string commandText, params SqlParameter[] sqlParams) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommand(commandText, sqlParams);
@@ -450,7 +450,7 @@ namespace DataHelpers.SQL
         [async_local]
         public static async Task<List<RSet_Item>> NakedDoReaderCommandFmtX_A<RSet_Item>(Action? beforeScan, string commandTextFmt, params object[] args) where RSet_Item : new()
         {
-            Connect();
+            EnsureConnected();
 
             SqlCommand command = new();
             command.CreateCommandFmt(commandTextFmt, args);

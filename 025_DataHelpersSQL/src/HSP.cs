@@ -16,8 +16,10 @@ namespace DataHelpers.SQL {
 	[sync_only_disposable]
 	public partial class HSP : HQueryExecContextBase {
 
+		// Held per async flow, so an HSP made on another thread does not change the name used here.
+		static readonly System.Threading.AsyncLocal<string> _procedureName = new();
 		[async_local]
-		public static string ProcedureName { get; private set; }
+		public static string ProcedureName { get => _procedureName.Value; private set => _procedureName.Value = value; }
 		[volatile_access]
 		public static string StatusParameterName { get; private set; } = "status";
 		[volatile_access]
@@ -73,7 +75,8 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandFmt_A<RSet_Item>(string commandTextFmt, params object[] args)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(string.Format(commandTextFmt, args))) {
+			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams))) {
+				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommand_A<RSet_Item>(command);
 			}
 		}
@@ -106,7 +109,8 @@ namespace DataHelpers.SQL {
 		[strict_result, async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerifyFmt_A<RSet_Item>(HSPResultParameters resultParameters, string commandTextFmt, params object[] args)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(string.Format(commandTextFmt, args))) {
+			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams))) {
+				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommandVerify_A<RSet_Item>(resultParameters, command);
 			}
 		}
@@ -227,7 +231,8 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerifyFmtN_A<RSet_Item>(HSPResultParameters resultParameters, string commandTextFmt, params object[] args)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(string.Format(commandTextFmt, args))) {
+			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams))) {
+				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommandVerifyN_A<RSet_Item>(resultParameters, command);
 			}
 		}

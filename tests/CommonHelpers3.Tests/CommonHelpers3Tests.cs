@@ -95,6 +95,28 @@ namespace CommonHelpers3.Tests
 		}
 
 		[Fact]
+		public async Task HSP_DoReaderCommandVerify_ChecksTheResultParametersAfterTheRows()
+		{
+			var e = await Assert.ThrowsAsync<HDatabaseException>(() => HDbAccessPerformer.Do_A("CH3::Books", async () =>
+			{
+				var (resultParameters, command) = HSP.PrepareCommand(new SqlParameter("@Author", "bob"));
+				return await HSP.DoReaderCommandVerify_A<Book>(resultParameters, command);
+			}));
+
+			Assert.EndsWith("No books of bob", e.Message);
+		}
+
+		[Fact]
+		public async Task HDbQuery_Fmt_SendsTheArgumentsAsValues()
+		{
+			using (new HDbQuery())
+			{
+				var list = await HDbQuery.DoReaderCommandFmt_A<Book>("SELECT Title, Year FROM Books WHERE Author = {0} ORDER BY Year", "ann");
+				Assert.Equal("First 2001, Second 2002", string.Join(", ", list.ConvertAll(b => b.Title + " " + b.Year)));
+			}
+		}
+
+		[Fact]
 		public async Task HOuterConnection_OpenTransactionA_IsCurrentForTheCaller()
 		{
 			using (var outer = await HOuterConnection.OpenTransaction_A())

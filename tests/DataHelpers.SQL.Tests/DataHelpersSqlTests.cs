@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -88,6 +89,18 @@ namespace DataHelpers.SQL.Tests
     }
 
     [Fact]
+    public void HSP_PrepareCommand_KeepsItsProcedure_WhenAnotherThreadMakesAnHSP()
+    {
+      using (new HSP("CallCode"))
+      {
+        var other = new Thread(() => { using (new HSP("FiveSets")) { } });
+        other.UnsafeStart(); // a thread of its own, without this flow's context
+        other.Join();
+        Assert.Equal("CallCode", HSP.PrepareCommand().command.CommandText);
+      }
+    }
+
+    [Fact]
     public async Task HDbQuery_RunsPlainQueries_AndRequiresAResultSet()
     {
       using (new HDbQuery())
@@ -97,6 +110,16 @@ namespace DataHelpers.SQL.Tests
         Assert.Null(rows[0].S);
 
         await Assert.ThrowsAsync<HDatabaseException>(() => HDbQuery.DoReaderCommand_A<Row>("DO 1"));
+      }
+    }
+
+    [Fact]
+    public async Task HDbQuery_FmtQueries_SendTheArgumentsAsValues()
+    {
+      using (new HDbQuery())
+      {
+        var rows = await HDbQuery.DoReaderCommandFmt_A<Row>("SELECT Id AS N, {1} AS S FROM Item WHERE Name = {0}", "one", "it's one");
+        Assert.Equal((1, "it's one"), (Assert.Single(rows).N, rows[0].S));
       }
     }
 
