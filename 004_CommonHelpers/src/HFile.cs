@@ -223,10 +223,12 @@ public static class HFile
 		{
 			// The ReadOnly bit has to be cleared before File.Delete, since deleting a read-only
 			// file fails. If the file is missing, the FileNotFoundException from this step is
-			// handled by the same catch as a failed delete.
+			// handled by the same catch as the presence check below.
 			if ((options & HFileDirDeletionOptions.RemoveReadonly) != 0)
 				RemoveAttributes (path, FileAttributes.ReadOnly);
 
+			// File.Delete is silent for a missing file, so the file's presence is checked first.
+			GetAttributes (path, directory: false);
 			File.Delete (path);
 		}
 		catch (FileNotFoundException)

@@ -411,12 +411,11 @@ public partial class HConsole
 	#region Output
 
 	/// <summary>
-	/// The string is returned unchanged when the marker appears anywhere after its first character,
-	/// and the first character is sliced off before that check, so the input must not be empty.
+	/// The string is returned unchanged when it holds no marker, an empty string included.
 	/// </summary>
 	public string ExpandOutputText(string str)
 	{
-		if (str[1..].Contains(EXPAND_OUTPUT_TEXT_FOR_REPLACEMENT, StrComp.Default)) return str;
+		if (!str.Contains(EXPAND_OUTPUT_TEXT_FOR_REPLACEMENT, StrComp.Default)) return str;
 
 		// Every marker is first turned into its nested form, so the loop below looks for runs of
 		// the marker repeated nestExpan times.

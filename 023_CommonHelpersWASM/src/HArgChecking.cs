@@ -379,9 +379,9 @@ namespace CommonHelpers.WASM {
     public static Type VerifyTypeIsIntegral(Type type) {
       HArgChecking.VerifyNotNull(type);
 
-      // Primitives other than the native-size pointer types pass, which also lets bool, char,
-      // float and double through. Decimal is added on top.
-      if( ! ( (type.IsPrimitive && type != Type_const.IntPtrType && type != Type_const.UIntPtrType)
+      // Only the signed and unsigned integer primitives (sbyte to ulong) pass, as in the two checks
+      // below; bool, char, float, double and the native-size types do not. Decimal is added on top.
+      if( ! ( (type.IsPrimitive && Type.GetTypeCode(type) >= TypeCode.SByte && Type.GetTypeCode(type) <= TypeCode.UInt64)
               || typeof(Decimal).IsAssignableFrom(type)
             ))
         throw new HArgumentTypeException(type, nameof(type));

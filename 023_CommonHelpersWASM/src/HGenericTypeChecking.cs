@@ -113,7 +113,7 @@ namespace CommonHelpers.WASM {
     /// Check whether outcomed value type ISN'T SUITABLE FOR CONSTRUCT associated generic type
     /// </summary>
     public static void VerifyIntegralNumber(Type type) {
-      // Delegates to HArgChecking, so bool, char, float and double also pass.
+      // Delegates to HArgChecking, so only the integer primitives and decimal pass.
       HArgChecking.VerifyTypeIsIntegral(type);
     }
 

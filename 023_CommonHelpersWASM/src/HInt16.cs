@@ -48,7 +48,7 @@ namespace CommonHelpers.WASM
         /// -42 at width 5 gives "-##42" and 42 gives "###42".
         /// </summary>
         public static string ToDigitalStr(short value,
-            int             width        = StdMaxWidthWithoutSign,
+            int             width        = StdMaxWidth,
             char?           overflowChar = '*',
             char            badValueChar = '#')
         {

@@ -41,7 +41,7 @@ namespace CommonHelpers.WASM
         /// "###7".
         /// </summary>
         public static string ToDigitalStr(int value,
-            int width        = StdMaxWidthWithoutSign,
+            int width        = StdMaxWidth,
             char? overflowChar = '*',
             char badValueChar = '#')
         {

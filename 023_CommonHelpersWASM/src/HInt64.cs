@@ -41,7 +41,7 @@ namespace CommonHelpers.WASM
         /// the first character for '-' or badValueChar. For example, -5 at width 3 gives "-#5".
         /// </summary>
         public static string ToDigitalStr(long value,
-            int  width        = StdMaxWidthWithoutSign,
+            int  width        = StdMaxWidth,
             char? overflowChar = '*',
             char badValueChar = '#')
         {

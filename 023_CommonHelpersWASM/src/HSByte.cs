@@ -45,7 +45,7 @@ namespace CommonHelpers.WASM
         /// place for the sign. For example, -3 at width 3 gives "-#3" and 3 gives "##3".
         /// </summary>
         public static string ToDigitalStr(sbyte value,
-            int             width        = StdMaxWidthWithoutSign,
+            int             width        = StdMaxWidth,
             char?           overflowChar = '*',
             char            badValueChar = '#')
         {

@@ -36,10 +36,11 @@ namespace CommonHelpers.WASM
 
         /// <summary>
         /// Treats bit 15 as a sign and zero-fills on the left. For example, 0xFFFE at width 5 is
-        /// read as -2 and gives "-0002", while 42 gives "00042".
+        /// read as -2 and gives "-0002", while 42 gives "00042". The default width holds the sign
+        /// slot and five digits, so 32767 gives "032767".
         /// </summary>
         public static string ToDigitalStr(ushort value,
-            int             width        = StdMaxWidth,
+            int             width        = StdMaxWidth + 1,
             char?           overflowChar = '*')
         {
 
@@ -56,9 +57,9 @@ namespace CommonHelpers.WASM
             }
             else
             {
-                // With a sign slot, four digits plus the sign fit in five characters.
-                if (width > 4 + 1)
-                    width = 4 + 1;
+                // With a sign slot, five digits plus the sign fit in six characters.
+                if (width > 5 + 1)
+                    width = 5 + 1;
             }
 
 

@@ -42,6 +42,15 @@ namespace CommonHelpers.Tests
       finally { HAssertion.UseExceptions = true; }
     }
 
+    // A missing file is reported unless the caller asks to ignore it.
+    [Fact]
+    public void File_Delete_MissingFile_ThrowsUnlessIgnored()
+    {
+      string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+      Assert.Throws<FileNotFoundException>(() => HFile.Delete(path));
+      HFile.Delete(path, ignoreNotFoundError: true);
+    }
+
     // Each walk of the typified view starts at the first element.
     [Fact]
     public void TypifiedEnumerable_CanBeWalkedTwice()

@@ -74,6 +74,14 @@ namespace CommonHelpers.Tests
       Assert.Equal(typeof(string), HArgChecking.VerifyTypeOf(typeof(string), typeof(object)));
     }
 
+    // The WASM integral check takes the integer types only.
+    [Fact]
+    public void WasmArgChecking_VerifyTypeIsIntegral_RefusesDouble()
+    {
+      Assert.Equal(typeof(ulong), CommonHelpers.WASM.HArgChecking.VerifyTypeIsIntegral(typeof(ulong)));
+      Assert.Throws<CommonHelpers.WASM.HArgumentTypeException>(() => CommonHelpers.WASM.HArgChecking.VerifyTypeIsIntegral(typeof(double)));
+    }
+
     [Fact]
     public void BinExp_Units()
     {

@@ -111,7 +111,8 @@ namespace CommonHelpers.Tests
       }
     }
 
-    // Fixed-width layouts: a too-wide value without a marker fills the width; an exact fit is kept whole.
+    // Fixed-width layouts: a too-wide value without a marker fills the width; an exact fit is kept whole;
+    // the default width holds the widest value.
     [Fact]
     public void FixedWidthStrings_OverflowAndExactFit()
     {
@@ -119,6 +120,8 @@ namespace CommonHelpers.Tests
       Assert.Equal("###", CommonHelpers.WASM.HInt32.ToDigitalStr(12345, 3, null));
       Assert.Equal("-128", CommonHelpers.WASM.HSByte.ToFixedWidthStrEx(sbyte.MinValue, 4, '*', ' '));
       Assert.Equal("-32768", CommonHelpers.WASM.HInt16.ToFixedWidthStrEx(short.MinValue, 6, '*', ' '));
+      Assert.Equal("032767", CommonHelpers.WASM.HUInt16.ToDigitalStr(32767));
+      Assert.Equal("#32767", CommonHelpers.WASM.HInt16.ToDigitalStr(32767));
     }
 
     [Theory]
