@@ -137,7 +137,7 @@ namespace bratalio
 			// flags. For example, "A|B" with '|' becomes "A,B".
 			var text = separator.HasValue ? src.Replace(separator.Value, ',') : src;
 
-			if( Enum.TryParse<EnumType>(text, out value) ) {
+			if( Enum.TryParse<EnumType>(text, (options & enum_parse_options.IgnoreCase) != 0, out value) ) {
 				return true;
 			}
 

@@ -48,59 +48,45 @@ public static class array
 	{
 		array_argcheck.ZeroBased(array, "array");
 		
-		// When T implements IComparable the search is binary, so the array must already be sorted
-		// or a present value may be missed. A null value always falls back to the linear IndexOf.
-		return value is not null && type.ImplementsInterface<IComparable>(typeof(T))
-		? Array.BinarySearch(array, value) >= 0
-		: Array.IndexOf(array, value) >= 0;
+		// The search is linear, so the array need not be sorted.
+		return Array.IndexOf(array, value) >= 0;
 	}
 
 	public static bool Contains<T>(T[] array, T value, int startIndex)
 	{
 		array_argcheck.ZeroBased(array, "array");
 		
-		// Searches from startIndex to the end; e.g. length 10 and start 3 gives count 7.
-		return value is not null && type.ImplementsInterface<IComparable>(typeof(T))
-		? Array.BinarySearch(array, startIndex, checked(array.GetLength(0) - startIndex), value) >= 0
-		: Array.IndexOf(array, value, startIndex) >= 0;
+		// Searches from startIndex to the end.
+		return Array.IndexOf(array, value, startIndex) >= 0;
 	}
 
 	public static bool Contains<T>(T[] array, T value, int startIndex, int count)
 	{
 		array_argcheck.ZeroBased(array, "array");
 		
-		return value is not null && type.ImplementsInterface<IComparable>(typeof(T))
-		? Array.BinarySearch(array, startIndex, count, value) >= 0
-		: Array.IndexOf(array, value, startIndex, count) >= 0;
+		return Array.IndexOf(array, value, startIndex, count) >= 0;
 	}
 
 	public static bool Contains_O(Array array, object value)
 	{
 		array_argcheck.ZeroBased(array, "array");
 		
-		// The test uses the value's runtime type, not the array's element type, to choose binary
-		// search.
-		return value is not null && type.ImplementsInterface<IComparable>(value.GetType())
-		? Array.BinarySearch(array, value) >= 0
-		: Array.IndexOf(array, value) >= 0;
+		// The search is linear, so the array need not be sorted.
+		return Array.IndexOf(array, value) >= 0;
 	}
 
 	public static bool Contains_O(Array array, object value, int startIndex)
 	{
 		array_argcheck.ZeroBased(array, "array");
 		
-		return value is not null && type.ImplementsInterface<IComparable>(value.GetType())
-		? Array.BinarySearch(array, startIndex, checked(array.GetLength(0) - startIndex), value) >= 0
-		: Array.IndexOf(array, value, startIndex) >= 0;
+		return Array.IndexOf(array, value, startIndex) >= 0;
 	}
 
 	public static bool Contains_O(Array array, object value, int startIndex, int count)
 	{
 		array_argcheck.ZeroBased(array, "array");
 		
-		return value is not null && type.ImplementsInterface<IComparable>(value.GetType())
-		? Array.BinarySearch(array, startIndex, count, value) >= 0
-		: Array.IndexOf(array, value, startIndex, count) >= 0;
+		return Array.IndexOf(array, value, startIndex, count) >= 0;
 	}
 }
 

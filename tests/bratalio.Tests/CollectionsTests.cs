@@ -48,6 +48,16 @@ public class CollectionsTests
     }
 
     [Fact]
+    public void array_Contains_finds_a_value_in_an_unsorted_array()
+    {
+        var items = new[] { 3, 1, 2 };
+        Assert.True(array.Contains(items, 3));
+        Assert.True(array.Contains(items, 3, 0));
+        Assert.True(array.Contains(items, 3, 0, 3));
+        Assert.True(array.Contains_O(items, 3));
+    }
+
+    [Fact]
     public void TypifiedEnumerable_can_be_walked_twice()
     {
         var items = new TypifiedEnumerable<int>(new System.Collections.ArrayList { 1, 2 });
