@@ -67,12 +67,10 @@ namespace MeasurementControl
     {
       if (App.IsConnectedToDatabase)
       {
-        // The inner test repeats the outer one, so the non-monitoring title is set only in the
-        // else branch or by other code.
-        if (Monitoring.IsOpen)
-          Title = Monitoring.IsOpen
-            ? string.Format("{0} ({1})", App.Title, "Мониторинг активен")
-            : App.Title;
+        // The title is always reset, so a busy title or a stale monitoring suffix does not stay.
+        Title = Monitoring.IsOpen
+          ? string.Format("{0} ({1})", App.Title, "Мониторинг активен")
+          : App.Title;
         DbConnector connector=App.DbConnector;
         textblockConnection.Text=string.Format
           ( "{0} / {1}{2}", connector.ServerName, connector.DatabaseName,
