@@ -93,7 +93,7 @@ public abstract class XControllerBase : ControllerBase
 
 		/// <summary>
 		/// Awaits the body and, if it threw, returns whatever errorResponseCreator builds from the
-		/// full exception text, stack trace included.
+		/// plain error message (MSG.ServerError), without the stack trace.
 		/// </summary>
 		[HAsyncStatic]
 		protected async Task<object> DoAuto_A <T>
@@ -105,7 +105,7 @@ public abstract class XControllerBase : ControllerBase
 
 			if (ex is not null)
 				{
-				return errorResponseCreator(ex.ToString());
+				return errorResponseCreator(MSG.ServerError(ex));
 				}
 
 			return result;
@@ -118,7 +118,7 @@ public abstract class XControllerBase : ControllerBase
 
 		/// <summary>
 		/// Untyped wrapper: a failure becomes an anonymous object with status "internal_error" and
-		/// the exception text as message.
+		/// the plain error message (MSG.ServerError) as message.
 		/// </summary>
 		[HAsyncStatic]
 		protected async Task<object> DoDynamic_A
@@ -144,7 +144,7 @@ public abstract class XControllerBase : ControllerBase
 				{
 				return new{
 						status = "internal_error",
-						message = ex.ToString()
+						message = MSG.ServerError(ex)
 						};
 				}
 
@@ -168,7 +168,7 @@ public abstract class XControllerBase : ControllerBase
 			where T: class
 			{
 			(object result,Exception fault) = await Attempt_A(bodyA);
-			return fault is null ? result : errorResponseCreator(fault.ToString());
+			return fault is null ? result : errorResponseCreator(MSG.ServerError(fault));
 			}
 
 		[HAsyncStatic]
@@ -177,8 +177,8 @@ public abstract class XControllerBase : ControllerBase
 			=> DoExplicit_A(bodyA,methodNameOrSignature);
 
 		/// <summary>
-		/// Failure is returned as a plain-text Content result holding the exception text, not as a
-		/// JSON response object.
+		/// Failure is returned as a plain-text Content result holding the plain error message, not
+		/// as a JSON response object.
 		/// </summary>
 		[HAsyncStatic]
 		protected async Task<ActionResult> DoExplicit_A
@@ -202,7 +202,7 @@ public abstract class XControllerBase : ControllerBase
 
 			if (ex is not null)
 				{
-				return Content(ex.ToString());
+				return Content(MSG.ServerError(ex));
 				}
 
 			return result;
@@ -225,7 +225,7 @@ public abstract class XControllerBase : ControllerBase
 
 			if (ex is not null)
 				{
-				return errorResponseCreator(ex.ToString());
+				return errorResponseCreator(MSG.ServerError(ex));
 				}
 
 			return result;
@@ -274,7 +274,7 @@ public abstract class XControllerBase : ControllerBase
 
 			if (ex is not null)
 				{
-				return errorResponseCreator(ex.ToString());
+				return errorResponseCreator(MSG.ServerError(ex));
 				}
 
 			return result;
@@ -313,7 +313,7 @@ public abstract class XControllerBase : ControllerBase
 				{
 				return new{
 						status = "internal_error",
-						message = ex.ToString()
+						message = MSG.ServerError(ex)
 						};
 				}
 
@@ -333,7 +333,7 @@ public abstract class XControllerBase : ControllerBase
 			where T: class
 			{
 			(object result,Exception fault) = Attempt(body);
-			return fault is null ? result : errorResponseCreator(fault.ToString());
+			return fault is null ? result : errorResponseCreator(MSG.ServerError(fault));
 			}
 
 		[HAsyncStatic]
@@ -345,8 +345,8 @@ public abstract class XControllerBase : ControllerBase
 			=> DoDynamic(methodNameOrSignature,errorResponseCreator,body);
 
 		/// <summary>
-		/// Synchronous explicit wrapper; failures become plain-text Content with the exception
-		/// text.
+		/// Synchronous explicit wrapper; failures become plain-text Content with the plain error
+		/// message.
 		/// </summary>
 		[HAsyncStatic]
 		protected ActionResult DoExplicit  (string methodNameOrSignature,Func<ActionResult> body)
@@ -368,7 +368,7 @@ public abstract class XControllerBase : ControllerBase
 
 			if (ex is not null)
 				{
-				return Content(ex.ToString());
+				return Content(MSG.ServerError(ex));
 				}
 
 			return result;
@@ -390,7 +390,7 @@ public abstract class XControllerBase : ControllerBase
 
 			if (ex is not null)
 				{
-				return errorResponseCreator(ex.ToString());
+				return errorResponseCreator(MSG.ServerError(ex));
 				}
 
 			return result;

@@ -249,9 +249,9 @@ namespace BookRegistry.Client
         #region Methods (routing)
 
         /// <summary>
-        /// It has no setter, so it keeps its default of null and both page checks below give false.
+        /// The page that APageComponent holds as current (null before any page initializes).
         /// </summary>
-        public static APageComponent? CurrentPage { get; }
+        public static APageComponent? CurrentPage => APageComponent.CurrentPage;
         public static bool IsOnHomePage => CurrentPage is HomePage;
         public static bool IsOnAuthorizationPage => CurrentPage is AuthorizationPage;
 

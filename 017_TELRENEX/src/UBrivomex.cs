@@ -80,8 +80,8 @@ namespace TELRENEX
         }
 
         /// <summary>
-        /// Returns false if already initialized or if the menu HTML is blank; the first call that
-        /// succeeds is final.
+        /// Returns false if already initialized or if the menu HTML is given but blank (null, from
+        /// the parameterless form, means no menu); the first call that succeeds is final.
         /// </summary>
         public static bool Initialize(string dropDownMenuItemsHTML)
         {
@@ -90,7 +90,7 @@ namespace TELRENEX
                 if (UBrivomex.m_IsInitialized)
                 { return false; }
 
-                if (string.IsNullOrWhiteSpace(dropDownMenuItemsHTML))
+                if (dropDownMenuItemsHTML != null && string.IsNullOrWhiteSpace(dropDownMenuItemsHTML))
                 { return false; }
 
                 UBrivomex.m_CachedMenuItemsHTML = dropDownMenuItemsHTML;

@@ -28,4 +28,11 @@ public class FrameTests : ClientTest
       Do(app, () => NAV.NavigateTo("no-such-page"));
       app.WaitForAssertion(() => Assert.Contains("Specified WEB-page does not exist.", app.Find("#notfound_layout_BodyDIV").TextContent), TimeSpan.FromSeconds(20));
    }
+
+   [Fact]
+   public void ThePageFrameInitializesWithoutAMenu()
+   {
+      Assert.True(UBrivomex.Initialize());
+      Assert.True(UBrivomex.IsInitialized);
+   }
 }
