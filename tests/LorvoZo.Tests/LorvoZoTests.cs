@@ -170,6 +170,13 @@ namespace LorvoZo.Tests
       Assert.Equal("x" + nl + "y" + nl + "z", XHTextBuilder.ConvertAsText("x\r\ny\nz").ToString());
       Assert.Equal(new[] { "x", "y" }, XHTextBuilder.ToLines("x\ny").ToArray());
     }
+
+    [Fact]
+    public void AsStringComparer_IgnoreCase_InCurrentCulture()
+    {
+      Assert.Equal(0, new XHAsStringComparer(true).Compare("abc", "ABC"));
+      Assert.NotEqual(0, new XHAsStringComparer(false).Compare("abc", "ABC"));
+    }
   }
 
   public class TracingTests
