@@ -64,7 +64,7 @@ public class HSP : HQueryExecContextBase
     SqlCommand command)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, command).ConfigureAwait(false);
+        var list = await NakedDoReaderCommand_A<RSet_Item>(command).ConfigureAwait(false);
         VerifyResultParamsIfNotNull(resultParameters);
         return VerifyRSet(list);
     }
@@ -76,7 +76,7 @@ public class HSP : HQueryExecContextBase
     string commandText)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, commandText).ConfigureAwait(false);
+        var list = await NakedDoReaderCommand_A<RSet_Item>(commandText).ConfigureAwait(false);
         VerifyResultParamsIfNotNull(resultParameters);
         return VerifyRSet(list);
     }
@@ -89,7 +89,7 @@ public class HSP : HQueryExecContextBase
     params SqlParameter[] sqlParams)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandX_A<RSet_Item>(null,
+        var list = await NakedDoReaderCommand_A<RSet_Item>(
             commandText,
             sqlParams).ConfigureAwait(false);
         VerifyResultParamsIfNotNull(resultParameters);
@@ -104,7 +104,7 @@ public class HSP : HQueryExecContextBase
     params object[] parameters)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandFmtX_A<RSet_Item>(null,
+        var list = await NakedDoReaderCommandFmt_A<RSet_Item>(
             commandTextFmt,
             parameters).ConfigureAwait(false);
         VerifyResultParamsIfNotNull(resultParameters);
@@ -122,7 +122,7 @@ public class HSP : HQueryExecContextBase
     SqlCommand command)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, command).ConfigureAwait(false);
+        var list = await NakedDoReaderCommand_A<RSet_Item>(command).ConfigureAwait(false);
         VerifyResultParameters(resultParameters);
         return list;
     }
@@ -134,7 +134,7 @@ public class HSP : HQueryExecContextBase
     string commandText)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandX_A<RSet_Item>(null, commandText).ConfigureAwait(false);
+        var list = await NakedDoReaderCommand_A<RSet_Item>(commandText).ConfigureAwait(false);
         VerifyResultParameters(resultParameters);
         return list;
     }
@@ -147,7 +147,7 @@ public class HSP : HQueryExecContextBase
     params SqlParameter[] sqlParams)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandX_A<RSet_Item>(null,
+        var list = await NakedDoReaderCommand_A<RSet_Item>(
             commandText,
             sqlParams).ConfigureAwait(false);
         VerifyResultParameters(resultParameters);
@@ -162,7 +162,7 @@ public class HSP : HQueryExecContextBase
     params object[] parameters)
     where RSet_Item : new()
     {
-        var list = await NakedDoReaderCommandFmtX_A<RSet_Item>(null,
+        var list = await NakedDoReaderCommandFmt_A<RSet_Item>(
             commandTextFmt,
             parameters).ConfigureAwait(false);
         VerifyResultParameters(resultParameters);
