@@ -101,6 +101,16 @@ namespace DataHelpers.SQL.Tests
     }
 
     [Fact]
+    public async Task HSP_TextQueries_RunOnTheContextConnection()
+    {
+      using (new HSP("CallCode"))
+      {
+        var rows = await HSP.DoReaderCommand_A<Row>("SELECT Id AS N, Name AS S FROM Item WHERE Id = @id", new SqlParameter("@id", 1));
+        Assert.Equal((1, "one"), (Assert.Single(rows).N, rows[0].S));
+      }
+    }
+
+    [Fact]
     public async Task HDbQuery_RunsPlainQueries_AndRequiresAResultSet()
     {
       using (new HDbQuery())
