@@ -147,12 +147,12 @@ namespace CommonHelpers
 		}
 
 		/// <summary>
-		/// Rounds away from zero whenever there is a remainder: UpperDiv(7, 2) = 4 and UpperDiv(-7,
-		/// 2) = -4.
+		/// Rounds upward whenever there is a remainder: UpperDiv(7, 2) = 4 and UpperDiv(-7,
+		/// 2) = -3.
 		/// </summary>
 		public static int UpperDiv(int m, int n)
 		{
-			return checked(m/n + (m%n != 0 ? checked(Sign(m)*Sign(n)) : 0));
+			return checked(m/n + (m%n != 0 ? ConfinePositiveOrZero(checked(Sign(m)*Sign(n))) : 0));
 		}
 
 		/// <summary>

@@ -120,7 +120,7 @@ namespace LorvoZo
             return (Math.Abs(checked(m % n * 2)) >= Math.Abs(n)) ? checked((Math.Abs(quotient) + 1) * Sign(m) * Sign(n)) : quotient;
         }
         /// <summary>Returns the quotient of two integers, rounded upward.</summary>
-        public static int UpperDiv(int m, int n) { return checked(m / n + ((m % n != 0) ? Sign(m) * Sign(n) : 0)); }
+        public static int UpperDiv(int m, int n) { return checked(m / n + ((m % n != 0) ? ConfinePositiveOrZero(Sign(m) * Sign(n)) : 0)); }
 
         /// <summary>Gets the value of a specified integer raised to the power of another specified integer.</summary>
         public static int IntPower(int m, int n)

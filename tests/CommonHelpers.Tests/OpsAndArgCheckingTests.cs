@@ -83,6 +83,12 @@ namespace CommonHelpers.Tests
     }
 
     [Fact]
+    public void UpperDiv_RoundsUpward()
+    {
+      Assert.Equal((4, -3), (HArith.UpperDiv(7, 2), HArith.UpperDiv(-7, 2)));
+    }
+
+    [Fact]
     public void BinExp_Units()
     {
       Assert.Equal(1024, HBinExp.Kilo);

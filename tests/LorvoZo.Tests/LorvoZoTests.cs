@@ -101,6 +101,7 @@ namespace LorvoZo.Tests
     {
       Assert.Equal(3, XHArith.Round(2.5));
       Assert.Equal(XHArith.IntAvg(2, 3), XHArith.SafeIntAvg(2, 3));
+      Assert.Equal((4, -3), (XHArith.UpperDiv(7, 2), XHArith.UpperDiv(-7, 2)));
     }
 
     [Fact]
