@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
+using System.Windows.Threading;
 
 namespace LorvoZo
   {
@@ -158,8 +159,13 @@ namespace LorvoZo
       {
       XHProgram.VerifyInMainThread();
 
+      // The worker's steps run through the dispatcher, so it keeps running here until the
+      // operation's completion step has run.
+      if (_IsActive_)
+        Dispatcher.PushFrame(_WaitFrame_ ?? (_WaitFrame_ = new DispatcherFrame()));
+
       // The worker holds this lock for the whole operation and releases it only inside
-      // Monitor.Wait. Acquiring it here therefore blocks until the current operation has finished;
+      // Monitor.Wait. Acquiring it here therefore blocks until the worker is back in its wait;
       // when nothing is running, it returns at once.
       lock (_ActivitySyncObject_)
         ; // block until operation is complete
@@ -295,6 +301,11 @@ namespace LorvoZo
                 XHAppWaiting.Deactivate();
 
               _IsActive_ = false;
+
+              // Ends the dispatcher loop of WaitOperationDeactivateAppWaiting, if it is waiting.
+              if (_WaitFrame_ != null)
+                _WaitFrame_.Continue = false;
+              _WaitFrame_ = null;
               });
 
           // Queued after _IsActive_ is cleared, so the posterior action may start a new background
@@ -571,6 +582,7 @@ namespace LorvoZo
     private static volatile bool            _IsActive_;
     private static volatile Thread          _Thread_;
     private static volatile Action          _PosteriorOperation_;
+    private static DispatcherFrame          _WaitFrame_;
     /// <summary>
     /// Guards the worker handshake. The worker holds it during each operation, which
     /// WaitOperationDeactivateAppWaiting relies on.
