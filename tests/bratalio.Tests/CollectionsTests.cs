@@ -55,6 +55,7 @@ public class CollectionsTests
         Assert.True(array.Contains(items, 3, 0));
         Assert.True(array.Contains(items, 3, 0, 3));
         Assert.True(array.Contains_O(items, 3));
+        Assert.True(array.Contains_O(new object[] { 1, "a" }, "a"));
     }
 
     [Fact]
