@@ -269,7 +269,7 @@ namespace DataHelpers.SQL
     /// <summary>
     /// This is null when there is no outer connection or it has no transaction.
     /// </summary>
-    [async_local] static SqlTransaction OuterTransaction => HOuterConnection.Current?.Transaction;
+    [async_local] protected static SqlTransaction OuterTransaction => HOuterConnection.Current?.Transaction;
   }
   // ■ end
 }

@@ -58,7 +58,7 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommand_A<RSet_Item>(string commandText)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), OuterTransaction)) {
 				return await DoReaderCommand_A<RSet_Item>(command);
 			}
 		}
@@ -66,7 +66,7 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommand_A<RSet_Item>(string commandText, params SqlParameter[] sqlParams)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), OuterTransaction)) {
 				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommand_A<RSet_Item>(command);
 			}
@@ -75,7 +75,7 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandFmt_A<RSet_Item>(string commandTextFmt, params object[] args)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams), await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams), await GetOpenConnection_A(), OuterTransaction)) {
 				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommand_A<RSet_Item>(command);
 			}
@@ -92,7 +92,7 @@ namespace DataHelpers.SQL {
 		[strict_result, async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerify_A<RSet_Item>(HSPResultParameters resultParameters, string commandText)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), OuterTransaction)) {
 				return await DoReaderCommandVerify_A<RSet_Item>(resultParameters, command);
 			}
 		}
@@ -100,7 +100,7 @@ namespace DataHelpers.SQL {
 		[strict_result, async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerify_A<RSet_Item>(HSPResultParameters resultParameters, string commandText, params SqlParameter[] sqlParams)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), OuterTransaction)) {
 				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommandVerify_A<RSet_Item>(resultParameters, command);
 			}
@@ -109,7 +109,7 @@ namespace DataHelpers.SQL {
 		[strict_result, async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerifyFmt_A<RSet_Item>(HSPResultParameters resultParameters, string commandTextFmt, params object[] args)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams), await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams), await GetOpenConnection_A(), OuterTransaction)) {
 				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommandVerify_A<RSet_Item>(resultParameters, command);
 			}
@@ -214,7 +214,7 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(HSPResultParameters resultParameters, string commandText)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), OuterTransaction)) {
 				return await DoReaderCommandVerifyN_A<RSet_Item>(resultParameters, command);
 			}
 		}
@@ -222,7 +222,7 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerifyN_A<RSet_Item>(HSPResultParameters resultParameters, string commandText, params SqlParameter[] sqlParams)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(commandText, await GetOpenConnection_A(), OuterTransaction)) {
 				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommandVerifyN_A<RSet_Item>(resultParameters, command);
 			}
@@ -231,7 +231,7 @@ namespace DataHelpers.SQL {
 		[async_local]
 		public static async Task<List<RSet_Item>> DoReaderCommandVerifyFmtN_A<RSet_Item>(HSPResultParameters resultParameters, string commandTextFmt, params object[] args)
 			where RSet_Item : new() {
-			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams), await GetOpenConnection_A(), HOuterConnection.Current?.Transaction)) {
+			using (var command = new SqlCommand(HSqlOperator.FmtText(commandTextFmt, args, out var sqlParams), await GetOpenConnection_A(), OuterTransaction)) {
 				command.Parameters.AddRange(sqlParams);
 				return await DoReaderCommandVerifyN_A<RSet_Item>(resultParameters, command);
 			}
